@@ -118,6 +118,39 @@ namespace ReportOpenXml
         }
 
         /// <summary>
+        /// 插入段落：首行不缩进，字号18，默认字体，不加粗，黑色
+        /// </summary>
+        public void InsertPara(JustificationValues justificationValue, String text)
+        {
+            InsertPara(justificationValue, text, 0, 18, FontTypeHintValues.Default, false, System.Drawing.Color.Black, string.Empty);
+        }
+
+        public void InsertPara(JustificationValues justificationValue, String text, int firstLineChars)
+        {
+            InsertPara(justificationValue, text, firstLineChars, 18, FontTypeHintValues.Default, false, System.Drawing.Color.Black, string.Empty);
+        }
+
+        public void InsertPara(JustificationValues justificationValue, String text, int firstLineChars, int intFontSize)
+        {
+            InsertPara(justificationValue, text, firstLineChars, intFontSize, FontTypeHintValues.Default, false, System.Drawing.Color.Black, string.Empty);
+        }
+
+        public void InsertPara(JustificationValues justificationValue, String text, int firstLineChars, int intFontSize, FontTypeHintValues fontType)
+        {
+            InsertPara(justificationValue, text, firstLineChars, intFontSize, fontType, false, System.Drawing.Color.Black, string.Empty);
+        }
+
+        public void InsertPara(JustificationValues justificationValue, String text, int firstLineChars, int intFontSize, FontTypeHintValues fontType, bool isBold)
+        {
+            InsertPara(justificationValue, text, firstLineChars, intFontSize, fontType, isBold, System.Drawing.Color.Black, string.Empty);
+        }
+
+        public void InsertPara(JustificationValues justificationValue, String text, int firstLineChars, int intFontSize, FontTypeHintValues fontType, bool isBold, System.Drawing.Color foreColor)
+        {
+            InsertPara(justificationValue, text, firstLineChars, intFontSize, fontType, isBold, foreColor, string.Empty);
+        }
+
+        /// <summary>
         /// This overload is the same as the full overload with no underline.
         /// </summary>
         public void AddParaContent(String text, int intFontSize, FontTypeHintValues fontType, bool isBold, System.Drawing.Color foreColor)

@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using DocumentFormat.OpenXml;
 using DocumentFormat.OpenXml.Packaging;
 using DocumentFormat.OpenXml.Wordprocessing;
@@ -23,7 +24,7 @@ namespace ReportOpenXml
 
             // The style id "a3" must match the ParagraphStyleId set on both header paragraphs, or
             // they lose the border, tab and alignment.
-            Style style2 = new Style() { Type = StyleValues.Paragraph, StyleId = "a3" };
+            Style style2 = new Style(new StyleName() { Val = "header" }) { Type = StyleValues.Paragraph, StyleId = "a3" };
 
             StyleParagraphProperties styleParagraphProperties1 = new StyleParagraphProperties();
 
@@ -58,10 +59,9 @@ namespace ReportOpenXml
             style2.Append(styleParagraphProperties1);
             style2.Append(styleRunProperties1);
 
-            styles1.Append(style2);
-
-            //追加样式到文档中
-            this.styleDefinitionsPart1.Styles.Append(styles1);
+            //追加样式到文档中（只追加一次）
+            if (!this.styleDefinitionsPart1.Styles.Elements<Style>().Any(style => style.StyleId == "a3"))
+                this.styleDefinitionsPart1.Styles.Append(style2);
 
             //创建一个新part对象 并设置content
             HeaderPart headerPart1 = this.mainPart.AddNewPart<HeaderPart>(strHeaderRId);
@@ -135,6 +135,77 @@ namespace ReportOpenXml
 
             return headerPart1;
         }
+        /// <summary>
+        /// 在页眉中增加一段文字，格式与文字页眉相同
+        /// </summary>
+        public void AddHeaderText(string text, HeaderPart headerPart, JustificationValues justificationValue, int intFontSize, FontTypeHintValues fontType, bool isBold)
+        {
+            RunProperties runProperties = new RunProperties(new RunFonts() { Hint = fontType },
+                new FontSize() { Val = intFontSize.ToString() }, new FontSizeComplexScript() { Val = intFontSize.ToString() });
+            if (isBold)
+            {
+                runProperties.Append(new Bold());
+            }
+            headerPart.Header.Append(new Paragraph(
+                new ParagraphProperties(new ParagraphStyleId() { Val = "a3" }, new Justification() { Val = justificationValue }),
+                new Run(runProperties, new Text(text) { Space = SpaceProcessingModeValues.Preserve })));
+        }
+
+        // Generates content of headerPart1 with the picture of a file.
+        private HeaderPart GenerateHeaderPart1Content(string imagePath, JustificationValues justificationValue, bool isCompress, long quality, int multiple, string strHeaderRId)
+        {
+            using (Image image = new Bitmap(imagePath))
+            {
+                return GenerateHeaderPart1Content(image, justificationValue, isCompress, quality, multiple, strHeaderRId);
+            }
+        }
+
+        // Generates content of headerPart1 with a picture.
+        private HeaderPart GenerateHeaderPart1Content(Image image, JustificationValues justificationValue, bool isCompress, long quality, int multiple, string strHeaderRId)
+        {
+            HeaderPart headerPart1 = this.mainPart.AddNewPart<HeaderPart>(strHeaderRId);
+            headerPart1.Header = new Header();
+            InsertImage(image, headerPart1, justificationValue, isCompress, quality, multiple, image.Width, image.Height);
+            return headerPart1;
+        }
+
+        /// <summary>
+        /// 插入图片到页眉
+        /// </summary>
+        public void InsertImage(string imagePath, HeaderPart parent, JustificationValues justification, bool isCompress, long quality, int multiple)
+        {
+            using (Image image = new Bitmap(imagePath))
+            {
+                InsertImage(image, parent, justification, isCompress, quality, multiple, image.Width, image.Height);
+            }
+        }
+
+        /// <summary>
+        /// 插入图片到页眉，指定图片宽高
+        /// </summary>
+        public void InsertImage(string imagePath, HeaderPart parent, JustificationValues justification, bool isCompress, long quality, int multiple, int imgWidth, int imgHeight)
+        {
+            using (Image image = new Bitmap(imagePath))
+            {
+                InsertImage(image, parent, justification, isCompress, quality, multiple, imgWidth, imgHeight);
+            }
+        }
+
+        /// <summary>
+        /// 插入图片到页眉，指定图片宽高：图片段落先生成在一个临时文档中，再连同其图片part移到页眉
+        /// </summary>
+        public void InsertImage(Image image, HeaderPart parent, JustificationValues justification, bool isCompress, long quality, int multiple, int imgWidth, int imgHeight)
+        {
+            Document temp = new Document(new Body());
+            InsertImage(image, temp, -1, -1, justification, isCompress, quality, multiple, imgWidth, imgHeight, true);
+            Paragraph imageParagraph = temp.Body.Elements<Paragraph>().Last();
+            string rId = imageParagraph.Descendants<A.Blip>().First().Embed;
+            parent.AddPart(this.mainPart.GetPartById(rId), rId);
+            this.mainPart.DeletePart(rId);
+            imageParagraph.Remove();
+            parent.Header.Append(imageParagraph);
+        }
+
         /// <summary>
         /// 加入页眉
         /// </summary>

@@ -5,7 +5,6 @@ namespace ReportOpenXml {
     using DocumentFormat.OpenXml;
     using DocumentFormat.OpenXml.Packaging;
     using DocumentFormat.OpenXml.Wordprocessing;
-    using Word = Microsoft.Office.Interop.Word;
 
     public partial class WordFile {
 
@@ -23,8 +22,7 @@ namespace ReportOpenXml {
             Paragraph footerParagraph = new Paragraph();
 
             ParagraphProperties footeParagraphProperties = new ParagraphProperties();
-            // "a4" has to match a paragraph style id in the styles part. Otherwise Word ignores
-            // the reference and uses the default paragraph style.
+            // "a4" is the paragraph style id that SetStyle defines in the styles part.
             ParagraphStyleId footerParagraphStyleId = new ParagraphStyleId() { Val = "a4" };
             Justification footerJustification = new Justification() { Val = justificationValue };
 
@@ -65,6 +63,23 @@ namespace ReportOpenXml {
         }
 
         #endregion
+
+        /// <summary>
+        /// 插入页脚文字，在SectionProperties中添加页脚（FooterReference元素）
+        /// </summary>
+        /// <param name="text">页脚文字</param>
+        /// <param name="justificationValue">页脚中文字对齐方式</param>
+        /// <param name="fontSize">文字字体大小</param>
+        /// <param name="fontType">文字字体类型</param>
+        /// <param name="isBold">是否加粗</param>
+        public void InsertFooter(string text, JustificationValues justificationValue, int fontSize, FontTypeHintValues fontType, bool isBold) {
+            string strRId = CreateRid();
+
+            FooterReference footerReference1 = new FooterReference() { Type = HeaderFooterValues.Default, Id = strRId };
+            sectionProperties.Append(footerReference1);
+
+            SetFooter(text, justificationValue, fontSize, fontType, isBold, strRId);
+        }
 
         /// <summary>
         /// 主文档包含一个SectionProperties元素，需要在这个元素中添加页脚（FooterReference元素）
@@ -348,6 +363,7 @@ namespace ReportOpenXml {
             DefineHeading5(styles1);
             DefineHeading6(styles1);
             SetContentsStyle(styles1);
+            styles1.Append(new Style(new StyleName() { Val = "Report Text" }) { Type = StyleValues.Paragraph, StyleId = "a4" });
             this.styleDefinitionsPart1.Styles = styles1;
         }
 

@@ -7,9 +7,7 @@ using DocumentFormat.OpenXml.Office2010.Word;
 using DocumentFormat.OpenXml.Packaging;
 using DocumentFormat.OpenXml.Wordprocessing;
 using DOC = DocumentFormat.OpenXml;
-using Word = Microsoft.Office.Interop.Word;
 
-using LabelLanguage.CALLEVOTransLanguage;
 
 namespace ReportOpenXml
 {

@@ -4,7 +4,6 @@ using System.Linq;
 using System.Text;
 using System.Windows.Forms;
 using System.IO;
-using WordNet = Microsoft.Office.Interop.Word;
 
 using DocumentFormat.OpenXml;
 using DocumentFormat.OpenXml.Packaging;
@@ -262,7 +261,7 @@ namespace ReportOpenXml
 
                     FieldCode fc23 = new FieldCode() { Space = SpaceProcessingModeValues.Preserve };
 
-                    fc23.Text = "PAGEREF " + curStart.Name + "\\h";
+                    fc23.Text = "PAGEREF " + curStart.Name + " \\h";
 
                     hyr23.Append(rpr23);
 
@@ -308,6 +307,8 @@ namespace ReportOpenXml
 
                     hy1.Append(hyr28);
 
+                    hy1.Append(new Run(new FieldChar() { FieldCharType = FieldCharValues.End }));
+
                     hyperlk.Append(para);
                     if (yy == 0)
                     {
@@ -347,9 +348,12 @@ namespace ReportOpenXml
             UpdateFieldsOnOpen uof = new UpdateFieldsOnOpen();
             MarkupCompatibilityAttributes mca = uof.MCAttributes;
             uof.Val = true;
-            // Adds the update-fields-on-open flag so Word fills in the TOC and PAGEREF fields when
-            // the document is next opened.
-            body.Append(uof);
+            // Adds the update-fields-on-open flag to the document settings so Word fills in the TOC
+            // and PAGEREF fields when the document is next opened.
+            DocumentSettingsPart settingsPart = mainPart.DocumentSettingsPart ?? mainPart.AddNewPart<DocumentSettingsPart>(CreateRid());
+            if (settingsPart.Settings == null)
+                settingsPart.Settings = new Settings();
+            settingsPart.Settings.AddChild(uof);
         }
         private void AddCodeEnd(Paragraph newParagraph)
         {
@@ -465,6 +469,14 @@ namespace ReportOpenXml
                 mainPart = wordDoc.MainDocumentPart;
 
                 body = mainPart.Document.Body;
+
+                // New relationship ids start past the highest "rId" number of the opened file.
+                foreach (string id in mainPart.Parts.Select(part => part.RelationshipId).Concat(mainPart.ExternalRelationships.Select(rel => rel.Id)).Concat(mainPart.HyperlinkRelationships.Select(rel => rel.Id)))
+                {
+                    int number;
+                    if (id.StartsWith("rId") && int.TryParse(id.Substring(3), out number) && number >= indexRId)
+                        indexRId = number + 1;
+                }
 
                 open = true;
 

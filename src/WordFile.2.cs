@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
-using Language;
 using System.Drawing;
 using System.Security.Cryptography;
 
@@ -9,7 +8,6 @@ using DocumentFormat.OpenXml.Packaging;
 using DocumentFormat.OpenXml;
 using DocumentFormat.OpenXml.Wordprocessing;
 
-using Word = Microsoft.Office.Interop.Word;
 using Color = System.Drawing.Color;
 
 namespace ReportOpenXml {

@@ -69,8 +69,8 @@ namespace ReportOpenXml
 
             if (isRowSpan)
             {
-                VerticalMerge verticalMerge = new VerticalMerge() { Val = MergedCellValues.Continue };
-                verticalMerge.Val = MergedCellValues.Continue;
+                // A cell that spans rows starts the merge; the placeholder cells below continue it.
+                VerticalMerge verticalMerge = new VerticalMerge() { Val = MergedCellValues.Restart };
                 tableCellProperties.Append(verticalMerge);
             }
 

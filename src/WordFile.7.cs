@@ -7,7 +7,6 @@ using System.Drawing.Imaging;
 using DocumentFormat.OpenXml.Packaging;
 using DocumentFormat.OpenXml.Wordprocessing;
 using DocumentFormat.OpenXml;
-using Ansi;
 
 using dw = DocumentFormat.OpenXml.Drawing.Wordprocessing;
 using a = DocumentFormat.OpenXml.Drawing;

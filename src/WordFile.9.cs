@@ -438,6 +438,41 @@ namespace ReportOpenXml
         }
 
         /// <summary>
+        /// 压缩图片：按倍数缩小，以指定质量保存为JPG
+        /// </summary>
+        /// <param name="strImgPath">原图路径</param>
+        /// <param name="quality">图片质量（1-100）</param>
+        /// <param name="multiple">缩小倍数（1-10）</param>
+        /// <param name="outPath">压缩后图片的保存路径</param>
+        private void getThumImage(string strImgPath, long quality, int multiple, string outPath)
+        {
+            using (System.Drawing.Image image = new System.Drawing.Bitmap(strImgPath))
+            {
+                getThumImage(image, quality, multiple, outPath);
+            }
+        }
+
+        /// <summary>
+        /// 压缩图片：按倍数缩小，以指定质量保存为JPG
+        /// </summary>
+        /// <param name="image">原图</param>
+        /// <param name="quality">图片质量（1-100）</param>
+        /// <param name="multiple">缩小倍数（1-10）</param>
+        /// <param name="outPath">压缩后图片的保存路径</param>
+        private void getThumImage(System.Drawing.Image image, long quality, int multiple, string outPath)
+        {
+            quality = Math.Max(1, Math.Min(100, quality));
+            multiple = Math.Max(1, Math.Min(10, multiple));
+            ImageCodecInfo jpegCodec = ImageCodecInfo.GetImageEncoders().First(codec => codec.FormatID == ImageFormat.Jpeg.Guid);
+            using (EncoderParameters encoderParameters = new EncoderParameters(1))
+            using (System.Drawing.Bitmap newImg = new System.Drawing.Bitmap(image, Math.Max(1, image.Width / multiple), Math.Max(1, image.Height / multiple)))
+            {
+                encoderParameters.Param[0] = new EncoderParameter(System.Drawing.Imaging.Encoder.Quality, quality);
+                newImg.Save(outPath, jpegCodec, encoderParameters);
+            }
+        }
+
+        /// <summary>
         /// 将JPG图像转换为Base64字符串
         /// </summary>
         /// <param name="image"></param>

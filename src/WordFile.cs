@@ -67,6 +67,7 @@ namespace ReportOpenXml
                 // after the document has been created.
                 if (!CreateDoc(filePath))           // create a empty docment file.
                     throw new Exception("Create file failed.");
+                SetMainDocumentPart(false);         // 页面配置（纵向）
                 SetStyle();                         // set style for document
                 this.filePath = filePath;           // specify the file name
             }
@@ -361,8 +362,8 @@ namespace ReportOpenXml
         {
             // endaote
             string relationshipId3 = CreateRid();
-            // The endnotes part is left empty. Only the footnotes part receives generated content.
             EndnotesPart endnotesPart1 = mainPart.AddNewPart<EndnotesPart>(relationshipId3);
+            GenerateEndnotesPart1Content(endnotesPart1);
 
             // footnote
             string relationshipId4 = CreateRid();
@@ -371,6 +372,22 @@ namespace ReportOpenXml
             // order in which the parts are created.
             FootnotesPart footnotesPart1 = mainPart.AddNewPart<FootnotesPart>(relationshipId4);                         // 这个必须放在EndnotesPart之后，顺序不可变
             GenerateFootnotesPart1Content(footnotesPart1);
+        }
+
+        // Generates content of footnotesPart1: the separator and continuation separator notes.
+        private void GenerateFootnotesPart1Content(FootnotesPart footnotesPart1)
+        {
+            footnotesPart1.Footnotes = new Footnotes(
+                new Footnote(new Paragraph(new Run(new SeparatorMark()))) { Type = FootnoteEndnoteValues.Separator, Id = -1 },
+                new Footnote(new Paragraph(new Run(new ContinuationSeparatorMark()))) { Type = FootnoteEndnoteValues.ContinuationSeparator, Id = 0 });
+        }
+
+        // Generates content of endnotesPart1, in the same way as the footnotes.
+        private void GenerateEndnotesPart1Content(EndnotesPart endnotesPart1)
+        {
+            endnotesPart1.Endnotes = new Endnotes(
+                new Endnote(new Paragraph(new Run(new SeparatorMark()))) { Type = FootnoteEndnoteValues.Separator, Id = -1 },
+                new Endnote(new Paragraph(new Run(new ContinuationSeparatorMark()))) { Type = FootnoteEndnoteValues.ContinuationSeparator, Id = 0 });
         }
 
         private void SetMainDocumentPart(bool pageHorizontal)

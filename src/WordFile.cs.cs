@@ -4,7 +4,6 @@ using System.Linq;
 using System.Windows.Forms;
 using System.Runtime.InteropServices.ComTypes;
 
-using WordApp = Microsoft.Office.Interop.Word;
 using DocumentFormat.OpenXml;
 using A = DocumentFormat.OpenXml.Drawing;
 using DW = DocumentFormat.OpenXml.Drawing.Wordprocessing;
@@ -240,6 +239,7 @@ namespace ReportOpenXml
             DefineHeading5(styles1, fontSize5, isBold5);
             DefineHeading6(styles1, fontSize6, isBold6);
             SetContentsStyle(styles1);
+            styles1.Append(new Style(new StyleName() { Val = "Report Text" }) { Type = StyleValues.Paragraph, StyleId = "a4" });
 
             // The styles tree is attached to the part only after every heading and the
             // table-of-contents style have been appended, so the part receives the finished set in

@@ -5,6 +5,14 @@ namespace ReportOpenXml
     {
 
         /// <summary>
+        /// 插入图片到文档中，指定图片宽高
+        /// </summary>
+        public void InsertImage(System.Drawing.Image image, DocumentFormat.OpenXml.Wordprocessing.JustificationValues justification, bool isCompress, long quality, int multiple, int imgWidth, int imgHeight)
+        {
+            InsertImage(image, mainPart.Document, -1, -1, justification, isCompress, quality, multiple, imgWidth, imgHeight, true);
+        }
+
+        /// <summary>
         /// Inserts a resized picture into a table cell (parent is a TableClass) or the document
         /// body (parent is a Document); any other parent type adds an image part to the package but
         /// places no paragraph.

@@ -1,7 +1,6 @@
 using DocumentFormat.OpenXml;
 using DocumentFormat.OpenXml.Packaging;
 using DocumentFormat.OpenXml.Wordprocessing;
-using Language;
 using ReportOpenXml.Methods;
 using System;
 using System.Collections.Generic;

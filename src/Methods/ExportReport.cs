@@ -234,8 +234,9 @@ namespace ReportOpenXml.Methods
             explanIndex = 0;
 
             // checkImage decides whether CountTotalPageNo adds pages for image rows;
-            // SetImgZoomRate here always gives true.
+            // SetImgZoomRate here always gives true. The pages draw no image rows.
             checkImage = SetImgZoomRate();
+            listRowsHeight = new int[0];
         }
 
 
@@ -305,7 +306,10 @@ namespace ReportOpenXml.Methods
                     // Only the first InsertHeader entry is used, even if the list holds more.
                     int headerIndex = wordForForm.listMethod.IndexOf(Methods.ListMethod.InsertHeader);
                     // The page number is drawn before the header, so it is counted even when the
-                    // header's parameters turn out to be invalid.
+                    // header's parameters turn out to be invalid. The total is counted on the
+                    // first page of the run.
+                    if (pageNo == 0)
+                        totalPageNo = CountTotalPageNo(e);
                     DrawPageNo(e, top);//页码
                     // The header kind is chosen by how many parameters it has: 5 is text or a logo
                     // file path, 7 is an Image with its width at index 5 and height at index 6.

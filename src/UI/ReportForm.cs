@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
-using ReportOpenXml.DocExport;
 
 namespace ReportOpenXml.UI
 {
@@ -279,7 +278,7 @@ namespace ReportOpenXml.UI
         /// is embedded in the executing assembly.
         /// </summary>
         System.Resources.ResourceManager res = new System.Resources.ResourceManager(
-               "ValneVo.Report.Resources.Resource",
+               "ReportOpenXml.Resources.Resource",
                System.Reflection.Assembly.GetExecutingAssembly());
 
         /// <summary>
@@ -640,7 +639,7 @@ namespace ReportOpenXml.UI
                 {
                     return;
                 }
-                ReportOpenXml.DocExport.TableClass table = null;
+                ReportOpenXml.TableClass table = null;
                 // The input box list is rebuilt on every layout so that the preview values line up
                 // only with the current controls.
                 listTextBox.Clear();
@@ -676,11 +675,11 @@ namespace ReportOpenXml.UI
                             // In this form, heightList holds one value per column of the table
                             // being built. Its entries are summed below as the table's total
                             // width, and the image steps use them to find a column's horizontal
-                            // offset.
-                            heightList = (List<int>)this.wordForForm.listParams[i][1];
+                            // offset. It is a copy, so the recorded widths stay for the export.
+                            heightList = new List<int>((List<int>)this.wordForForm.listParams[i][1]);
                             for (int j = 0; j < heightList.Count; j++)
                             {
-                                // The values are scaled in place, turning document units into
+                                // The values are scaled in the copy, turning document units into
                                 // pixels at a ratio of 17 to 1. For example, 1700 becomes 100 and
                                 // 850 becomes 50; the integer cast drops any remainder, so 1710
                                 // also becomes 100.
@@ -1177,10 +1176,9 @@ namespace ReportOpenXml.UI
                                 case 14:
                                     justifVal = (DocumentFormat.OpenXml.Wordprocessing.JustificationValues)this.wordForForm.listParams[i][4];
                                     isCenter = (bool)this.wordForForm.listParams[i][5];
-                                    // In the fourteen-argument form the positions shift by one
-                                    // compared with the shorter forms, because position 7 holds a
-                                    // font type hint. The size therefore comes from position 9,
-                                    // and this flag is read from position 8.
+                                    // In the fourteen-argument form position 7 holds a font type
+                                    // hint, so the bold flag is read from position 8; the size
+                                    // stays at position 6.
                                     isComment = (bool)this.wordForForm.listParams[i][8];
                                     if ((string)this.wordForForm.listParams[i][2] != string.Empty)
                                     {
@@ -1193,9 +1191,9 @@ namespace ReportOpenXml.UI
                                             label.Top = posBottom;
                                             label.Text = (string)this.wordForForm.listParams[i][2];
                                             // The fourteen-argument form always draws in the
-                                            // regular style; only the size from position 9 is
+                                            // regular style; only the size from position 6 is
                                             // applied.
-                                            label.Font = new Font(label.Font.FontFamily.Name, (int)this.wordForForm.listParams[i][9], FontStyle.Regular);
+                                            label.Font = new Font(label.Font.FontFamily.Name, (int)this.wordForForm.listParams[i][6], FontStyle.Regular);
                                             if (isCenter)
                                             {
                                                 if (justifVal == DocumentFormat.OpenXml.Wordprocessing.JustificationValues.Center)
@@ -1237,7 +1235,7 @@ namespace ReportOpenXml.UI
                                         tb.Height = impHeight;
                                         tb.Left = posLeft;
                                         tb.Top = posBottom;
-                                        tb.Font = new Font(tb.Font.FontFamily.Name, (int)this.wordForForm.listParams[i][9], FontStyle.Regular);
+                                        tb.Font = new Font(tb.Font.FontFamily.Name, (int)this.wordForForm.listParams[i][6], FontStyle.Regular);
                                         if (justifVal == DocumentFormat.OpenXml.Wordprocessing.JustificationValues.Center)
                                         {
                                             tb.TextAlign = HorizontalAlignment.Center;
@@ -1534,6 +1532,34 @@ namespace ReportOpenXml.UI
                             }
                             #endregion
                             break;
+                        #region ReportOpenXml.Methods.ListMethod.InsertHeading
+                        case ReportOpenXml.Methods.ListMethod.InsertHeading1:
+                        case ReportOpenXml.Methods.ListMethod.InsertHeading2:
+                        case ReportOpenXml.Methods.ListMethod.InsertHeading3:
+                        case ReportOpenXml.Methods.ListMethod.InsertHeading4:
+                        case ReportOpenXml.Methods.ListMethod.InsertHeading5:
+                        case ReportOpenXml.Methods.ListMethod.InsertHeading6:
+                            #region 语句(插入标题)
+                            if (this.wordForForm.listParams[i].Count != 2)
+                            {
+                                break;
+                            }
+                            // A heading is a bold label across the panel, aligned as recorded.
+                            Label headingLabel = new Label();
+                            headingLabel.Font = new Font(headingLabel.Font.FontFamily.Name, 12, FontStyle.Bold);
+                            headingLabel.Width = pnlContent.Width - 20;
+                            headingLabel.Height = headingLabel.PreferredHeight;
+                            headingLabel.Left = vSpace;
+                            headingLabel.Top = posBottom;
+                            headingLabel.Text = (string)this.wordForForm.listParams[i][1];
+                            DocumentFormat.OpenXml.Wordprocessing.JustificationValues headingJustif = (DocumentFormat.OpenXml.Wordprocessing.JustificationValues)this.wordForForm.listParams[i][0];
+                            headingLabel.TextAlign = headingJustif == DocumentFormat.OpenXml.Wordprocessing.JustificationValues.Center ? ContentAlignment.MiddleCenter
+                                : headingJustif == DocumentFormat.OpenXml.Wordprocessing.JustificationValues.Right ? ContentAlignment.MiddleRight : ContentAlignment.MiddleLeft;
+                            this.pnlContent.Controls.Add(headingLabel);
+                            posBottom = posBottom + headingLabel.Height + vSpace;
+                            #endregion
+                            break;
+                        #endregion
                         #region ReportOpenXml.Methods.ListMethod.InsertPara
                         case ReportOpenXml.Methods.ListMethod.InsertPara:
                             #region 语句(插入段落)
@@ -1542,10 +1568,10 @@ namespace ReportOpenXml.UI
                                 // Only the seven-argument paragraph form is drawn. Other counts
                                 // are skipped without moving the cursor.
                                 case 7:
-                                    // Position 2 is used directly as the pixel height of the
-                                    // label, without the document-to-form ratio, and it must be a
-                                    // boxed int.
-                                    impHeight = (int)((double)(int)wordForForm.listParams[i][2]);
+                                    // The font size at position 3 is used directly as the pixel
+                                    // height of the label, without the document-to-form ratio, and
+                                    // it must be a boxed int.
+                                    impHeight = (int)((double)(int)wordForForm.listParams[i][3]);
                                     Label label = new Label();
                                     // The label spans the panel minus 20 pixels and is placed at
                                     // vSpace from the left, independent of the table margin.
@@ -1622,6 +1648,21 @@ namespace ReportOpenXml.UI
         /// </summary>
         private void SetLanguage()
         {
+            DefaultLanguage();
+            this.toolStripPreview.ToolTipText = SetSingleLanguage(this.toolStripPreview.ToolTipText, "toolStripPreview");
+            this.toolStripPrint.ToolTipText = SetSingleLanguage(this.toolStripPrint.ToolTipText, "toolStripPrint");
+            this.toolStripExport.ToolTipText = SetSingleLanguage(this.toolStripExport.ToolTipText, "toolStripExport");
+            MsgTitle = SetSingleLanguage(MsgTitle, "MsgTitle");
+            MsgDocExportFailed = SetSingleLanguage(MsgDocExportFailed, "MsgDocExportFailed");
+            MsgDocCreateFailed = SetSingleLanguage(MsgDocCreateFailed, "MsgDocCreateFailed");
+            MsgOffice = SetSingleLanguage(MsgOffice, "MsgOffice");
+            StrGenerateTime = SetSingleLanguage(StrGenerateTime, "StrGenerateTime");
+            rpt.StrPageNo = SetSingleLanguage(rpt.StrPageNo, "StrPageNo");
+            rpt.ToolStripClose = SetSingleLanguage(rpt.ToolStripClose, "ToolStripClose");
+            rpt.ToolStripPrint = SetSingleLanguage(rpt.ToolStripPrint, "ToolStripPrint");
+            rpt.ToolStripZoom = SetSingleLanguage(rpt.ToolStripZoom, "ToolStripZoom");
+            rpt.ToolStripPage = SetSingleLanguage(rpt.ToolStripPage, "ToolStripPage");
+            rpt.PreviewFormText = SetSingleLanguage(rpt.PreviewFormText, "PreviewFormText");
         }
         private string SetSingleLanguage(string str, string key)
         {
@@ -1650,6 +1691,13 @@ namespace ReportOpenXml.UI
                 MsgOffice = "Before using this function, please ensure that your computer has been installed Microsoft Office 2003 or later.";
                 MsgDocCreateFailed = "Document generation failure.";
                 MsgDocExportFailed = "Export word document failed!";
+                MsgTitle = "Message";
+                rpt.StrPageNo = "Page ";
+                rpt.ToolStripClose = "Close";
+                rpt.ToolStripPrint = "Print";
+                rpt.ToolStripZoom = "Zoom";
+                rpt.ToolStripPage = "Page";
+                rpt.PreviewFormText = "Print Preview";
             }
             catch (Exception Ex)
             {
@@ -1748,7 +1796,7 @@ namespace ReportOpenXml.UI
         /// <param name="e"></param>
         private void btnEdit_Click(object sender, EventArgs e)
         {
-
+            this.rpt.PrintReport();
         }
         /// <summary>
         /// 导出Word文档
@@ -1800,7 +1848,7 @@ namespace ReportOpenXml.UI
                     // path. Each step uses the document created by the WordFile step, so that step
                     // must come before all others.
                     string path = dialog.FileName;
-                    ReportOpenXml.DocExport.TableClass table = null;
+                    ReportOpenXml.TableClass table = null;
                     for (int i = 0; i < wordForForm.listMethod.Count; i++)
                     {
                         switch (wordForForm.listMethod[i])
@@ -1864,7 +1912,15 @@ namespace ReportOpenXml.UI
                                 // reference, so InitTable may replace it. Later row and table
                                 // steps check this local copy for null, but their calls use the
                                 // table recorded in their own step.
-                                table = (ReportOpenXml.DocExport.TableClass)wordForForm.listParams[i][0];
+                                table = (ReportOpenXml.TableClass)wordForForm.listParams[i][0];
+                                // The recorded table is emptied first, so a second export builds
+                                // it afresh instead of reusing the rows of the first document.
+                                table.Table = new DocumentFormat.OpenXml.Wordprocessing.Table();
+                                table.Rows.Clear();
+                                table.Cells.Clear();
+                                table.CellList.Clear();
+                                table.CellParagraphList.Clear();
+                                table.CellPropertiesList.Clear();
                                 word.InitTable(ref table, (List<int>)wordForForm.listParams[i][1], (DocumentFormat.OpenXml.Wordprocessing.TableRowAlignmentValues)wordForForm.listParams[i][2]);
                                 #endregion
                                 break;
@@ -1882,7 +1938,7 @@ namespace ReportOpenXml.UI
                                     MessageBox.Show(MsgDocExportFailed, MsgTitle, MessageBoxButtons.OK, MessageBoxIcon.Warning);
                                     return;
                                 }
-                                word.InsertTableRow((ReportOpenXml.DocExport.TableClass)wordForForm.listParams[i][0], (double)wordForForm.listParams[i][1]);
+                                word.InsertTableRow((ReportOpenXml.TableClass)wordForForm.listParams[i][0], (double)wordForForm.listParams[i][1]);
                                 #endregion
                                 break;
                             case ReportOpenXml.Methods.ListMethod.InsertCell:
@@ -1890,7 +1946,7 @@ namespace ReportOpenXml.UI
                                 switch (wordForForm.listParams[i].Count)
                                 {
                                     case 4:
-                                        word.InsertCell((ReportOpenXml.DocExport.TableClass)wordForForm.listParams[i][0], (int)wordForForm.listParams[i][1], (string)wordForForm.listParams[i][2], (int)wordForForm.listParams[i][3]);//增加表格单元格
+                                        word.InsertCell((ReportOpenXml.TableClass)wordForForm.listParams[i][0], (int)wordForForm.listParams[i][1], (string)wordForForm.listParams[i][2], (int)wordForForm.listParams[i][3]);//增加表格单元格
                                         break;
                                     case 5:
                                         // As in the preview, position 4 is first tried as a bool
@@ -1898,13 +1954,13 @@ namespace ReportOpenXml.UI
                                         // warning but the export goes on with the next step.
                                         try
                                         {
-                                            word.InsertCell((ReportOpenXml.DocExport.TableClass)wordForForm.listParams[i][0], (int)wordForForm.listParams[i][1], (string)wordForForm.listParams[i][2], (int)wordForForm.listParams[i][3], (bool)wordForForm.listParams[i][4]);//增加表格单元格
+                                            word.InsertCell((ReportOpenXml.TableClass)wordForForm.listParams[i][0], (int)wordForForm.listParams[i][1], (string)wordForForm.listParams[i][2], (int)wordForForm.listParams[i][3], (bool)wordForForm.listParams[i][4]);//增加表格单元格
                                         }
                                         catch
                                         {
                                             try
                                             {
-                                                word.InsertCell((ReportOpenXml.DocExport.TableClass)wordForForm.listParams[i][0], (int)wordForForm.listParams[i][1], (string)wordForForm.listParams[i][2], (int)wordForForm.listParams[i][3], (DocumentFormat.OpenXml.Wordprocessing.JustificationValues)wordForForm.listParams[i][4]);//增加表格单元格
+                                                word.InsertCell((ReportOpenXml.TableClass)wordForForm.listParams[i][0], (int)wordForForm.listParams[i][1], (string)wordForForm.listParams[i][2], (int)wordForForm.listParams[i][3], (DocumentFormat.OpenXml.Wordprocessing.JustificationValues)wordForForm.listParams[i][4]);//增加表格单元格
                                             }
                                             catch (Exception Ex)
                                             {
@@ -1913,28 +1969,28 @@ namespace ReportOpenXml.UI
                                         }
                                         break;
                                     case 6:
-                                        word.InsertCell((ReportOpenXml.DocExport.TableClass)wordForForm.listParams[i][0], (int)wordForForm.listParams[i][1], (string)wordForForm.listParams[i][2], (int)wordForForm.listParams[i][3], (DocumentFormat.OpenXml.Wordprocessing.JustificationValues)wordForForm.listParams[i][4], (bool)wordForForm.listParams[i][5]);//增加表格单元格
+                                        word.InsertCell((ReportOpenXml.TableClass)wordForForm.listParams[i][0], (int)wordForForm.listParams[i][1], (string)wordForForm.listParams[i][2], (int)wordForForm.listParams[i][3], (DocumentFormat.OpenXml.Wordprocessing.JustificationValues)wordForForm.listParams[i][4], (bool)wordForForm.listParams[i][5]);//增加表格单元格
                                         break;
                                     case 7:
-                                        word.InsertCell((ReportOpenXml.DocExport.TableClass)wordForForm.listParams[i][0], (int)wordForForm.listParams[i][1], (string)wordForForm.listParams[i][2], (int)wordForForm.listParams[i][3], (DocumentFormat.OpenXml.Wordprocessing.JustificationValues)wordForForm.listParams[i][4], (bool)wordForForm.listParams[i][5], (int)wordForForm.listParams[i][6]);//增加表格单元格
+                                        word.InsertCell((ReportOpenXml.TableClass)wordForForm.listParams[i][0], (int)wordForForm.listParams[i][1], (string)wordForForm.listParams[i][2], (int)wordForForm.listParams[i][3], (DocumentFormat.OpenXml.Wordprocessing.JustificationValues)wordForForm.listParams[i][4], (bool)wordForForm.listParams[i][5], (int)wordForForm.listParams[i][6]);//增加表格单元格
                                         break;
                                     case 8:
-                                        word.InsertCell((ReportOpenXml.DocExport.TableClass)wordForForm.listParams[i][0], (int)wordForForm.listParams[i][1], (string)wordForForm.listParams[i][2], (int)wordForForm.listParams[i][3], (DocumentFormat.OpenXml.Wordprocessing.JustificationValues)wordForForm.listParams[i][4], (bool)wordForForm.listParams[i][5], (int)wordForForm.listParams[i][6], (bool)wordForForm.listParams[i][7]);//增加表格单元格
+                                        word.InsertCell((ReportOpenXml.TableClass)wordForForm.listParams[i][0], (int)wordForForm.listParams[i][1], (string)wordForForm.listParams[i][2], (int)wordForForm.listParams[i][3], (DocumentFormat.OpenXml.Wordprocessing.JustificationValues)wordForForm.listParams[i][4], (bool)wordForForm.listParams[i][5], (int)wordForForm.listParams[i][6], (bool)wordForForm.listParams[i][7]);//增加表格单元格
                                         break;
                                     case 9:
-                                        word.InsertCell((ReportOpenXml.DocExport.TableClass)wordForForm.listParams[i][0], (int)wordForForm.listParams[i][1], (string)wordForForm.listParams[i][2], (int)wordForForm.listParams[i][3], (DocumentFormat.OpenXml.Wordprocessing.JustificationValues)wordForForm.listParams[i][4], (bool)wordForForm.listParams[i][5], (int)wordForForm.listParams[i][6], (bool)wordForForm.listParams[i][7], (int)wordForForm.listParams[i][8]);//增加表格单元格
+                                        word.InsertCell((ReportOpenXml.TableClass)wordForForm.listParams[i][0], (int)wordForForm.listParams[i][1], (string)wordForForm.listParams[i][2], (int)wordForForm.listParams[i][3], (DocumentFormat.OpenXml.Wordprocessing.JustificationValues)wordForForm.listParams[i][4], (bool)wordForForm.listParams[i][5], (int)wordForForm.listParams[i][6], (bool)wordForForm.listParams[i][7], (int)wordForForm.listParams[i][8]);//增加表格单元格
                                         break;
                                     case 10:
-                                        word.InsertCell((ReportOpenXml.DocExport.TableClass)wordForForm.listParams[i][0], (int)wordForForm.listParams[i][1], (string)wordForForm.listParams[i][2], (int)wordForForm.listParams[i][3], (DocumentFormat.OpenXml.Wordprocessing.JustificationValues)wordForForm.listParams[i][4], (bool)wordForForm.listParams[i][5], (int)wordForForm.listParams[i][6], (bool)wordForForm.listParams[i][7], (int)wordForForm.listParams[i][8], (bool)wordForForm.listParams[i][9]);//增加表格单元格
+                                        word.InsertCell((ReportOpenXml.TableClass)wordForForm.listParams[i][0], (int)wordForForm.listParams[i][1], (string)wordForForm.listParams[i][2], (int)wordForForm.listParams[i][3], (DocumentFormat.OpenXml.Wordprocessing.JustificationValues)wordForForm.listParams[i][4], (bool)wordForForm.listParams[i][5], (int)wordForForm.listParams[i][6], (bool)wordForForm.listParams[i][7], (int)wordForForm.listParams[i][8], (bool)wordForForm.listParams[i][9]);//增加表格单元格
                                         break;
                                     case 12:
-                                        word.InsertCell((ReportOpenXml.DocExport.TableClass)wordForForm.listParams[i][0], (int)wordForForm.listParams[i][1], (string)wordForForm.listParams[i][2], (int)wordForForm.listParams[i][3], (DocumentFormat.OpenXml.Wordprocessing.JustificationValues)wordForForm.listParams[i][4], (bool)wordForForm.listParams[i][5], (int)wordForForm.listParams[i][6], (bool)wordForForm.listParams[i][7], (int)wordForForm.listParams[i][8], (bool)wordForForm.listParams[i][9], (Color)wordForForm.listParams[i][10], (Color)wordForForm.listParams[i][11]);//增加表格单元格
+                                        word.InsertCell((ReportOpenXml.TableClass)wordForForm.listParams[i][0], (int)wordForForm.listParams[i][1], (string)wordForForm.listParams[i][2], (int)wordForForm.listParams[i][3], (DocumentFormat.OpenXml.Wordprocessing.JustificationValues)wordForForm.listParams[i][4], (bool)wordForForm.listParams[i][5], (int)wordForForm.listParams[i][6], (bool)wordForForm.listParams[i][7], (int)wordForForm.listParams[i][8], (bool)wordForForm.listParams[i][9], (Color)wordForForm.listParams[i][10], (Color)wordForForm.listParams[i][11]);//增加表格单元格
                                         break;
                                     case 13:
-                                        word.InsertCell((ReportOpenXml.DocExport.TableClass)wordForForm.listParams[i][0], (int)wordForForm.listParams[i][1], (string)wordForForm.listParams[i][2], (int)wordForForm.listParams[i][3], (DocumentFormat.OpenXml.Wordprocessing.JustificationValues)wordForForm.listParams[i][4], (bool)wordForForm.listParams[i][5], (int)wordForForm.listParams[i][6], (bool)wordForForm.listParams[i][7], (int)wordForForm.listParams[i][8], (bool)wordForForm.listParams[i][9], (Color)wordForForm.listParams[i][10], (Color)wordForForm.listParams[i][11], (int)wordForForm.listParams[i][12]);//增加表格单元格
+                                        word.InsertCell((ReportOpenXml.TableClass)wordForForm.listParams[i][0], (int)wordForForm.listParams[i][1], (string)wordForForm.listParams[i][2], (int)wordForForm.listParams[i][3], (DocumentFormat.OpenXml.Wordprocessing.JustificationValues)wordForForm.listParams[i][4], (bool)wordForForm.listParams[i][5], (int)wordForForm.listParams[i][6], (bool)wordForForm.listParams[i][7], (int)wordForForm.listParams[i][8], (bool)wordForForm.listParams[i][9], (Color)wordForForm.listParams[i][10], (Color)wordForForm.listParams[i][11], (int)wordForForm.listParams[i][12]);//增加表格单元格
                                         break;
                                     case 14:
-                                        word.InsertCell((ReportOpenXml.DocExport.TableClass)wordForForm.listParams[i][0], (int)wordForForm.listParams[i][1], (string)wordForForm.listParams[i][2], (int)wordForForm.listParams[i][3], (DocumentFormat.OpenXml.Wordprocessing.JustificationValues)wordForForm.listParams[i][4], (bool)wordForForm.listParams[i][5], (int)wordForForm.listParams[i][6], (DocumentFormat.OpenXml.Wordprocessing.FontTypeHintValues)wordForForm.listParams[i][7], (bool)wordForForm.listParams[i][8], (int)wordForForm.listParams[i][9], (bool)wordForForm.listParams[i][10], (Color)wordForForm.listParams[i][11], (Color)wordForForm.listParams[i][12], (int)wordForForm.listParams[i][13]);//增加表格单元格
+                                        word.InsertCell((ReportOpenXml.TableClass)wordForForm.listParams[i][0], (int)wordForForm.listParams[i][1], (string)wordForForm.listParams[i][2], (int)wordForForm.listParams[i][3], (DocumentFormat.OpenXml.Wordprocessing.JustificationValues)wordForForm.listParams[i][4], (bool)wordForForm.listParams[i][5], (int)wordForForm.listParams[i][6], (DocumentFormat.OpenXml.Wordprocessing.FontTypeHintValues)wordForForm.listParams[i][7], (bool)wordForForm.listParams[i][8], (int)wordForForm.listParams[i][9], (bool)wordForForm.listParams[i][10], (Color)wordForForm.listParams[i][11], (Color)wordForForm.listParams[i][12], (int)wordForForm.listParams[i][13]);//增加表格单元格
                                         break;
                                     default:
                                         MessageBox.Show(MsgDocExportFailed, MsgTitle, MessageBoxButtons.OK, MessageBoxIcon.Warning);
@@ -1949,7 +2005,7 @@ namespace ReportOpenXml.UI
                                     MessageBox.Show(MsgDocExportFailed, MsgTitle, MessageBoxButtons.OK, MessageBoxIcon.Warning);
                                     return;
                                 }
-                                word.InsertVerticalMergeCell((ReportOpenXml.DocExport.TableClass)wordForForm.listParams[i][0], (int)wordForForm.listParams[i][1], (int)wordForForm.listParams[i][2], (int)wordForForm.listParams[i][3]);
+                                word.InsertVerticalMergeCell((ReportOpenXml.TableClass)wordForForm.listParams[i][0], (int)wordForForm.listParams[i][1], (int)wordForForm.listParams[i][2], (int)wordForForm.listParams[i][3]);
                                 #endregion
                                 break;
                             case ReportOpenXml.Methods.ListMethod.MergeCellsHorizontal:
@@ -1959,7 +2015,7 @@ namespace ReportOpenXml.UI
                                     MessageBox.Show(MsgDocExportFailed, MsgTitle, MessageBoxButtons.OK, MessageBoxIcon.Warning);
                                     return;
                                 }
-                                word.MergeCellsHorizontal((ReportOpenXml.DocExport.TableClass)wordForForm.listParams[i][0], (int)wordForForm.listParams[i][1], (int)wordForForm.listParams[i][2], (int)wordForForm.listParams[i][3]);
+                                word.MergeCellsHorizontal((ReportOpenXml.TableClass)wordForForm.listParams[i][0], (int)wordForForm.listParams[i][1], (int)wordForForm.listParams[i][2], (int)wordForForm.listParams[i][3]);
                                 #endregion
                                 break;
                             case ReportOpenXml.Methods.ListMethod.AddCellContent:
@@ -1967,19 +2023,19 @@ namespace ReportOpenXml.UI
                                 switch (wordForForm.listParams[i].Count)
                                 {
                                     case 4:
-                                        word.AddCellContent((ReportOpenXml.DocExport.TableClass)wordForForm.listParams[i][0], (int)wordForForm.listParams[i][1], (int)wordForForm.listParams[i][2], (string)wordForForm.listParams[i][3]);//增加单元格内容
+                                        word.AddCellContent((ReportOpenXml.TableClass)wordForForm.listParams[i][0], (int)wordForForm.listParams[i][1], (int)wordForForm.listParams[i][2], (string)wordForForm.listParams[i][3]);//增加单元格内容
                                         break;
                                     case 5:
-                                        word.AddCellContent((ReportOpenXml.DocExport.TableClass)wordForForm.listParams[i][0], (int)wordForForm.listParams[i][1], (int)wordForForm.listParams[i][2], (string)wordForForm.listParams[i][3], (DocumentFormat.OpenXml.Wordprocessing.JustificationValues)wordForForm.listParams[i][4]);//增加单元格内容
+                                        word.AddCellContent((ReportOpenXml.TableClass)wordForForm.listParams[i][0], (int)wordForForm.listParams[i][1], (int)wordForForm.listParams[i][2], (string)wordForForm.listParams[i][3], (DocumentFormat.OpenXml.Wordprocessing.JustificationValues)wordForForm.listParams[i][4]);//增加单元格内容
                                         break;
                                     case 6:
-                                        word.AddCellContent((ReportOpenXml.DocExport.TableClass)wordForForm.listParams[i][0], (int)wordForForm.listParams[i][1], (int)wordForForm.listParams[i][2], (string)wordForForm.listParams[i][3], (DocumentFormat.OpenXml.Wordprocessing.JustificationValues)wordForForm.listParams[i][4], (int)wordForForm.listParams[i][5]);//增加单元格内容
+                                        word.AddCellContent((ReportOpenXml.TableClass)wordForForm.listParams[i][0], (int)wordForForm.listParams[i][1], (int)wordForForm.listParams[i][2], (string)wordForForm.listParams[i][3], (DocumentFormat.OpenXml.Wordprocessing.JustificationValues)wordForForm.listParams[i][4], (int)wordForForm.listParams[i][5]);//增加单元格内容
                                         break;
                                     case 7:
-                                        word.AddCellContent((ReportOpenXml.DocExport.TableClass)wordForForm.listParams[i][0], (int)wordForForm.listParams[i][1], (int)wordForForm.listParams[i][2], (string)wordForForm.listParams[i][3], (DocumentFormat.OpenXml.Wordprocessing.JustificationValues)wordForForm.listParams[i][4], (int)wordForForm.listParams[i][5], (bool)wordForForm.listParams[i][6]);//增加单元格内容
+                                        word.AddCellContent((ReportOpenXml.TableClass)wordForForm.listParams[i][0], (int)wordForForm.listParams[i][1], (int)wordForForm.listParams[i][2], (string)wordForForm.listParams[i][3], (DocumentFormat.OpenXml.Wordprocessing.JustificationValues)wordForForm.listParams[i][4], (int)wordForForm.listParams[i][5], (bool)wordForForm.listParams[i][6]);//增加单元格内容
                                         break;
                                     case 8:
-                                        word.AddCellContent((ReportOpenXml.DocExport.TableClass)wordForForm.listParams[i][0], (int)wordForForm.listParams[i][1], (int)wordForForm.listParams[i][2], (string)wordForForm.listParams[i][3], (DocumentFormat.OpenXml.Wordprocessing.JustificationValues)wordForForm.listParams[i][4], (int)wordForForm.listParams[i][5], (bool)wordForForm.listParams[i][6], (bool)wordForForm.listParams[i][7]);//增加单元格内容
+                                        word.AddCellContent((ReportOpenXml.TableClass)wordForForm.listParams[i][0], (int)wordForForm.listParams[i][1], (int)wordForForm.listParams[i][2], (string)wordForForm.listParams[i][3], (DocumentFormat.OpenXml.Wordprocessing.JustificationValues)wordForForm.listParams[i][4], (int)wordForForm.listParams[i][5], (bool)wordForForm.listParams[i][6], (bool)wordForForm.listParams[i][7]);//增加单元格内容
                                         break;
                                     case 9:
                                         // The nine-argument form has two layouts,
@@ -1988,13 +2044,13 @@ namespace ReportOpenXml.UI
                                         // second.
                                         try
                                         {
-                                            word.AddCellContent((ReportOpenXml.DocExport.TableClass)wordForForm.listParams[i][0], (int)wordForForm.listParams[i][1], (int)wordForForm.listParams[i][2], (string)wordForForm.listParams[i][3], (DocumentFormat.OpenXml.Wordprocessing.JustificationValues)wordForForm.listParams[i][4], (bool)wordForForm.listParams[i][5], (bool)wordForForm.listParams[i][6], (Color)wordForForm.listParams[i][7], (int)wordForForm.listParams[i][8]);//增加单元格内容
+                                            word.AddCellContent((ReportOpenXml.TableClass)wordForForm.listParams[i][0], (int)wordForForm.listParams[i][1], (int)wordForForm.listParams[i][2], (string)wordForForm.listParams[i][3], (DocumentFormat.OpenXml.Wordprocessing.JustificationValues)wordForForm.listParams[i][4], (bool)wordForForm.listParams[i][5], (bool)wordForForm.listParams[i][6], (Color)wordForForm.listParams[i][7], (int)wordForForm.listParams[i][8]);//增加单元格内容
                                         }
                                         catch
                                         {
                                             try
                                             {
-                                                word.AddCellContent((ReportOpenXml.DocExport.TableClass)wordForForm.listParams[i][0], (int)wordForForm.listParams[i][1], (int)wordForForm.listParams[i][2], (string)wordForForm.listParams[i][3], (DocumentFormat.OpenXml.Wordprocessing.JustificationValues)wordForForm.listParams[i][4], (int)wordForForm.listParams[i][5], (bool)wordForForm.listParams[i][6], (bool)wordForForm.listParams[i][7], (Color)wordForForm.listParams[i][8]);//增加单元格内容
+                                                word.AddCellContent((ReportOpenXml.TableClass)wordForForm.listParams[i][0], (int)wordForForm.listParams[i][1], (int)wordForForm.listParams[i][2], (string)wordForForm.listParams[i][3], (DocumentFormat.OpenXml.Wordprocessing.JustificationValues)wordForForm.listParams[i][4], (int)wordForForm.listParams[i][5], (bool)wordForForm.listParams[i][6], (bool)wordForForm.listParams[i][7], (Color)wordForForm.listParams[i][8]);//增加单元格内容
                                             }
                                             catch (Exception Ex)
                                             {
@@ -2003,7 +2059,7 @@ namespace ReportOpenXml.UI
                                         }
                                         break;
                                     case 11:
-                                        word.AddCellContent((ReportOpenXml.DocExport.TableClass)wordForForm.listParams[i][0], (int)wordForForm.listParams[i][1], (int)wordForForm.listParams[i][2], (string)wordForForm.listParams[i][3], (DocumentFormat.OpenXml.Wordprocessing.JustificationValues)wordForForm.listParams[i][4], (int)wordForForm.listParams[i][5], (DocumentFormat.OpenXml.Wordprocessing.FontTypeHintValues)wordForForm.listParams[i][6], (bool)wordForForm.listParams[i][7], (bool)wordForForm.listParams[i][8], (Color)wordForForm.listParams[i][9], (string)wordForForm.listParams[i][10]);//增加单元格内容
+                                        word.AddCellContent((ReportOpenXml.TableClass)wordForForm.listParams[i][0], (int)wordForForm.listParams[i][1], (int)wordForForm.listParams[i][2], (string)wordForForm.listParams[i][3], (DocumentFormat.OpenXml.Wordprocessing.JustificationValues)wordForForm.listParams[i][4], (int)wordForForm.listParams[i][5], (DocumentFormat.OpenXml.Wordprocessing.FontTypeHintValues)wordForForm.listParams[i][6], (bool)wordForForm.listParams[i][7], (bool)wordForForm.listParams[i][8], (Color)wordForForm.listParams[i][9], (string)wordForForm.listParams[i][10]);//增加单元格内容
                                         break;
                                     default:
                                         MessageBox.Show(MsgDocExportFailed, MsgTitle, MessageBoxButtons.OK, MessageBoxIcon.Warning);
@@ -2023,7 +2079,7 @@ namespace ReportOpenXml.UI
                                     MessageBox.Show(MsgDocExportFailed, MsgTitle, MessageBoxButtons.OK, MessageBoxIcon.Warning);
                                     return;
                                 }
-                                word.InsertTable((ReportOpenXml.DocExport.TableClass)wordForForm.listParams[i][0]);
+                                word.InsertTable((ReportOpenXml.TableClass)wordForForm.listParams[i][0]);
                                 #endregion
                                 break;
                             #endregion
@@ -2035,13 +2091,12 @@ namespace ReportOpenXml.UI
                                         word.InsertImage((string)wordForForm.listParams[i][0], (DocumentFormat.OpenXml.Wordprocessing.JustificationValues)wordForForm.listParams[i][1], (bool)wordForForm.listParams[i][2], (long)wordForForm.listParams[i][3], (int)wordForForm.listParams[i][4]);//插入指定图片
                                         break;
                                     case 6:
-                                        word.InsertImage((string)wordForForm.listParams[i][0], (DocumentFormat.OpenXml.Packaging.HeaderPart)wordForForm.listParams[i][1], (DocumentFormat.OpenXml.Wordprocessing.JustificationValues)wordForForm.listParams[i][2], (bool)wordForForm.listParams[i][3], (long)wordForForm.listParams[i][4], (int)wordForForm.listParams[i][5]);//插入指定图片
+                                        word.InsertImage((string)wordForForm.listParams[i][0], docHeader, (DocumentFormat.OpenXml.Wordprocessing.JustificationValues)wordForForm.listParams[i][2], (bool)wordForForm.listParams[i][3], (long)wordForForm.listParams[i][4], (int)wordForForm.listParams[i][5]);//插入指定图片
                                         break;
                                     case 7:
                                         // Position 0 is tried first as a file path. If that fails,
-                                        // it is treated as an in-memory Image, which is disposed
-                                        // right after insertion, so this recorded step cannot
-                                        // supply the image a second time.
+                                        // it is treated as an in-memory Image, which stays owned by
+                                        // the recording.
                                         try
                                         {
                                             word.InsertImage((string)wordForForm.listParams[i][0], (DocumentFormat.OpenXml.Wordprocessing.JustificationValues)wordForForm.listParams[i][1], (bool)wordForForm.listParams[i][2], (long)wordForForm.listParams[i][3], (int)wordForForm.listParams[i][4], (int)wordForForm.listParams[i][5], (int)wordForForm.listParams[i][6]);//插入指定图片
@@ -2051,7 +2106,6 @@ namespace ReportOpenXml.UI
                                             try
                                             {
                                                 word.InsertImage((System.Drawing.Image)wordForForm.listParams[i][0], (DocumentFormat.OpenXml.Wordprocessing.JustificationValues)wordForForm.listParams[i][1], (bool)wordForForm.listParams[i][2], (long)wordForForm.listParams[i][3], (int)wordForForm.listParams[i][4], (int)wordForForm.listParams[i][5], (int)wordForForm.listParams[i][6]);//插入指定图片
-                                                ((System.Drawing.Image)wordForForm.listParams[i][0]).Dispose();
                                             }
                                             catch (Exception Ex)
                                             {
@@ -2062,14 +2116,13 @@ namespace ReportOpenXml.UI
                                     case 8:
                                         try
                                         {
-                                            word.InsertImage((string)wordForForm.listParams[i][0], (DocumentFormat.OpenXml.Packaging.HeaderPart)wordForForm.listParams[i][1], (DocumentFormat.OpenXml.Wordprocessing.JustificationValues)wordForForm.listParams[i][2], (bool)wordForForm.listParams[i][3], (long)wordForForm.listParams[i][4], (int)wordForForm.listParams[i][5], (int)wordForForm.listParams[i][6], (int)wordForForm.listParams[i][7]);//插入指定图片
+                                            word.InsertImage((string)wordForForm.listParams[i][0], docHeader, (DocumentFormat.OpenXml.Wordprocessing.JustificationValues)wordForForm.listParams[i][2], (bool)wordForForm.listParams[i][3], (long)wordForForm.listParams[i][4], (int)wordForForm.listParams[i][5], (int)wordForForm.listParams[i][6], (int)wordForForm.listParams[i][7]);//插入指定图片
                                         }
                                         catch
                                         {
                                             try
                                             {
-                                                word.InsertImage((System.Drawing.Image)wordForForm.listParams[i][0], (DocumentFormat.OpenXml.Packaging.HeaderPart)wordForForm.listParams[i][1], (DocumentFormat.OpenXml.Wordprocessing.JustificationValues)wordForForm.listParams[i][2], (bool)wordForForm.listParams[i][3], (long)wordForForm.listParams[i][4], (int)wordForForm.listParams[i][5], (int)wordForForm.listParams[i][6], (int)wordForForm.listParams[i][7]);//插入指定图片
-                                                ((System.Drawing.Image)wordForForm.listParams[i][0]).Dispose();
+                                                word.InsertImage((System.Drawing.Image)wordForForm.listParams[i][0], docHeader, (DocumentFormat.OpenXml.Wordprocessing.JustificationValues)wordForForm.listParams[i][2], (bool)wordForForm.listParams[i][3], (long)wordForForm.listParams[i][4], (int)wordForForm.listParams[i][5], (int)wordForForm.listParams[i][6], (int)wordForForm.listParams[i][7]);//插入指定图片
                                             }
                                             catch (Exception Ex)
                                             {
@@ -2092,7 +2145,6 @@ namespace ReportOpenXml.UI
                                             try
                                             {
                                                 word.InsertImage((System.Drawing.Image)wordForForm.listParams[i][0], wordForForm.listParams[i][1], (int)wordForForm.listParams[i][2], (int)wordForForm.listParams[i][3], (DocumentFormat.OpenXml.Wordprocessing.JustificationValues)wordForForm.listParams[i][4], (bool)wordForForm.listParams[i][5], (long)wordForForm.listParams[i][6], (int)wordForForm.listParams[i][7], (int)wordForForm.listParams[i][8], (int)wordForForm.listParams[i][9], (bool)wordForForm.listParams[i][10]);//捕捉图片
-                                                ((System.Drawing.Image)wordForForm.listParams[i][0]).Dispose();
                                             }
                                             catch (Exception Ex)
                                             {
@@ -2104,11 +2156,7 @@ namespace ReportOpenXml.UI
                                         word.InsertImage((string)wordForForm.listParams[i][0], (DocumentFormat.OpenXml.Wordprocessing.JustificationValues)wordForForm.listParams[i][1], (bool)wordForForm.listParams[i][2], (long)wordForForm.listParams[i][3], (int)wordForForm.listParams[i][4], (string[])wordForForm.listParams[i][5], (int)wordForForm.listParams[i][6], (int)wordForForm.listParams[i][7], (bool)wordForForm.listParams[i][8], (Color)wordForForm.listParams[i][9], (int)wordForForm.listParams[i][10], (double)wordForForm.listParams[i][11], (double)wordForForm.listParams[i][12], (bool)wordForForm.listParams[i][13]);//插入指定图片,固定图片的w,h,可调wh表格，追加3个参数：透明度，缩放比例
                                         break;
                                     case 16:
-                                        // The in-memory image is disposed immediately after it is
-                                        // written. A preview or export that runs again on the same
-                                        // recording would find the object already disposed.
                                         word.InsertImage((System.Drawing.Image)wordForForm.listParams[i][0], (DocumentFormat.OpenXml.Wordprocessing.JustificationValues)wordForForm.listParams[i][1], (bool)wordForForm.listParams[i][2], (long)wordForForm.listParams[i][3], (int)wordForForm.listParams[i][4], (int)wordForForm.listParams[i][5], (int)wordForForm.listParams[i][6], (string[])wordForForm.listParams[i][7], (int)wordForForm.listParams[i][8], (int)wordForForm.listParams[i][9], (bool)wordForForm.listParams[i][10], (Color)wordForForm.listParams[i][11], (int)wordForForm.listParams[i][12], (double)wordForForm.listParams[i][13], (double)wordForForm.listParams[i][14], (bool)wordForForm.listParams[i][15]);//插入指定图片,固定图片的w,h,可调wh表格，追加3个参数：透明度，缩放比例
-                                        ((System.Drawing.Image)wordForForm.listParams[i][0]).Dispose();
                                         break;
                                     default:
                                         MessageBox.Show(MsgDocExportFailed, MsgTitle, MessageBoxButtons.OK, MessageBoxIcon.Warning);
