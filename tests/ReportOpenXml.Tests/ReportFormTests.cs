@@ -1,8 +1,10 @@
 using System;
 using System.Collections.Generic;
 using System.Drawing;
+using System.IO;
 using System.Linq;
 using System.Windows.Forms;
+using DocumentFormat.OpenXml.Packaging;
 using DocumentFormat.OpenXml.Wordprocessing;
 using ReportOpenXml.Methods;
 using ReportOpenXml.UI;
@@ -15,7 +17,10 @@ namespace ReportOpenXml.Tests
 {
     public class ReportFormTests
     {
-        /// <summary>A header, a heading, a paragraph and a table with an empty cell and a picture.</summary>
+        /// <summary>
+        /// A header, a heading, a paragraph, a table with an empty cell and a picture, and a
+        /// picture for the header (the preview stops at that last step).
+        /// </summary>
         private static WordFileForForm Recording(Bitmap picture)
         {
             WordFileForForm report = new WordFileForForm(false);
@@ -32,6 +37,7 @@ namespace ReportOpenXml.Tests
             report.InsertCell(table, 1, " ", 3400);
             report.InsertImage(picture, table, 1, 1, JustificationValues.Center, false, 100L, 1, 80, 40, false);
             report.InsertTable(table);
+            report.InsertImage(picture, (HeaderPart)null, JustificationValues.Right, false, 100L, 1, 40, 20);
             return report;
         }
 
@@ -84,7 +90,9 @@ namespace ReportOpenXml.Tests
                             Assert.Equal(new[] { "1700", "3400" }, body.Descendants<GridColumn>().Select(column => column.Width.Value));
                             Assert.Equal(2, body.Descendants<TableRow>().Count());
                             Assert.Contains(body.Descendants<Text>(), text => text.Text == "Paragraph text");
-                            Assert.Equal("Header text", doc.MainDocumentPart.HeaderParts.Single().Header.InnerText);
+                            HeaderPart header = doc.MainDocumentPart.HeaderParts.Single();
+                            Assert.Equal("Header text", header.Header.InnerText);
+                            Assert.Single(header.ImageParts);
                             Assert.Single(doc.MainDocumentPart.ImageParts);
                         }
                     }
@@ -131,6 +139,125 @@ namespace ReportOpenXml.Tests
                         Assert.True(Enumerable.Range(0, page.Height).Any(y => Enumerable.Range(0, page.Width).Any(x => page.GetPixel(x, y).R < 128)));
                     }
                     Assert.Equal(1, (int)typeof(ExportReport).GetField("totalPageNo", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(report));
+                }
+            });
+        }
+
+        [Fact]
+        public void F4_PrintSendsTheReportToThePrinter()
+        {
+            string[] folders = { Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.UserProfile), "PDF"), "/var/spool/cups-pdf/ANONYMOUS" };
+            DateTime start = DateTime.Now.AddSeconds(-1);
+            UiThread.Run(() =>
+            {
+                using (Bitmap picture = Files.NewBitmap(80, 40, Color.Red))
+                using (ReportForm form = new ReportForm(Recording(picture), "en-US", true))
+                {
+                    Dialogs dialogs = Dialogs.While(() => Tool(form, "toolStripPrint").PerformClick(), dialog =>
+                    {
+                        if (dialog.Text == "Print") Dialogs.All(dialog).OfType<Button>().First(button => button.Text == "OK").PerformClick();
+                    });
+                    Assert.Equal("Print", dialogs.Titles.First());
+                }
+            });
+            Func<bool> printed = () => folders.Where(Directory.Exists).SelectMany(Directory.GetFiles).Any(file => File.GetLastWriteTime(file) >= start);
+            for (int i = 0; i < 60 && !printed(); i++) System.Threading.Thread.Sleep(500);
+            Assert.True(printed(), "no PDF from the printer queue");
+        }
+
+        [Fact]
+        public void F5_ReverseColorTwiceGivesTheOriginalPicture()
+        {
+            UiThread.Run(() =>
+            {
+                using (Bitmap picture = Files.NewBitmap(80, 40, Color.White))
+                using (ReportForm form = new ReportForm(Recording(picture), "en-US", true))
+                {
+                    picture.SetPixel(0, 0, Color.Black);
+                    ToolStripItem reverse = Tool(form, "toolStripReverseColor");
+                    reverse.PerformClick();
+                    Bitmap shown = (Bitmap)Content(form).Controls.OfType<PictureBox>().Single().Image;
+                    Assert.Equal(Color.White.ToArgb(), shown.GetPixel(0, 0).ToArgb());
+                    Assert.Equal(Color.Black.ToArgb(), shown.GetPixel(1, 0).ToArgb());
+                    Image reversedIcon = reverse.Image;
+                    reverse.PerformClick();
+                    shown = (Bitmap)Content(form).Controls.OfType<PictureBox>().Single().Image;
+                    Assert.Equal(Color.Black.ToArgb(), shown.GetPixel(0, 0).ToArgb());
+                    Assert.Equal(Color.White.ToArgb(), shown.GetPixel(1, 0).ToArgb());
+                    Assert.NotSame(reversedIcon, reverse.Image);
+                }
+            });
+        }
+
+        [Theory]
+        [InlineData("zh-CN", "预览", "导出", "提示", "导出Word文档失败！")]
+        [InlineData("en-US", "Preview", "Export", "Message", "Export word document failed!")]
+        [InlineData("xx-XX", "Preview", "Export", "Message", "Export word document failed!")]
+        public void F6_LanguagePackSetsTooltipsAndMessages(string code, string preview, string export, string title, string message)
+        {
+            UiThread.Run(() =>
+            {
+                WordFileForForm broken = new WordFileForForm();
+                broken.InsertPara(JustificationValues.Left, "text");
+                broken.listParams.RemoveAt(1);
+                using (ReportForm form = new ReportForm(broken, code, true))
+                {
+                    Assert.Equal(preview, Tool(form, "toolStripPreview").ToolTipText);
+                    Assert.Equal(export, Tool(form, "toolStripExport").ToolTipText);
+                    Dialogs dialogs = Dialogs.While(() => Tool(form, "toolStripExport").PerformClick(), Dialogs.SaveAs(Files.NewPath(".docx")));
+                    Assert.Equal(new[] { "Save As", title }, dialogs.Titles);
+                    Assert.Equal(message, dialogs.Messages.Single());
+                }
+            });
+        }
+
+        [Fact]
+        public void F7_FormOptionsHideButtonsAndNameTheExport()
+        {
+            UiThread.Run(() =>
+            {
+                using (Bitmap picture = Files.NewBitmap(80, 40, Color.Red))
+                using (ReportForm form = new ReportForm(Recording(picture), "en-US", true))
+                {
+                    form.SetWordBtnVisible(false);
+                    form.SetReportBtnVisible(false, true);
+                    Assert.False(Tool(form, "toolStripExport").Available);
+                    Assert.False(Tool(form, "toolStripPreview").Available);
+                    Assert.True(Tool(form, "toolStripPrint").Available);
+                    form.StrFormTitle = "Monthly";
+                    string suggested = null;
+                    Dialogs.While(() => Tool(form, "toolStripExport").PerformClick(), dialog =>
+                        suggested = Dialogs.All(dialog).OfType<ComboBox>().First(box => box.GetType() == typeof(ComboBox) && box.Text != "Word").Text);
+                    Assert.EndsWith(" Monthly", suggested);
+                }
+            });
+        }
+
+        /// <summary>Broken recordings open with an empty panel and no exception.</summary>
+        [Theory]
+        [InlineData(true)]
+        [InlineData(false)]
+        public void BrokenRecordingOpensWithAnEmptyPanel(bool withoutWordFileStep)
+        {
+            UiThread.Run(() =>
+            {
+                WordFileForForm report = new WordFileForForm();
+                report.InsertPara(JustificationValues.Left, "text", 0, 21, FontTypeHintValues.Default, false, Color.Black);
+                if (withoutWordFileStep)
+                {
+                    report.listMethod.RemoveAt(0);
+                    report.listParams.RemoveAt(0);
+                }
+                else
+                {
+                    report.listParams.Add(new List<object>());
+                }
+                ReportForm opened = null;
+                Dialogs dialogs = Dialogs.While(() => opened = new ReportForm(report, "en-US", true));
+                using (opened)
+                {
+                    Assert.Empty(dialogs.Seen);
+                    Assert.Empty(Content(opened).Controls);
                 }
             });
         }
