@@ -34,16 +34,23 @@ namespace ReportExample
             }
 
             TableClass table = new TableClass();
-            report.InitTable(ref table, new List<int> { 2550, 4250 }, TableRowAlignmentValues.Center);
-            string[,] cells = { { "Item", "Value" }, { "Sample", "42" }, { "Remark", "" }, { "Picture", " " } };
+            report.InitTable(ref table, new List<int> { 2550, 4250 }, TableRowAlignmentValues.Left);
+            string[,] cells = { { "Item", "Value" }, { "Sample", "42" }, { "Remark", "" } };
             for (int row = 0; row < cells.GetLength(0); row++)
             {
-                report.InsertTableRow(table, row < 3 ? 425.0 : 1700.0);
+                report.InsertTableRow(table, 425.0);
                 report.InsertCell(table, row, cells[row, 0], 2550);
                 report.InsertCell(table, row, cells[row, 1], 4250);
             }
-            report.InsertImage(picture, table, 3, 1, JustificationValues.Center, false, 100L, 1, 150, 80, false);
             report.InsertTable(table);
+
+            TableClass pictureTable = new TableClass();
+            report.InitTable(ref pictureTable, new List<int> { 2550, 4250 }, TableRowAlignmentValues.Left);
+            report.InsertTableRow(pictureTable, 1700.0);
+            report.InsertCell(pictureTable, 0, "Picture", 2550);
+            report.InsertCell(pictureTable, 0, " ", 4250);
+            report.InsertImage(picture, pictureTable, 0, 1, JustificationValues.Center, false, 100L, 1, 150, 80, false);
+            report.InsertTable(pictureTable);
 
             Application.EnableVisualStyles();
             Application.Run(new ReportForm(report, languageCode, true));
