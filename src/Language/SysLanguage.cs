@@ -36,7 +36,7 @@ namespace ValneVo.Language
         public bool SetLanguage(string languageCode)
         {
             sections.Clear();
-            if (string.IsNullOrEmpty(languageCode) || languageCode.IndexOfAny(Path.GetInvalidFileNameChars()) >= 0)
+            if (string.IsNullOrEmpty(languageCode))
             {
                 return false;
             }
