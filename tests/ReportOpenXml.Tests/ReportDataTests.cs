@@ -126,16 +126,21 @@ namespace ReportOpenXml.Tests
             });
         }
 
+        /// <summary>Both merges refuse a count below 1, a row or column out of range and a merge past the grid.</summary>
         [Theory]
-        [InlineData(0, 0, 0)]
-        [InlineData(2, 0, 1)]
-        [InlineData(0, 2, 1)]
-        [InlineData(0, 0, 2)]
-        public void MergeFollowingRowsRefusesABadCountPlaceOrAMergePastTheGrid(int rowNo, int colNo, int count)
+        [InlineData(true, 0, 0, 0)]
+        [InlineData(true, 2, 0, 1)]
+        [InlineData(true, 0, 2, 1)]
+        [InlineData(true, 0, 0, 2)]
+        [InlineData(false, 0, 0, 0)]
+        [InlineData(false, 2, 0, 1)]
+        [InlineData(false, 1, 1, 1)]
+        [InlineData(false, 0, 1, 1)]
+        public void MergesRefuseABadCountPlaceOrAMergePastTheGrid(bool rows, int rowNo, int colNo, int count)
         {
             ReportData data = Grid(new[] { 10, 10, 10, 10 }, new[] { 10, 10 });
             string before = Layout(data);
-            Assert.False(data.MergeFollowingRows(rowNo, colNo, count));
+            Assert.False(rows ? data.MergeFollowingRows(rowNo, colNo, count) : data.MergeFollowingCols(rowNo, colNo, count));
             Assert.Equal(before, Layout(data));
         }
 
@@ -146,19 +151,6 @@ namespace ReportOpenXml.Tests
             Assert.True(data.MergeFollowingRows(0, 1, 2));
             Assert.Equal("0,0-0,0 0,1-2,1|1,0-1,0 - 1,2-1,2|2,0-2,0 -", Layout(data));
             Assert.Equal(3, data.MaxColNum);
-        }
-
-        [Theory]
-        [InlineData(0, 0, 0)]
-        [InlineData(2, 0, 1)]
-        [InlineData(1, 1, 1)]
-        [InlineData(0, 1, 1)]
-        public void MergeFollowingColsRefusesABadCountPlaceOrAMergePastTheGrid(int rowNo, int colNo, int count)
-        {
-            ReportData data = Grid(new[] { 10, 10, 10, 10 }, new[] { 10, 10 });
-            string before = Layout(data);
-            Assert.False(data.MergeFollowingCols(rowNo, colNo, count));
-            Assert.Equal(before, Layout(data));
         }
 
         [Fact]
