@@ -169,6 +169,9 @@ namespace ReportOpenXml {
             paragraph.Append(simpleField);
             content.Append(paragraph);
 
+            // Marked as a page-number building block like the footer of StartOrStopPageNum, so
+            // the PAGE field is read as a field and not as the plain text of a content control.
+            block.Append(new SdtProperties(new SdtContentDocPartObject(new DocPartGallery() { Val = "Page Numbers (Bottom of Page)" })));
             block.Append(content);
             footer.Append(block);
 

@@ -118,8 +118,8 @@ isIgnorePageMerge 是否忽略页边距（忽略后文字不居中，取决于�
                     // right. These values only match a page whose margins are that size.
                     Indentation indentation1 = new Indentation() { Left = "-1800", LeftChars = -857, Right = "-1415", RightChars = -674 };
                     // The justification is set to Both, and the paragraph properties are appended
-                    // here. paragraphProperties4 is appended again further down, so with this flag
-                    // the paragraph ends up holding two pPr elements.
+                    // here. With this flag they are the paragraph's only properties;
+                    // paragraphProperties4 further down is used without it.
                     Justification justification1 = new Justification() { Val = JustificationValues.Both };
 
                     // This mark-run property is built but never appended, so it has no effect.
@@ -331,7 +331,9 @@ isIgnorePageMerge 是否忽略页边距（忽略后文字不居中，取决于�
 
                 run3.Append(runProperties3);
                 run3.Append(drawing1);
-                paragraph.Append(paragraphProperties4);
+                // The properties must be the paragraph's first child, before the text box runs.
+                if (!isIgnorePageMerge)
+                    paragraph.PrependChild(paragraphProperties4);
                 paragraph.Append(run3);
                 // imageIndex is incremented here but not read in this method.
                 imageIndex++;

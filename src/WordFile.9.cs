@@ -330,7 +330,10 @@ namespace ReportOpenXml
                 run.Append(runProperties);
                 run.Append(drawing);
 
-                thePara.Append(paragraphProperties);
+                // The properties must be the paragraph's first child, before the caption runs; with
+                // isIgnorePageMerge the paragraph already has its own.
+                if (!isIgnorePageMerge)
+                    thePara.PrependChild(paragraphProperties);
                 thePara.Append(run);
 
                 //插入图片中
