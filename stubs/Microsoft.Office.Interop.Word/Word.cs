@@ -1,8 +1,10 @@
 // Stand-in for Microsoft Word's interop assembly. Word is a host program that no package
 // registry serves; this replacement holds only the members UseOffice calls. It reads and
-// writes the .docx with the Open XML SDK: the tables of contents are the TOC fields the
-// document holds, and Update marks the document's fields to be updated when it is next opened.
+// writes the .docx with the Open XML SDK, working on a copy in memory that Save writes back:
+// the tables of contents are the TOC fields the document holds, and Update marks the
+// document's fields to be updated when it is next opened.
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using DocumentFormat.OpenXml.Packaging;
 using DocumentFormat.OpenXml.Wordprocessing;
@@ -34,12 +36,17 @@ namespace Microsoft.Office.Interop.Word
 
     public class Document
     {
+        private readonly string fileName;
+        private readonly MemoryStream content = new MemoryStream();
         private readonly WordprocessingDocument package;
         private readonly TablesOfContents tablesOfContents;
 
         internal Document(string fileName)
         {
-            package = WordprocessingDocument.Open(fileName, true);
+            this.fileName = fileName;
+            byte[] bytes = File.ReadAllBytes(fileName);
+            content.Write(bytes, 0, bytes.Length);
+            package = WordprocessingDocument.Open(content, true);
             tablesOfContents = new TablesOfContents(this, package.MainDocumentPart.Document.Body
                 .Descendants<FieldCode>().Where(code => code.Text.TrimStart().StartsWith("TOC")).Count());
         }
@@ -67,6 +74,7 @@ namespace Microsoft.Office.Interop.Word
         {
             package.MainDocumentPart.Document.Save();
             package.Save();
+            File.WriteAllBytes(fileName, content.ToArray());
         }
     }
 

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.IO;
 using System.Linq;
-using System.Threading;
 using DocumentFormat.OpenXml;
 using DocumentFormat.OpenXml.Packaging;
 using DocumentFormat.OpenXml.Wordprocessing;
@@ -539,13 +538,7 @@ namespace ReportOpenXml.Tests
             using (WordprocessingDocument document = WordprocessingDocument.Open(path, true))
                 document.MainDocumentPart.DeletePart(document.MainDocumentPart.DocumentSettingsPart);
 
-            // UseOffice keeps Word's document open after saving it; the file is free once its
-            // objects, left behind on a thread that has ended, are collected.
-            Thread thread = new Thread(() => new UseOffice().OpenWord(path));
-            thread.Start();
-            thread.Join();
-            GC.Collect();
-            GC.WaitForPendingFinalizers();
+            new UseOffice().OpenWord(path);
 
             Read(path, (main, body) =>
             {
