@@ -151,31 +151,9 @@ namespace ReportOpenXml {
         private void SetFooterPageNumber(JustificationValues justificationValue, int intFontSize, FontTypeHintValues fontType, bool isBold, string strFooterRId) {
             FooterPart footerPart = this.mainPart.AddNewPart<FooterPart>(strFooterRId);
 
-            Footer footer = new Footer();
-
-            SdtBlock block = new SdtBlock();
-
-            SdtContentBlock content = new SdtContentBlock();
-            Paragraph paragraph = new Paragraph();
-
-            ParagraphProperties paragraphProperties = new ParagraphProperties();
-            Justification justification = new Justification() { Val = justificationValue };
-            paragraphProperties.Append(justification);
-
-            // PAGE is replaced by the current page number when Word lays out the page. MERGEFORMAT
-            // keeps formatting that was applied to the field result when the field updates.
-            SimpleField simpleField = new SimpleField() { Instruction = " PAGE   \\* MERGEFORMAT " };
-            paragraph.Append(paragraphProperties);
-            paragraph.Append(simpleField);
-            content.Append(paragraph);
-
-            // Marked as a page-number building block like the footer of StartOrStopPageNum, so
-            // the PAGE field is read as a field and not as the plain text of a content control.
-            block.Append(new SdtProperties(new SdtContentDocPartObject(new DocPartGallery() { Val = "Page Numbers (Bottom of Page)" })));
-            block.Append(content);
-            footer.Append(block);
-
-            footerPart.Footer = footer;
+            // The same page-number footer as the one StartOrStopPageNum stops with: a PAGE field in
+            // a page-number building block, so the field is read as a field and not as plain text.
+            GenerateFooterPartContentStop(footerPart, justificationValue);
         }
 
         //页码开、停命令
