@@ -227,7 +227,7 @@ namespace ReportOpenXml.Tests
                     form.StrFormTitle = "Monthly";
                     string suggested = null;
                     Dialogs.While(() => Tool(form, "toolStripExport").PerformClick(), dialog =>
-                        suggested = Dialogs.All(dialog).OfType<ComboBox>().First(box => box.GetType() == typeof(ComboBox) && box.Text != "Word").Text);
+                        suggested = Dialogs.FileNameBox(dialog).Text);
                     Assert.EndsWith(" Monthly", suggested);
                 }
             });

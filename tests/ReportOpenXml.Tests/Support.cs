@@ -87,9 +87,15 @@ namespace ReportOpenXml.Tests
             return form =>
             {
                 if (form.Text != "Save As") return;
-                All(form).OfType<ComboBox>().First(box => box.GetType() == typeof(ComboBox) && box.Text != "Word").Text = path;
+                FileNameBox(form).Text = path;
                 All(form).OfType<Button>().First(button => button.Text.Replace("&", "") == "Save").PerformClick();
             };
+        }
+
+        /// <summary>The file name box of Mono's file dialog (the other plain box holds the filter).</summary>
+        public static ComboBox FileNameBox(Form fileDialog)
+        {
+            return All(fileDialog).OfType<ComboBox>().First(box => box.GetType() == typeof(ComboBox) && box.Text != "Word");
         }
 
         public static IEnumerable<Control> All(Control parent)
