@@ -470,6 +470,9 @@ namespace ReportOpenXml
 
                 body = mainPart.Document.Body;
 
+                // Headers and footers added later are referenced from the opened body's own section.
+                sectionProperties = body.GetFirstChild<SectionProperties>();
+
                 // New relationship ids start past the highest "rId" number of the opened file.
                 foreach (string id in mainPart.Parts.Select(part => part.RelationshipId).Concat(mainPart.ExternalRelationships.Select(rel => rel.Id)).Concat(mainPart.HyperlinkRelationships.Select(rel => rel.Id)))
                 {

@@ -491,6 +491,7 @@ namespace ReportOpenXml.Tests
             Assert.True(opened.OpenWord(path));
             opened.InsertPara(J.Left, "Added");
             opened.InsertImage(Files.NewPicture(90, 45, Color.Blue), J.Center, false, 100, 1);
+            opened.InsertFooter("Added footer", J.Center, 18, Hint, false);
             opened.DisposeWord();
             Read(path, (main, body) =>
             {
@@ -498,6 +499,7 @@ namespace ReportOpenXml.Tests
                 PicturesResolve(main, body, 2);
                 Assert.Equal(2, main.ImageParts.Count());
                 Assert.Single(main.HeaderParts);
+                Assert.Equal("Added footer", Texts(Part<FooterPart>(main, body.GetFirstChild<SectionProperties>().GetFirstChild<FooterReference>()).Footer));
             });
 
             string pdf = Files.NewPath(".pdf");
