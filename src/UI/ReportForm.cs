@@ -431,7 +431,8 @@ namespace ReportOpenXml.UI
                 }
                 
                 // StrFormTitle can be set only after the constructor has returned, so within the
-                // constructors this is reached only if the title already has a value.
+                // constructors this is reached only if the title already has a value; a title set
+                // later is applied when the form loads.
                 if (this.StrFormTitle != null && this.StrFormTitle != string.Empty)
                 {
                     this.Text = StrFormTitle;
@@ -685,9 +686,10 @@ namespace ReportOpenXml.UI
                                 // also becomes 100.
                                 heightList[j] = (int)(heightList[j] / doubleDocToForm);
                             }
-                            // Remember where this table starts vertically; images placed into a
-                            // cell are positioned relative to this top, not to the current row.
-                            tableTop = posBottom;
+                            // Remember where the first row of this table starts: the first row
+                            // step moves the cursor past the height carried over from the step
+                            // before and vSpace. Images placed into a cell are positioned from it.
+                            tableTop = posBottom + impHeight + vSpace;
                             widthList.Clear();
                             impWidth = 0;
                             rowVal = (DocumentFormat.OpenXml.Wordprocessing.TableRowAlignmentValues)this.wordForForm.listParams[i][2];
@@ -805,10 +807,12 @@ namespace ReportOpenXml.UI
                                         this.pnlContent.Controls.Add(tb);
                                         posLeft = posLeft + tb.Width;
 
+                                        // Without isShowEmptyTxt the input box has no border.
                                         // listTextBox keeps the input boxes in replay order. The
                                         // preview button sends their texts in exactly this order,
                                         // so the n-th entered value belongs to the n-th empty cell
                                         // in the recorded steps.
+                                        tb.BorderStyle = isShowEmptyTxt ? BorderStyle.Fixed3D : BorderStyle.None;
                                         listTextBox.Add(tb);
                                     }
                                     break;
@@ -855,6 +859,7 @@ namespace ReportOpenXml.UI
                                             this.pnlContent.Controls.Add(tb);
                                             posLeft = posLeft + tb.Width;
 
+                                            tb.BorderStyle = isShowEmptyTxt ? BorderStyle.Fixed3D : BorderStyle.None;
                                             listTextBox.Add(tb);
                                         }
                                     }
@@ -912,6 +917,7 @@ namespace ReportOpenXml.UI
                                             this.pnlContent.Controls.Add(tb);
                                             posLeft = posLeft + tb.Width;
 
+                                            tb.BorderStyle = isShowEmptyTxt ? BorderStyle.Fixed3D : BorderStyle.None;
                                             listTextBox.Add(tb);
                                         }
                                     }
@@ -991,6 +997,7 @@ namespace ReportOpenXml.UI
                                         this.pnlContent.Controls.Add(tb);
                                         posLeft = posLeft + tb.Width;
 
+                                        tb.BorderStyle = isShowEmptyTxt ? BorderStyle.Fixed3D : BorderStyle.None;
                                         listTextBox.Add(tb);
                                     }
                                     break;
@@ -1068,6 +1075,7 @@ namespace ReportOpenXml.UI
                                         this.pnlContent.Controls.Add(tb);
                                         posLeft = posLeft + tb.Width;
 
+                                        tb.BorderStyle = isShowEmptyTxt ? BorderStyle.Fixed3D : BorderStyle.None;
                                         listTextBox.Add(tb);
                                     }
                                     break;
@@ -1159,6 +1167,7 @@ namespace ReportOpenXml.UI
                                         this.pnlContent.Controls.Add(tb);
                                         posLeft = posLeft + tb.Width;
 
+                                        tb.BorderStyle = isShowEmptyTxt ? BorderStyle.Fixed3D : BorderStyle.None;
                                         listTextBox.Add(tb);
                                     }
                                     break;
@@ -1251,6 +1260,7 @@ namespace ReportOpenXml.UI
                                         this.pnlContent.Controls.Add(tb);
                                         posLeft = posLeft + tb.Width;
 
+                                        tb.BorderStyle = isShowEmptyTxt ? BorderStyle.Fixed3D : BorderStyle.None;
                                         listTextBox.Add(tb);
                                     }
                                     break;
@@ -1305,21 +1315,23 @@ namespace ReportOpenXml.UI
                                         int imgHeight = image.Height;
                                         DocumentFormat.OpenXml.Wordprocessing.JustificationValues justif = (DocumentFormat.OpenXml.Wordprocessing.JustificationValues)((int)this.wordForForm.listParams[i][4]);
                                         int picLeft = imageSpace;
-                                        int picBottom = 0;
+                                        int picBottom = leftRightMargin;
                                         // picLeft sums the heights of the rows above the target
-                                        // row, starting from imageSpace. For example, with row
-                                        // heights 20 and 30 and a row index of 2, it is 5 + 20 +
-                                        // 30 = 55, which becomes the offset below tableTop.
+                                        // row, each with the vSpace the row step adds, starting
+                                        // from imageSpace. For example, with row heights 20 and 30
+                                        // and a row index of 2, it is 5 + 25 + 35 = 65, which
+                                        // becomes the offset below tableTop.
                                         if (widthList.Count > rowIndex)
                                         {
                                             for (int j = 0; j < rowIndex; j++)
                                             {
-                                                picLeft = picLeft + widthList[j];
+                                                picLeft = picLeft + widthList[j] + vSpace;
                                             }
                                         }
                                         // picBottom sums the column values before the target
-                                        // column. With columns 100 and 150 and a column index of 2
-                                        // it is 250, which becomes the image's left edge.
+                                        // column, starting from the table's left margin. With a
+                                        // margin of 10, columns 100 and 150 and a column index of
+                                        // 2 it is 260, which becomes the image's left edge.
                                         if (heightList.Count > colIndex)
                                         {
                                             for (int j = 0; j < colIndex; j++)
@@ -1400,12 +1412,12 @@ namespace ReportOpenXml.UI
                                         }
                                         DocumentFormat.OpenXml.Wordprocessing.JustificationValues justif = (DocumentFormat.OpenXml.Wordprocessing.JustificationValues)((int)this.wordForForm.listParams[i][4]);
                                         int picLeft = imageSpace;
-                                        int picBottom = 0;
+                                        int picBottom = leftRightMargin;
                                         if (widthList.Count > rowIndex)
                                         {
                                             for (int j = 0; j < rowIndex; j++)
                                             {
-                                                picLeft = picLeft + widthList[j];
+                                                picLeft = picLeft + widthList[j] + vSpace;
                                             }
                                         }
                                         if (heightList.Count > colIndex)
@@ -1467,12 +1479,12 @@ namespace ReportOpenXml.UI
                                             }
                                             DocumentFormat.OpenXml.Wordprocessing.JustificationValues justif = (DocumentFormat.OpenXml.Wordprocessing.JustificationValues)((int)this.wordForForm.listParams[i][4]);
                                             int picLeft = imageSpace;
-                                            int picBottom = 0;
+                                            int picBottom = leftRightMargin;
                                             if (widthList.Count > rowIndex)
                                             {
                                                 for (int j = 0; j < rowIndex; j++)
                                                 {
-                                                    picLeft = picLeft + widthList[j];
+                                                    picLeft = picLeft + widthList[j] + vSpace;
                                                 }
                                             }
                                             if (heightList.Count > colIndex)
@@ -1714,6 +1726,10 @@ namespace ReportOpenXml.UI
             try
             {
                 CheckFormSize();
+                if (this.StrFormTitle != null && this.StrFormTitle != string.Empty)
+                {
+                    this.Text = StrFormTitle;
+                }
             }
             catch (Exception Ex)
             {

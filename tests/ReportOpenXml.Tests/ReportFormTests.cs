@@ -21,14 +21,14 @@ namespace ReportOpenXml.Tests
         /// A header, a heading, a paragraph, a table with an empty cell and a picture, and a
         /// picture for the header (the preview stops at that last step).
         /// </summary>
-        private static WordFileForForm Recording(Bitmap picture)
+        private static WordFileForForm Recording(Bitmap picture, TableRowAlignmentValues alignment = TableRowAlignmentValues.Center)
         {
             WordFileForForm report = new WordFileForForm(false);
             report.InsertHeader("Header text", JustificationValues.Center, 21, FontTypeHintValues.Default, false);
             report.InsertHeading1(JustificationValues.Center, "Heading one");
             report.InsertPara(JustificationValues.Left, "Paragraph text", 0, 21, FontTypeHintValues.Default, false, Color.Black);
             TableClass table = new TableClass();
-            report.InitTable(ref table, new List<int> { 1700, 3400 }, TableRowAlignmentValues.Center);
+            report.InitTable(ref table, new List<int> { 1700, 3400 }, alignment);
             report.InsertTableRow(table, 425.0);
             report.InsertCell(table, 0, "Name", 1700);
             report.InsertCell(table, 0, "", 3400);
@@ -51,13 +51,17 @@ namespace ReportOpenXml.Tests
             return form.Controls.OfType<ToolStrip>().First().Items[name];
         }
 
-        [Fact]
-        public void F1_ShowsTheRecordedHeadingParagraphTableAndPictureInOrder()
+        /// <summary>The picture lies in its cell; empty cells have a border unless isShowEmptyTxt is false.</summary>
+        [Theory]
+        [InlineData(TableRowAlignmentValues.Center, false)]
+        [InlineData(TableRowAlignmentValues.Left, true)]
+        public void F1_ShowsTheRecordedHeadingParagraphTableAndPictureInOrder(TableRowAlignmentValues alignment, bool emptyTextBorder)
         {
             UiThread.Run(() =>
             {
                 using (Bitmap picture = Files.NewBitmap(80, 40, Color.Red))
-                using (ReportForm form = new ReportForm(Recording(picture), "en-US", true))
+                using (ReportForm form = emptyTextBorder ? new ReportForm(Recording(picture, alignment), "en-US", true)
+                    : new ReportForm(Recording(picture, alignment), "en-US", true, false))
                 {
                     List<Control> controls = Content(form).Controls.Cast<Control>().ToList();
                     Label heading = controls.OfType<Label>().Single(label => label.Text == "Heading one");
@@ -66,8 +70,12 @@ namespace ReportOpenXml.Tests
                     Assert.True(heading.Top < paragraph.Top && paragraph.Top < cell.Top);
                     Assert.True(paragraph.Height > 0);
                     Assert.Equal(9, (int)cell.Font.Size);
-                    Assert.Single(controls.OfType<TextBox>(), box => box.Width == 200);
-                    Assert.Same(picture, controls.OfType<PictureBox>().Single().Image);
+                    TextBox box = controls.OfType<TextBox>().Single(textBox => textBox.Width == 200);
+                    Assert.Equal(emptyTextBorder ? BorderStyle.Fixed3D : BorderStyle.None, box.BorderStyle);
+                    PictureBox shown = controls.OfType<PictureBox>().Single();
+                    Assert.Same(picture, shown.Image);
+                    Rectangle pictureCell = new Rectangle(box.Left, cell.Top, box.Width, cell.Height);
+                    Assert.True(pictureCell.Contains(shown.Bounds), pictureCell + " does not hold " + shown.Bounds);
                 }
             });
         }
@@ -229,6 +237,8 @@ namespace ReportOpenXml.Tests
                     Dialogs.While(() => Tool(form, "toolStripExport").PerformClick(), dialog =>
                         suggested = Dialogs.FileNameBox(dialog).Text);
                     Assert.EndsWith(" Monthly", suggested);
+                    form.Show();
+                    Assert.Equal("Monthly", form.Text);
                 }
             });
         }
