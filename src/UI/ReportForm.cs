@@ -806,13 +806,13 @@ namespace ReportOpenXml.UI
                                         tb.Top = posBottom;
                                         this.pnlContent.Controls.Add(tb);
                                         posLeft = posLeft + tb.Width;
-
                                         // Without isShowEmptyTxt the input box has no border.
+                                        tb.BorderStyle = isShowEmptyTxt ? BorderStyle.Fixed3D : BorderStyle.None;
+
                                         // listTextBox keeps the input boxes in replay order. The
                                         // preview button sends their texts in exactly this order,
                                         // so the n-th entered value belongs to the n-th empty cell
                                         // in the recorded steps.
-                                        tb.BorderStyle = isShowEmptyTxt ? BorderStyle.Fixed3D : BorderStyle.None;
                                         listTextBox.Add(tb);
                                     }
                                     break;
