@@ -20,8 +20,8 @@ namespace ReportOpenXml
         {
             try
             {
-                // Any failure here, including Word not being installed, is swallowed, so the
-                // caller gets no sign that the tables of contents were not refreshed.
+                // Any failure here, including Word not being installed, reaches the caller, so it
+                // knows when the tables of contents were not refreshed.
                 wordApp = new MicrosoftWord.ApplicationClass();
                 wordDoc = wordApp.Documents.Open(path);
                     int tocCount = wordDoc.TablesOfContents.Count;//获取文档目录数量 
@@ -30,12 +30,19 @@ namespace ReportOpenXml
                     // Word collections are 1-based, hence i + 1.
                     wordDoc.TablesOfContents[i + 1].Update();//更新文档目录  
                 }
-                // The document and Word instance stay open after saving; they are held in fields
-                // rather than closed here.
                 wordDoc.Save();
             }
-            catch (Exception)
-            { }
+            finally
+            {
+                // The document and the Word instance are closed after each call, whether it
+                // succeeded or not.
+                if (wordDoc != null)
+                    wordDoc.Close();
+                if (wordApp != null)
+                    wordApp.Quit();
+                wordDoc = null;
+                wordApp = null;
+            }
         }
     }
 }

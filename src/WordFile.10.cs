@@ -44,7 +44,7 @@ namespace ReportOpenXml
             if (styleId == string.Empty)
             {
                  Indentation indentation = new Indentation() { FirstLineChars = firstLineChars };
-                 paragraphProperties.Append(indentation);
+                 paragraphProperties.Indentation = indentation;
             }
             else
             {
@@ -77,19 +77,18 @@ namespace ReportOpenXml
                 if (isBold)
                 {
                     Bold bold = new Bold();
-                    runProperties.Append(bold);
+                    runProperties.Bold = bold;
                 }
 
                 run.Append(runProperties);
             }
 
-             // Colour goes in a second RunProperties appended after the first, so headings, which
-             // skip the font block, still carry an explicit colour.
-             runProperties1 = new RunProperties();
+             // Colour goes into the run's properties, made here for headings, which skip the font
+             // block, so they still carry an explicit colour.
+             runProperties1 = run.RunProperties ?? run.AppendChild(new RunProperties());
              hexColor = ToHexColor(foreColor);
              color = new Color() { Val = hexColor };
-            runProperties1.Append(color);
-            run.Append(runProperties1);
+            runProperties1.Color = color;
 
 
             // Preserve keeps leading and trailing spaces in the text, which Word would otherwise
@@ -98,7 +97,8 @@ namespace ReportOpenXml
             text1.Text = text;
             run.Append(text1);
 
-            paragraph.Append(paragraphProperties);
+            // The properties go first, before the heading's bookmark start.
+            paragraph.PrependChild(paragraphProperties);
 
             paragraph.Append(run);
 
@@ -198,7 +198,7 @@ namespace ReportOpenXml
                 if (isBold)
                 {
                     Bold bold = new Bold();
-                    unknown6RunProperties7.Append(bold);
+                    unknown6RunProperties7.Bold = bold;
                 }
 
                 if (hasUnderLine)
@@ -208,11 +208,9 @@ namespace ReportOpenXml
                 }
                 run.Append(unknown6RunProperties7);
 
-                RunProperties unknown6RunProperties8 = new RunProperties();
                 string hexColor= ToHexColor(foreColor);
                 Color color = new Color() { Val = hexColor };
-                unknown6RunProperties8.Append(color);
-                run.Append(unknown6RunProperties8);
+                unknown6RunProperties7.Color = color;
 
                 Text text1 = new Text() { Space = SpaceProcessingModeValues.Preserve };
                  
@@ -299,7 +297,9 @@ namespace ReportOpenXml
 
             HeaderReference headerReferenceFirst = new HeaderReference() { Type = HeaderFooterValues.Default, Id = headerRid };
 
-            sectionProperties.Append(headerReferenceFirst);
+            // The reference goes after the other header and footer references, which come first
+            // in the section properties.
+            sectionProperties.InsertAt(headerReferenceFirst, sectionProperties.Elements<HeaderFooterReferenceType>().Count());
 
             return GenerateHeaderPart1Content(text, justificationValue, fontSize, fontType, isBold, headerRid);
         }

@@ -96,13 +96,13 @@ namespace ReportOpenXml
             runProperties1.Append(fontSize3);
             runProperties1.Append(fontSizeComplexScript3);
             // Bold goes on both the run and the paragraph mark so the text and the paragraph mark
-            // look the same; each needs its own Bold element.
+            // look the same; each needs its own Bold element, ahead of the sizes.
             if (isBold)
             {
                 Bold bold1 = new Bold();
-                runProperties1.Append(bold1);
+                runProperties1.Bold = bold1;
                 Bold bold2 = new Bold();
-                paragraphMarkRunProperties1.Append(bold2);
+                paragraphMarkRunProperties1.PrependChild(bold2);
             }
 
             //文字
@@ -144,7 +144,7 @@ namespace ReportOpenXml
                 new FontSize() { Val = intFontSize.ToString() }, new FontSizeComplexScript() { Val = intFontSize.ToString() });
             if (isBold)
             {
-                runProperties.Append(new Bold());
+                runProperties.Bold = new Bold();
             }
             headerPart.Header.Append(new Paragraph(
                 new ParagraphProperties(new ParagraphStyleId() { Val = "a3" }, new Justification() { Val = justificationValue }),
@@ -228,7 +228,7 @@ namespace ReportOpenXml
             };
 
             //添加关系ID进报表
-            sectionProperties.Append(headerReference1);
+            sectionProperties.InsertAt(headerReference1, sectionProperties.Elements<HeaderFooterReferenceType>().Count());
 
             return GenerateHeaderPart1Content(imagePath, justificationValue, isCompress, quality, multiple, strHeaderRId);
         }
@@ -259,7 +259,7 @@ namespace ReportOpenXml
             };
 
             //添加关系ID进报表
-            sectionProperties.Append(headerReference1);
+            sectionProperties.InsertAt(headerReference1, sectionProperties.Elements<HeaderFooterReferenceType>().Count());
 
             return GenerateHeaderPart1Content(image, justificationValue, isCompress, quality, multiple, strHeaderRId);
         }

@@ -76,7 +76,7 @@ namespace ReportOpenXml {
             string strRId = CreateRid();
 
             FooterReference footerReference1 = new FooterReference() { Type = HeaderFooterValues.Default, Id = strRId };
-            sectionProperties.Append(footerReference1);
+            sectionProperties.InsertAt(footerReference1, sectionProperties.Elements<HeaderFooterReferenceType>().Count());
 
             SetFooter(text, justificationValue, fontSize, fontType, isBold, strRId);
         }
@@ -96,9 +96,9 @@ namespace ReportOpenXml {
             // Insert footer.
             Paragraph footerParagraph = new Paragraph();
             FooterReference footerReference1 = new FooterReference() { Type = HeaderFooterValues.Default, Id = strRId };
-            // The reference is appended to the document's shared sectionProperties, so it sets the
-            // default footer of the section those properties describe.
-            sectionProperties.Append(footerReference1);
+            // The reference joins the others at the start of the document's shared
+            // sectionProperties, so it sets the default footer of the section they describe.
+            sectionProperties.InsertAt(footerReference1, sectionProperties.Elements<HeaderFooterReferenceType>().Count());
 
             body.Append(footerParagraph);
 
@@ -137,11 +137,13 @@ namespace ReportOpenXml {
             Columns columns = new Columns() { Space = "425" };
             DocGrid docGrid = new DocGrid() { Type = DocGridValues.Lines, LinePitch = 312 };
 
-            sectionProperties.Append(footerReference1);
-            sectionProperties.Append(pageMargin);
-            sectionProperties.Append(pageNumberType1);
-            sectionProperties.Append(columns);
-            sectionProperties.Append(docGrid);
+            // AddChild puts each element in its schema place and adds none that the section
+            // already holds, such as the page margin, columns and grid of the page setup.
+            sectionProperties.AddChild(footerReference1, false);
+            sectionProperties.AddChild(pageMargin, false);
+            sectionProperties.AddChild(pageNumberType1, false);
+            sectionProperties.AddChild(columns, false);
+            sectionProperties.AddChild(docGrid, false);
 
             // 插入页码
             SetFooterPageNumber(justificationValue, fontSize, fontType, isBold, strRId);
@@ -184,7 +186,6 @@ namespace ReportOpenXml {
             PageNumberType pageNumberType = new PageNumberType() { Start = 1 };
 
             sectionProperties.Append(footerReference3);
-            sectionProperties.Append(pageNumberType);
 
 
             PageSize pageSize;
@@ -208,6 +209,7 @@ namespace ReportOpenXml {
                 pageMargin = new PageMargin() { Top = 1440, Right = (UInt32Value)1800U, Bottom = 1440, Left = (UInt32Value)1800U, Header = (UInt32Value)0851U, Footer = (UInt32Value)0992U, Gutter = (UInt32Value)0U };
             }
             sectionProperties.Append(pageMargin);
+            sectionProperties.Append(pageNumberType);
 
             // A SectionProperties inside a paragraph's properties closes a section at that
             // paragraph. The footer, numbering restart, page size and margins set here apply to
@@ -260,10 +262,10 @@ namespace ReportOpenXml {
                 pageMargin = new PageMargin() { Top = 1440, Right = (UInt32Value)1800U, Bottom = 1440, Left = (UInt32Value)1800U, Header = (UInt32Value)0851U, Footer = (UInt32Value)0992U, Gutter = (UInt32Value)0U };
             }
 
+            sectionProperties.Append(footerReference3);
             sectionProperties.Append(pageSize);
             sectionProperties.Append(pageMargin);
 
-            sectionProperties.Append(footerReference3);
             sectionProperties.Append(pageNumberType);
 
             // This SectionProperties goes straight into the body, where Word reads it as the
@@ -367,6 +369,7 @@ namespace ReportOpenXml {
 
             styleRunProperties46.Append(bold53);
             styleRunProperties46.Append(fontSize1);
+            styleRunProperties46.Append(fontSizeComplexScript1);
 
             style48.Append(styleName48);
             style48.Append(linkedStyle1);

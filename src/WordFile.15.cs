@@ -60,6 +60,11 @@ namespace ReportOpenXml
             {
                 if (wordDoc != null)
                 {
+                    // The body's own section properties must stay its last child, so they are moved
+                    // behind the content added after them.
+                    SectionProperties bodySection = body.GetFirstChild<SectionProperties>();
+                    if (bodySection != null && bodySection != body.LastChild)
+                        body.AppendChild(body.RemoveChild(bodySection));
                     wordDoc.Dispose();
                     wordDoc = null;
                 }
@@ -472,6 +477,9 @@ namespace ReportOpenXml
 
                 // Headers and footers added later are referenced from the opened body's own section.
                 sectionProperties = body.GetFirstChild<SectionProperties>();
+
+                // New pictures are numbered past the drawing ids the opened body already holds.
+                imageIndex = body.Descendants<DW.DocProperties>().Select(picture => (int)picture.Id.Value).DefaultIfEmpty(0).Max() + 1;
 
                 // New relationship ids start past the highest "rId" number of the opened file.
                 foreach (string id in mainPart.Parts.Select(part => part.RelationshipId).Concat(mainPart.ExternalRelationships.Select(rel => rel.Id)).Concat(mainPart.HyperlinkRelationships.Select(rel => rel.Id)))

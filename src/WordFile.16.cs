@@ -30,8 +30,13 @@ namespace ReportOpenXml
                 // Searching from the end picks the last page tree object, which in an
                 // incrementally updated PDF is the most recent one.
                 int n = BytesLastIndexOf(buffer, length, "/Type/Pages");
+                // Writers may also put a space between the key and the name.
+                n = Math.Max(n, BytesLastIndexOf(buffer, length, "/Type /Pages"));
                 if (n == -1) return -1;
-                index = n;
+                // /Count may stand before /Type in the same dictionary, so the scan starts at the
+                // dictionary's "<<".
+                index = BytesLastIndexOf(buffer, n, "<<");
+                if (index == -1) index = n;
 
                 string text = null;
                 // Stopping 10 bytes short keeps the six-byte "/Count" comparison inside the

@@ -35,8 +35,8 @@ namespace ReportOpenXml {
                 new TableLayout() { Type = TableLayoutValues.Fixed },
                 new TableCellMarginDefault(
                     new TopMargin { Width = "30", Type = TableWidthUnitValues.Dxa },
-                    new BottomMargin { Width = "30", Type = TableWidthUnitValues.Dxa },
                     new TableCellLeftMargin { Width = (Int16)30, Type = TableWidthValues.Dxa },
+                    new BottomMargin { Width = "30", Type = TableWidthUnitValues.Dxa },
                     new TableCellRightMargin { Width = (Int16)30, Type = TableWidthValues.Dxa }
                 ),
                 new TableLook() { Val = "0000" });

@@ -56,25 +56,26 @@ namespace ReportOpenXml
                 tableCellProperties.Append(tableCellVerticalAlignment);
             }
 
+            // The setters below keep the schema order, in which the vertical alignment comes last.
             if (colSpan > 1)
             {
                 GridSpan gridSpan = new GridSpan() { Val = colSpan };
-                tableCellProperties.Append(gridSpan);
+                tableCellProperties.GridSpan = gridSpan;
 
                 //此行代表此单元格和后面几列合并
                 HorizontalMerge horizontalMerge = new HorizontalMerge();
-                horizontalMerge.Val = MergedCellValues.Continue;
-                tableCellProperties.Append(horizontalMerge);
+                horizontalMerge.Val = MergedCellValues.Restart;
+                tableCellProperties.HorizontalMerge = horizontalMerge;
             }
 
             if (isRowSpan)
             {
                 // A cell that spans rows starts the merge; the placeholder cells below continue it.
                 VerticalMerge verticalMerge = new VerticalMerge() { Val = MergedCellValues.Restart };
-                tableCellProperties.Append(verticalMerge);
+                tableCellProperties.VerticalMerge = verticalMerge;
             }
 
-            tableCellProperties.Append(shading);
+            tableCellProperties.Shading = shading;
             #endregion
 
             #region cell content
@@ -110,9 +111,8 @@ namespace ReportOpenXml
                 BookmarkStart bookmarkStart = new BookmarkStart() { Name = "_Toc" + titleNum, Id = "" + titleNum + "" };
                 p.Append(bookmarkStart);
             }
-            // The bookmark start is added to the paragraph before its properties, so for heading
-            // cells it comes first in the paragraph.
-            p.Append(paragraphProperties);
+            // The properties come first in the paragraph, before a heading cell's bookmark start.
+            p.PrependChild(paragraphProperties);
 
             Run r = new Run();
             RunProperties rp = new RunProperties();
@@ -127,13 +127,13 @@ namespace ReportOpenXml
 
             rp.Append(color);
 
-            rp.Append(runFonts);
+            rp.RunFonts = runFonts;
             rp.Append(fontSize);
             rp.Append(fontSizeComplexScript);
             if (isBold)
             {
                 Bold bold = new Bold();
-                rp.Append(bold);
+                rp.Bold = bold;
             }
 
             r.Append(rp);
@@ -149,8 +149,6 @@ namespace ReportOpenXml
             }
 
             p.Append(r);
-            // pr is added after the run and holds only empty mark run properties.
-            p.Append(pr);
 
             tableCell.Append(tableCellProperties);
             tableCell.Append(p);
@@ -172,15 +170,15 @@ namespace ReportOpenXml
         }
         #endregion
 
-        #region RGB颜色转换为十六进制颜色值格式如：#FFFFFF
+        #region RGB颜色转换为十六进制颜色值格式如：FFFFFF
         /// <summary>
         /// Each channel becomes two lowercase hex digits and alpha is dropped. For example,
-        /// Color.FromArgb(10, 255, 0) becomes "#0aff00".
+        /// Color.FromArgb(10, 255, 0) becomes "0aff00", the form w:color and w:shd take.
         /// </summary>
         private string ToHexColor(System.Drawing.Color color)
         {
             string R = Convert.ToString(color.R, 16);
-            // Single-digit channels are padded with a zero so the result is always seven
+            // Single-digit channels are padded with a zero so the result is always six
             // characters long.
             if (R.Length == 1)
                 R = "0" + R;
@@ -190,7 +188,7 @@ namespace ReportOpenXml
             string B = Convert.ToString(color.B, 16);
             if (B.Length == 1)
                 B = "0" + B;
-            string HexColor = "#" + R + G + B;
+            string HexColor = R + G + B;
             return HexColor;
         }
         #endregion
@@ -223,11 +221,11 @@ namespace ReportOpenXml
 
                 //此行代表此单元格和后面几列合并
                 HorizontalMerge horizontalMerge = new HorizontalMerge();
-                horizontalMerge.Val = MergedCellValues.Continue;
+                horizontalMerge.Val = MergedCellValues.Restart;
                 tableCellProperties.Append(horizontalMerge);
             }
 
-            tableCellProperties.Append(tableCellWidth);
+            tableCellProperties.PrependChild(tableCellWidth);
             tableCellProperties.Append(verticalMerge);
             tableCellProperties.Append(shading);
             #endregion
@@ -256,11 +254,11 @@ namespace ReportOpenXml
             if (span > 1)
             {
                 GridSpan gridSpan = new GridSpan() { Val = span };
-                tableClass.CellPropertiesList[rowIndex][colIndex].Append(gridSpan);
+                tableClass.CellPropertiesList[rowIndex][colIndex].GridSpan = gridSpan;
 
                 HorizontalMerge horizontalMerge = new HorizontalMerge();
-                horizontalMerge.Val = MergedCellValues.Continue;
-                tableClass.CellPropertiesList[rowIndex][colIndex].Append(horizontalMerge);
+                horizontalMerge.Val = MergedCellValues.Restart;
+                tableClass.CellPropertiesList[rowIndex][colIndex].HorizontalMerge = horizontalMerge;
             }
         }
         #endregion
@@ -333,8 +331,10 @@ namespace ReportOpenXml
                 if (!hasNewLine && paragraphIndex >= 0 && styleId == string.Empty)
                 {
                     p = (Paragraph)tableClass.CellList[rowIndex][colIndex].ChildElements[paragraphIndex];
+                    // The paragraph's own properties take the new alignment.
+                    paragraphProperties = p.ParagraphProperties ?? paragraphProperties;
                     Justification justification = new Justification() { Val = justificationValue };
-                    paragraphProperties.Append(justification);
+                    paragraphProperties.Justification = justification;
                 }
                 else
                 {
@@ -370,7 +370,7 @@ namespace ReportOpenXml
                     if (isBold)
                     {
                         Bold bold = new Bold();
-                        rp.Append(bold);
+                        rp.Bold = bold;
                     }
                 }
                 else
@@ -390,12 +390,14 @@ namespace ReportOpenXml
 
                 string hexForeColor = ToHexColor(foreColor);
                 Color color = new Color() { Val = hexForeColor };
-                rp.Append(color);
+                rp.Color = color;
                 r.Append(rp);
                 r.Append(textCell);
                 #endregion
 
-                p.Append(paragraphProperties);
+                // The properties come first, before a heading's bookmark start.
+                if (paragraphProperties.Parent == null)
+                    p.PrependChild(paragraphProperties);
                 p.Append(r);
 
                 if (styleId != string.Empty)

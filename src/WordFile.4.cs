@@ -87,27 +87,26 @@ namespace ReportOpenXml
                 //将图片复制到临时文件夹temp中
                 if (isCompress)
                 {
-                    // getThumImage is expected to write the compressed picture to tempImg; the
-                    // part is then filled from that file whatever format it was saved in.
+                    // getThumImage writes the compressed picture to tempImg as JPEG.
                     getThumImage(imagePath, quality, multiple, tempImg);
-                    // The part is always declared as image/png, even for the compressed output.
-                    imagepart = mainPart.AddNewPart<ImagePart>("image/png", imageRelationId);
+                    imagepart = mainPart.AddNewPart<ImagePart>("image/jpeg", imageRelationId);
                     using (System.IO.FileStream imageStream = System.IO.File.Open(tempImg, System.IO.FileMode.Open))
                         imagepart.FeedData(imageStream);
                     System.IO.File.Delete(tempImg);
                 }
                 else
                 {
-                    // Redrawing onto itself and saving without a format specifier writes the
-                    // bitmap as PNG, which matches the image/png content type declared for the
-                    // part.
-                    Bitmap bmp = new Bitmap(imagePath);
+                    // A copy of the picture, so that a palette image can be drawn on and the source
+                    // file is not held; it is saved as PNG, the content type declared for the part.
+                    Bitmap bmp;
+                    using (System.Drawing.Image source = System.Drawing.Image.FromFile(imagePath)) bmp = new Bitmap(source);
                     float width = bmp.Width;
                     float height = bmp.Height;
                     Graphics g = Graphics.FromImage(bmp);
                     g.DrawImage(bmp, 0, 0, width, height);
                     g.Dispose();
-                    bmp.Save(tempImg);
+                    bmp.Save(tempImg, ImageFormat.Png);
+                    bmp.Dispose();
                     imagepart = mainPart.AddNewPart<ImagePart>("image/png", imageRelationId);
                     using (System.IO.FileStream imageStream = System.IO.File.Open(tempImg, System.IO.FileMode.Open))
                         imagepart.FeedData(imageStream);
@@ -135,13 +134,11 @@ namespace ReportOpenXml
                 Paragraph temp;
                 if (!hasNewLine && tempIndex >= 0)
                 {
-                    // Reusing the existing paragraph appends a second ParagraphProperties after
-                    // its current content rather than replacing its alignment.
+                    // Reusing the existing paragraph replaces the alignment in its own properties.
                     temp = (Paragraph)((TableClass)parent).CellList[tableRowIndex][tableColIndex].ChildElements[tempIndex];
-                    ParagraphProperties thisPP = new ParagraphProperties();
+                    ParagraphProperties thisPP = temp.ParagraphProperties ?? temp.PrependChild(new ParagraphProperties());
                     Justification thisjust = new Justification() { Val = justification };
-                    thisPP.Append(thisjust);
-                    temp.Append(thisPP);
+                    thisPP.Justification = thisjust;
                 }
                 else
                 {
@@ -172,7 +169,7 @@ namespace ReportOpenXml
                              },
                              new WP.DocProperties()
                              {
-                                 Id = (UInt32Value)2U,
+                                 Id = (UInt32Value)(uint)imageIndex,
                                  Name = "pic" + imageRelationId
                              },
                              new WP.NonVisualGraphicFrameDrawingProperties(
@@ -246,8 +243,7 @@ namespace ReportOpenXml
                 thisRun.Append(element);
                 temp.Append(thisRun);
 
-                // imageIndex counts inserted images but is not used for the ids here, so every
-                // drawing gets DocProperties Id 2.
+                // imageIndex numbers the drawings, so each gets its own DocProperties Id.
                 imageIndex++;
                 if (parentType == "TableClass")
                 {

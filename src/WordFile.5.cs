@@ -71,11 +71,11 @@ namespace ReportOpenXml
                 {
                     #region 원본 이미지 임시 저장
                     // getThumImage receives the temp path along with the quality and multiple used
-                    // for compression.
+                    // for compression, and writes a JPEG there.
                     getThumImage(imagePath, quality, multiple, strTempFile);
                     #endregion
 
-                    imagePart = mainPart.AddNewPart<ImagePart>("image/png", relationshipId);
+                    imagePart = mainPart.AddNewPart<ImagePart>("image/jpeg", relationshipId);
                     using (FileStream stream = File.Open(strTempFile, FileMode.Open))
                         imagePart.FeedData(stream);
 
@@ -87,16 +87,19 @@ namespace ReportOpenXml
                 #region 원본이미지 그대로 사용
                 else
                 {
-                    // The uncompressed path redraws the bitmap and saves it to the temp file, then
-                    // feeds it to the part the same way as the compressed path.
-                    Bitmap bmp = new Bitmap(imagePath);
+                    // The uncompressed path redraws a copy of the bitmap, which also takes palette
+                    // images and leaves the source file free, and saves it to the temp file as PNG,
+                    // then feeds it to the part the same way as the compressed path.
+                    Bitmap bmp;
+                    using (System.Drawing.Image source = System.Drawing.Image.FromFile(imagePath)) bmp = new Bitmap(source);
                     float imgWidth2 = bmp.Width;
                     float imgHeight2 = bmp.Height;
                     Graphics g = Graphics.FromImage(bmp);
                     g.DrawImage(bmp, 0, 0, imgWidth2, imgHeight2);
                     g.Dispose();
 
-                    bmp.Save(strTempFile);
+                    bmp.Save(strTempFile, System.Drawing.Imaging.ImageFormat.Png);
+                    bmp.Dispose();
 
                     imagePart = mainPart.AddNewPart<ImagePart>("image/png", relationshipId);
                     using (FileStream stream = File.Open(strTempFile, FileMode.Open))
@@ -134,11 +137,11 @@ namespace ReportOpenXml
                 {
                     paragraph = (Paragraph)((TableClass)parent).CellList[tableRowIndex][tableColIndex].ChildElements[paragraphIndex];
 
-                    ParagraphProperties pProperties = new ParagraphProperties();
+                    // The alignment goes into the paragraph's own properties.
+                    ParagraphProperties pProperties = paragraph.ParagraphProperties ?? paragraph.PrependChild(new ParagraphProperties());
                     Justification jf = new Justification() { Val = justification };
 
-                    pProperties.Append(jf);
-                    paragraph.Append(pProperties);
+                    pProperties.Justification = jf;
                 }
                 else
                 {
@@ -164,9 +167,9 @@ namespace ReportOpenXml
                 // frame and the picture match.
                 DW.Extent extent = new DW.Extent() { Cx = (Int64Value)width, Cy = (Int64Value)height };
                 DW.EffectExtent effectExtent = new DW.EffectExtent() { LeftEdge = 19050L, TopEdge = 0L, RightEdge = 0L, BottomEdge = 0L };
-                // The name is derived from the relationship id, so each inserted picture gets a
-                // distinct name.
-                DW.DocProperties docProperties = new DW.DocProperties() { Id = (UInt32Value)2U, Name = "pic" + relationshipId };
+                // The id is the picture's number and the name is derived from the relationship id,
+                // so each inserted picture gets a distinct id and name.
+                DW.DocProperties docProperties = new DW.DocProperties() { Id = (UInt32Value)(uint)imageIndex, Name = "pic" + relationshipId };
                 DW.NonVisualGraphicFrameDrawingProperties nonVisualGraphicFrameDrawingProperties = new DW.NonVisualGraphicFrameDrawingProperties();
                 A.GraphicFrameLocks graphicFrameLocks = new A.GraphicFrameLocks() { NoChangeAspect = true };
 

@@ -71,10 +71,10 @@ namespace ReportOpenXml
 
                     if (isCompress)
                     {
-                        // The temp file is read back after this call, so whatever is written there
+                        // The temp file is read back after this call, so the JPEG written there
                         // is what gets embedded.
                         getThumImage(imagePath, quality, multiple, newFilePath);
-                        imgPart = mainPart.AddNewPart<ImagePart>("image/png", rID);
+                        imgPart = mainPart.AddNewPart<ImagePart>("image/jpeg", rID);
                         // The using block closes the stream before the delete below. Deleting
                         // while it is open would throw.
                         using (FileStream imageStream = File.Open(newFilePath, System.IO.FileMode.Open))
@@ -87,15 +87,18 @@ namespace ReportOpenXml
                     }
                     else
                     {
-                        // Bitmap also holds the source file open. The copy is saved to the temp
-                        // path, never over the source.
-                        System.Drawing.Bitmap img2 = new System.Drawing.Bitmap(imagePath);   //读取所选则的文件文件内容
+                        // A copy of the source, which can be drawn on even for a palette image and
+                        // leaves the file free. The copy is saved to the temp path as PNG, never over
+                        // the source.
+                        System.Drawing.Bitmap img2;
+                        using (System.Drawing.Image source = System.Drawing.Image.FromFile(imagePath)) img2 = new System.Drawing.Bitmap(source);   //读取所选则的文件文件内容
                         float img2width = img2.Width;                                     //获取所选择文件的宽度
                         float img2height = img2.Height;                                   //获取所选择文件的高度
                         System.Drawing.Graphics g = System.Drawing.Graphics.FromImage(img2);//创建Graphics对象
                         g.DrawImage(img2, 0, 0, img2width, img2height);                                                       //写入图像信息
                         g.Dispose();
-                        img2.Save(newFilePath);                                                //保存图像文件
+                        img2.Save(newFilePath, ImageFormat.Png);                               //保存图像文件
+                        img2.Dispose();
                         imgPart = mainPart.AddNewPart<ImagePart>("image/png", rID);
                         using (FileStream imageStream = File.Open(newFilePath, System.IO.FileMode.Open))
                         {
@@ -153,11 +156,11 @@ namespace ReportOpenXml
                         RightEdge = 0L,
                         BottomEdge = 0L
                     };
-                    // The name includes the relationship id, so each inserted picture gets a
-                    // distinct name.
+                    // The id is the picture's number and the name includes the relationship id, so
+                    // each inserted picture gets a distinct id and name.
                     DocumentFormat.OpenXml.Drawing.Wordprocessing.DocProperties docProperties = new DocumentFormat.OpenXml.Drawing.Wordprocessing.DocProperties()
                     {
-                        Id = 2U,
+                        Id = (uint)imageIndex,
                         Name = "pic" + rID
                     };
 

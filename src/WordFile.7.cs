@@ -64,11 +64,11 @@ namespace ReportOpenXml
                     File.Create(filePath).Close();
                     if (isCompress)
                     {
-                        // The reduced image is written to filePath and then read back from there
-                        // like the uncompressed branch.
+                        // The reduced image is written to filePath as JPEG and then read back from
+                        // there like the uncompressed branch.
                         getThumImage(imagePath, quality, multiple, filePath);
 
-                        part = mainPart.AddNewPart<ImagePart>("image/png", imgPath);
+                        part = mainPart.AddNewPart<ImagePart>("image/jpeg", imgPath);
                         // The using block closes the stream before File.Delete runs. If the file
                         // were still open, the delete would fail.
                         using (FileStream stream = File.Open(filePath, FileMode.Open))
@@ -80,16 +80,19 @@ namespace ReportOpenXml
                     }
                     else
                     {
-                        // Here the source image is loaded and re-saved through System.Drawing to
-                        // the temp file, so only the copy is fed into the package.
-                        Bitmap bitmap = new Bitmap(imagePath);
+                        // Here a copy of the source image, which leaves the file free and can be
+                        // drawn on even for a palette image, is re-saved as PNG through
+                        // System.Drawing to the temp file, so only the copy is fed into the package.
+                        Bitmap bitmap;
+                        using (System.Drawing.Image source = System.Drawing.Image.FromFile(imagePath)) bitmap = new Bitmap(source);
                         float width = bitmap.Width;
                         float height = bitmap.Height;
                         Graphics g = Graphics.FromImage(bitmap);
                         g.DrawImage(bitmap, 0, 0, width, height);
                         g.Dispose();
 
-                        bitmap.Save(filePath);
+                        bitmap.Save(filePath, ImageFormat.Png);
+                        bitmap.Dispose();
 
                         part = mainPart.AddNewPart<ImagePart>("image/png", imgPath);
                         using (FileStream stream = File.Open(filePath, FileMode.Open))
@@ -137,10 +140,11 @@ namespace ReportOpenXml
                         RightEdge = 0L,
                         BottomEdge = 0L
                     };
-                    // The name includes the relationship id, so each picture gets a distinct name.
+                    // The id is the picture's number and the name includes the relationship id, so
+                    // each picture gets a distinct id and name.
                     dw.DocProperties docProperties = new dw.DocProperties()
                     {
-                        Id = (UInt32Value)2U,
+                        Id = (UInt32Value)(uint)imageIndex,
                         Name = "pic" + imgPath
                     };
 

@@ -74,12 +74,10 @@ isIgnorePageMerge 是否忽略页边距（忽略后文字不居中，取决于�
                 System.IO.File.Create(strTemp).Close();
                 if (isCompress)
                 {
-                    // getThumImage is expected to write the compressed image to strTemp, using
-                    // quality and multiple as passed.
+                    // getThumImage writes the compressed image to strTemp as JPEG, using quality
+                    // and multiple as passed.
                     getThumImage(imagePath, quality, multiple, strTemp);
-                    // The part is registered with content type image/png whatever format
-                    // getThumImage or Bitmap.Save actually writes.
-                    imagePart = mainPart.AddNewPart<ImagePart>("image/png", spid);
+                    imagePart = mainPart.AddNewPart<ImagePart>("image/jpeg", spid);
                     using (FileStream stream = System.IO.File.Open(strTemp, System.IO.FileMode.Open))
                     {
                         imagePart.FeedData(stream);
@@ -88,7 +86,10 @@ isIgnorePageMerge 是否忽略页边距（忽略后文字不居中，取决于�
                 }
                 else
                 {
-                    Bitmap img_Out = new Bitmap(imagePath);
+                    // A copy of the source, which leaves the file free and can be drawn on even for
+                    // a palette image.
+                    Bitmap img_Out;
+                    using (System.Drawing.Image source = System.Drawing.Image.FromFile(imagePath)) img_Out = new Bitmap(source);
                     float img_w = img_Out.Width, img_h = img_Out.Height;
                     //绑定图片
                     Graphics g = Graphics.FromImage(img_Out);
@@ -96,9 +97,10 @@ isIgnorePageMerge 是否忽略页边距（忽略后文字不居中，取决于�
                     // as they are. The pass only re-encodes the source through Bitmap.Save.
                     g.DrawImage(img_Out, 0, 0, img_w, img_h);
                     g.Dispose();
-                    // Save without a format argument chooses the encoder from the bitmap's raw
-                    // format, not from the .jpg extension.
-                    img_Out.Save(strTemp);
+                    // Saved as PNG, the content type declared for the part, whatever the .jpg
+                    // extension says.
+                    img_Out.Save(strTemp, System.Drawing.Imaging.ImageFormat.Png);
+                    img_Out.Dispose();
                     imagePart = mainPart.AddNewPart<ImagePart>("image/png", spid);
                     using (FileStream stream = System.IO.File.Open(strTemp, System.IO.FileMode.Open))
                     {
@@ -203,7 +205,7 @@ isIgnorePageMerge 是否忽略页边距（忽略后文字不居中，取决于�
                     FontSize fontSize1 = new FontSize() { Val = intFontSize.ToString() };
                     FontSizeComplexScript fontSizeComplexScript1 = new FontSizeComplexScript() { Val = intFontSize.ToString() };
 
-                    runProperties1.Append(runFonts1);
+                    runProperties1.RunFonts = runFonts1;
                     runProperties1.Append(color1);
                     runProperties1.Append(fontSize1);
                     runProperties1.Append(fontSizeComplexScript1);
@@ -242,9 +244,9 @@ isIgnorePageMerge 是否忽略页边距（忽略后文字不居中，取决于�
                 DW.Inline inline1 = new DW.Inline() { DistanceFromTop = (UInt32Value)0U, DistanceFromBottom = (UInt32Value)0U, DistanceFromLeft = (UInt32Value)0U, DistanceFromRight = (UInt32Value)0U };
                 DW.Extent extent1 = new DW.Extent() { Cx = width, Cy = height };//图片大小
                 DW.EffectExtent effectExtent1 = new DW.EffectExtent() { LeftEdge = 19050L, TopEdge = 0L, RightEdge = 0L, BottomEdge = 0L };
-                // The Id is the constant 2 on every call, so several pictures in one document
-                // share a docPr id. Only Name differs, through spid.
-                DW.DocProperties docProperties1 = new DW.DocProperties() { Id = (UInt32Value)2U, Name = "pic" + spid };
+                // The Id is the picture's number, so every picture in one document has its own
+                // docPr id; Name differs through spid.
+                DW.DocProperties docProperties1 = new DW.DocProperties() { Id = (UInt32Value)(uint)imageIndex, Name = "pic" + spid };
                 DW.NonVisualGraphicFrameDrawingProperties nonVisualGraphicFrameDrawingProperties1 = new DW.NonVisualGraphicFrameDrawingProperties();
 
                 D.GraphicFrameLocks graphicFrameLocks1 = new D.GraphicFrameLocks() { NoChangeAspect = true };
@@ -335,7 +337,6 @@ isIgnorePageMerge 是否忽略页边距（忽略后文字不居中，取决于�
                 if (!isIgnorePageMerge)
                     paragraph.PrependChild(paragraphProperties4);
                 paragraph.Append(run3);
-                // imageIndex is incremented here but not read in this method.
                 imageIndex++;
                 body.Append(paragraph);
                 imagePart = null;

@@ -38,16 +38,16 @@ namespace ReportOpenXml
         public void InsertImage(Image image, JustificationValues justification, bool isCompress, long quality, int multiple, int imgWidth, int imgHeight, string[] text, int rowHeight, int intFontSize, bool isBold,
                         System.Drawing.Color fontColor, int textMarginTop, double textWidth, double textHeight, bool isIgnorePageMerge)
         {
+            // The caller's image is replaced by a new bitmap stretched to exactly imgWidth x
+            // imgHeight, so the aspect ratio is not kept. The finally block releases this copy
+            // only; the caller still owns the image that was passed in. A width or height of
+            // zero or less makes the Bitmap constructor throw.
+            image = new Bitmap(image,imgWidth,imgHeight);//压缩图片大小
             try
             {
                 // The same rId names the image part and is set as the Blip's Embed, which is how
                 // the drawing finds its picture data. The two must stay equal.
                 string rId = CreateRid();
-                // The caller's image is replaced by a new bitmap stretched to exactly imgWidth x
-                // imgHeight, so the aspect ratio is not kept. Later disposal releases this copy
-                // only; the caller still owns the image that was passed in. A width or height of
-                // zero or less makes the Bitmap constructor throw.
-                image = new Bitmap(image,imgWidth,imgHeight);//压缩图片大小
                 // 9525 EMUs make one pixel at 96 DPI (914400 EMUs per inch / 96), so a 200 px wide
                 // image becomes 1,905,000 EMUs. These two values size both the inline extent and
                 // the picture transform, which should agree.
@@ -71,7 +71,7 @@ namespace ReportOpenXml
                     }
                     File.Create(filePathImg).Close();
                     getThumImage(image, quality, multiple, filePathImg);//压缩图片
-                    imagePart = mainPart.AddNewPart<ImagePart>("image/png", rId);
+                    imagePart = mainPart.AddNewPart<ImagePart>("image/jpeg", rId);
                     using (Stream imageStream = File.Open(filePathImg, FileMode.Open))
                     {
                         imagePart.FeedData(imageStream);
@@ -82,9 +82,9 @@ namespace ReportOpenXml
                 }
                 else
                 {
-                    imagePart = mainPart.AddNewPart<ImagePart>("image/png", rId);
-                    // The image is encoded to a Base64 string and then turned back into a stream
-                    // by GetBinaryDataStream, which supplies the bytes for the image part.
+                    imagePart = mainPart.AddNewPart<ImagePart>("image/jpeg", rId);
+                    // The image is encoded as JPEG to a Base64 string and then turned back into a
+                    // stream by GetBinaryDataStream, which supplies the bytes for the image part.
                     string base64Str = GetBase64String(image);
                     Stream steam = GetBinaryDataStream(base64Str);
                     imagePart.FeedData(steam);
@@ -172,7 +172,7 @@ namespace ReportOpenXml
                     FontSize fontSize1 = new FontSize() { Val = intFontSize.ToString() };
                     FontSizeComplexScript fontSizeComplexScript1 = new FontSizeComplexScript() { Val = intFontSize.ToString() };
 
-                    runProperties1.Append(runFonts1);
+                    runProperties1.RunFonts = runFonts1;
                     runProperties1.Append(color1);
                     runProperties1.Append(fontSize1);
                     runProperties1.Append(fontSizeComplexScript1);
@@ -233,7 +233,7 @@ namespace ReportOpenXml
 
                 DW.DocProperties docProperties = new DW.DocProperties()
                 {
-                    Id = (UInt32Value)2U,
+                    Id = (UInt32Value)(uint)imageIndex,
                     Name = "pic" + rId
                 };
 
@@ -352,9 +352,12 @@ namespace ReportOpenXml
             {
                 throw ex;
             }
-            // This disposes the resized copy made at the start, not the image the caller passed
-            // in.
-            image.Dispose();
+            finally
+            {
+                // This disposes the resized copy made at the start, not the image the caller
+                // passed in.
+                image.Dispose();
+            }
             GC.Collect();
         }
 
@@ -379,6 +382,9 @@ namespace ReportOpenXml
             System.Drawing.Bitmap newImg = new System.Drawing.Bitmap(oldImg, (int)iWidth, iHeight);//  
             //保存图到文件  
             newImg.Save(strChangeFile, System.Drawing.Imaging.ImageFormat.Jpeg);
+            newImg.Dispose();
+            oldImg.Dispose();
+            image.Dispose();
         }
 
         /// <summary>
@@ -400,8 +406,8 @@ namespace ReportOpenXml
             int originalImageWidth = image.Width;//原始图片的宽度
             int originalImageHeight = image.Height;//原始图片的高度
 
-            //计算缩略图的大小
-            if (originalImageWidth > originalImageHeight)
+            //计算缩略图的大小：比缩略图更宽的原图按宽度缩放，否则按高度
+            if (originalImageWidth * height > originalImageHeight * width)
             {
                 resizeHeight = image.Height * width / image.Width;
             }

@@ -232,12 +232,12 @@ namespace ReportOpenXml
             Columns columns = new Columns() { Space = "425" };
             DocGrid docGrid = new DocGrid() { Type = DocGridValues.Lines, LinePitch = 312 };
 
+            sectionProperties.Append(footerReference1);
             sectionProperties.Append(pageSize);
             sectionProperties.Append(pageMargin);
+            sectionProperties.Append(pageNumberType1);
             sectionProperties.Append(columns);
             sectionProperties.Append(docGrid);
-            sectionProperties.Append(footerReference1);
-            sectionProperties.Append(pageNumberType1);
 
             paragraphProperties1.Append(justification1);
             paragraphProperties1.Append(sectionProperties);
@@ -485,8 +485,6 @@ namespace ReportOpenXml
             sectionProperties = new SectionProperties();            // wordprocessingDocument.Document.SectionProperties
 
             PageSize pageSize;
-            // Unlike the other page setups, the landscape branch here only swaps width and height
-            // and does not set Orient.
             if (pageHorizontal)
             {
                 // transverse
@@ -494,6 +492,7 @@ namespace ReportOpenXml
                 {
                     Width = 16838U,
                     Height = 11906U,
+                    Orient = PageOrientationValues.Landscape//横向
                 };
             }
             else

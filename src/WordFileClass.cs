@@ -19,12 +19,12 @@ namespace ReportOpenXml
         /// </summary>
         public void InsertImage(System.Drawing.Image image, object parent, int tableRowIndex, int tableColIndex, DocumentFormat.OpenXml.Wordprocessing.JustificationValues justification, bool isCompress, long quality, int multiple, int imgWidth, int imgHeight, bool hasNewLine)
         {
+            // The resize happens before the null and range checks, so this bitmap is created
+            // even when the method returns early, and the finally block releases it; imgWidth and
+            // imgHeight must be positive or the Bitmap constructor throws.
+            image = new System.Drawing.Bitmap(image, imgWidth, imgHeight);
             try
             {
-                // The resize happens before the null and range checks, so this bitmap is created
-                // even when the method returns early; imgWidth and imgHeight must be positive or
-                // the Bitmap constructor throws.
-                image = new System.Drawing.Bitmap(image, imgWidth, imgHeight);
 
                 // Converts pixels to EMUs at 9525 per pixel (914400 EMU per inch / 96 dpi); a 200
                 // by 100 bitmap becomes 1905000 by 952500. Both sizes overflow int above about
@@ -87,9 +87,9 @@ namespace ReportOpenXml
 
                     getThumImage(image, quality, multiple, imagePath);
 
-                    // The part is declared as image/png although the compressed data comes from a
-                    // .jpg file; rid links this part to the Blip below.
-                    imagePart = mainPart.AddNewPart<DocumentFormat.OpenXml.Packaging.ImagePart>("image/png", rid);
+                    // The compressed data is the JPEG that getThumImage wrote; rid links this part
+                    // to the Blip below.
+                    imagePart = mainPart.AddNewPart<DocumentFormat.OpenXml.Packaging.ImagePart>("image/jpeg", rid);
 
                     // The temporary file is read fully into the part before it is deleted.
                     using (System.IO.Stream imageStream = System.IO.File.Open(imagePath, System.IO.FileMode.Open))
@@ -102,10 +102,10 @@ namespace ReportOpenXml
                 }
                 else
                 {
-                    imagePart = mainPart.AddNewPart<DocumentFormat.OpenXml.Packaging.ImagePart>("image/png", rid);
+                    imagePart = mainPart.AddNewPart<DocumentFormat.OpenXml.Packaging.ImagePart>("image/jpeg", rid);
 
-                    // The uncompressed path encodes the bitmap to Base64 and then decodes it back
-                    // into a stream for the part.
+                    // The uncompressed path encodes the bitmap as JPEG to Base64 and then decodes it
+                    // back into a stream for the part.
                     string base64String = GetBase64String(image);
                     System.IO.Stream stream = GetBinaryDataStream(base64String);
 
@@ -141,19 +141,15 @@ namespace ReportOpenXml
                 {
                     p = (DocumentFormat.OpenXml.Wordprocessing.Paragraph)((TableClass)parent).CellList[tableRowIndex][tableColIndex].ChildElements[checkParagraph];
 
-                    DocumentFormat.OpenXml.Wordprocessing.ParagraphProperties paragraphProperties = new DocumentFormat.OpenXml.Wordprocessing.ParagraphProperties();
+                    // The alignment goes into the paragraph's own properties, which come first.
+                    DocumentFormat.OpenXml.Wordprocessing.ParagraphProperties paragraphProperties = p.ParagraphProperties ?? p.PrependChild(new DocumentFormat.OpenXml.Wordprocessing.ParagraphProperties());
 
                     DocumentFormat.OpenXml.Wordprocessing.Justification justification1 = new DocumentFormat.OpenXml.Wordprocessing.Justification()
                     {
                         Val = justification
                     };
 
-                    paragraphProperties.Append(justification1);
-
-                    // Appended after any existing content, so the new ParagraphProperties may
-                    // follow earlier runs or an earlier ParagraphProperties instead of coming
-                    // first.
-                    p.Append(paragraphProperties);
+                    paragraphProperties.Justification = justification1;
                 }
                 else
                 {
@@ -208,11 +204,11 @@ namespace ReportOpenXml
                     BottomEdge = 0L
                 };
 
-                // Every picture gets drawing Id 2, so several pictures in one document share the
-                // same Id; the name is made unique by rid.
+                // Every picture gets its number as drawing Id, so the pictures in one document
+                // have their own Ids; the name is made unique by rid.
                 DocumentFormat.OpenXml.Drawing.Wordprocessing.DocProperties drawPro = new DocumentFormat.OpenXml.Drawing.Wordprocessing.DocProperties()
                 {
-                    Id = 2U,
+                    Id = (uint)imageIndex,
                     Name = "pic" + rid
                 };
 
@@ -375,9 +371,6 @@ namespace ReportOpenXml
                 imagePart = null;
                 img.Dispose();
                 img = null;
-                // The bitmap made on entry is disposed here, while the caller's original image
-                // stays undisposed; an exception before this line leaves both bitmaps undisposed.
-                image.Dispose();
 
                 System.GC.Collect();
             }
@@ -385,6 +378,12 @@ namespace ReportOpenXml
             {
                 // Rethrowing with "throw ex" resets the stack trace to this method.
                 throw ex;
+            }
+            finally
+            {
+                // The bitmap made on entry is disposed here, while the caller's original image
+                // stays undisposed.
+                image.Dispose();
             }
         }
     }

@@ -14,6 +14,8 @@ namespace Microsoft.Office.Interop.Word
     public interface Application
     {
         Documents Documents { get; }
+
+        void Quit();
     }
 
     public class ApplicationClass : Application
@@ -24,13 +26,29 @@ namespace Microsoft.Office.Interop.Word
         {
             get { return documents; }
         }
+
+        /// <summary>Ends the application: the documents still open are closed unsaved.</summary>
+        public void Quit()
+        {
+            documents.CloseAll();
+        }
     }
 
     public class Documents
     {
+        private readonly List<Document> open = new List<Document>();
+
         public Document Open(string fileName)
         {
-            return new Document(fileName);
+            Document document = new Document(fileName);
+            open.Add(document);
+            return document;
+        }
+
+        internal void CloseAll()
+        {
+            open.ForEach(document => document.Close());
+            open.Clear();
         }
     }
 
@@ -75,6 +93,13 @@ namespace Microsoft.Office.Interop.Word
             package.MainDocumentPart.Document.Save();
             package.Save();
             File.WriteAllBytes(fileName, content.ToArray());
+        }
+
+        /// <summary>Closes the document without saving what Save has not written.</summary>
+        public void Close()
+        {
+            package.Dispose();
+            content.Dispose();
         }
     }
 

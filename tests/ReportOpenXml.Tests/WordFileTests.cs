@@ -5,6 +5,7 @@ using System.IO;
 using System.Linq;
 using DocumentFormat.OpenXml;
 using DocumentFormat.OpenXml.Packaging;
+using DocumentFormat.OpenXml.Validation;
 using DocumentFormat.OpenXml.Wordprocessing;
 using Xunit;
 using A = DocumentFormat.OpenXml.Drawing;
@@ -33,9 +34,14 @@ namespace ReportOpenXml.Tests
             return Save(path => new WordFile(path), build);
         }
 
+        /// <summary>Checks a written document, which must also be valid against the schema.</summary>
         private static void Read(string path, Action<MainDocumentPart, Body> check)
         {
-            using (WordprocessingDocument document = Files.Open(path)) check(document.MainDocumentPart, document.MainDocumentPart.Document.Body);
+            using (WordprocessingDocument document = Files.Open(path))
+            {
+                Assert.Empty(new OpenXmlValidator().Validate(document).Select(error => error.Path.XPath + " " + error.Description));
+                check(document.MainDocumentPart, document.MainDocumentPart.Document.Body);
+            }
         }
 
         private static List<SectionProperties> Sections(Body body)
@@ -93,12 +99,18 @@ namespace ReportOpenXml.Tests
             return (T)main.GetPartById(((HeaderFooterReferenceType)reference).Id);
         }
 
-        /// <summary>Asserts every picture under root is embedded from an image part of part.</summary>
+        /// <summary>
+        /// Asserts every picture under root is embedded from an image part of part, whose data
+        /// starts as its content type says (PNG 0x89, JPEG 0xFF).
+        /// </summary>
         private static void PicturesResolve(OpenXmlPart part, OpenXmlElement root, int count)
         {
             List<A.Blip> blips = root.Descendants<A.Blip>().ToList();
             Assert.Equal(count, blips.Count);
-            Assert.All(blips, blip => Assert.IsAssignableFrom<ImagePart>(part.GetPartById(blip.Embed)));
+            Assert.All(blips.Select(blip => Assert.IsAssignableFrom<ImagePart>(part.GetPartById(blip.Embed))), image =>
+            {
+                using (Stream data = image.GetStream()) Assert.Equal(image.ContentType == "image/png" ? 0x89 : 0xFF, data.ReadByte());
+            });
         }
 
         [Fact]
@@ -111,7 +123,7 @@ namespace ReportOpenXml.Tests
             });
             Assert.Equal("16838x11906 Landscape 1440,1440,1800,1800", OnlyPage(Save(path => new WordFile(path, true))));
             Assert.Equal("11906x16838 567,1134,1701,2268", OnlyPage(Save(path => new WordFile(path, 1.0, 2.0, 3.0, 4.0))));
-            Assert.Equal("16838x11906 567,1134,1701,2268", OnlyPage(Save(path => new WordFile(path, 1.0, 2.0, 3.0, 4.0, true))));
+            Assert.Equal("16838x11906 Landscape 567,1134,1701,2268", OnlyPage(Save(path => new WordFile(path, 1.0, 2.0, 3.0, 4.0, true))));
             // 567 twips per cm, floored; below 0 takes the default (2.5 cm, 3.17 cm), above 6 cm is capped.
             Assert.Equal("11906x16838 1417,3402,0,1797", OnlyPage(Save(path => new WordFile(path, -1.0, 7.5, 0.0, -2.0))));
             Read(Save(path => new WordFile(path, true, 5), word => word.SetMainDocumentPartAndStartPageNum(true, 5)), (main, body) =>
@@ -226,12 +238,12 @@ namespace ReportOpenXml.Tests
                 Assert.Equal(new uint[] { 400, 300, 400, 400, 400 }, written.Elements<TableRow>().Select(row => row.Descendants<TableRowHeight>().Single().Val.Value));
                 Holds(written, "<w:jc w:val=\"right\" />", "<w:vAlign w:val=\"center\" />", "<w:sz w:val=\"24\" />", "<w:b />", "hint=\"eastAsia\"");
                 Holds(Cell(written, 0, 0), "<w:pStyle w:val=\"a4\" />");
-                Holds(Cell(written, 1, 1), "<w:gridSpan w:val=\"2\" />");
+                Holds(Cell(written, 1, 1), "<w:gridSpan w:val=\"2\" />", "<w:hMerge w:val=\"restart\" />");
                 // The cell with isRowSpan starts the vertical merge and the placeholder below continues it.
                 Holds(Cell(written, 2, 0), "<w:vMerge w:val=\"restart\" />", "ffff00\" />", "ff0000\" />");
                 Holds(Cell(written, 3, 0), "<w:vMerge />");
                 Holds(Cell(written, 3, 2), "<w:pStyle w:val=\"2\" />", "<w:bookmarkStart ");
-                Holds(Cell(written, 4, 1), "<w:gridSpan w:val=\"2\" />");
+                Holds(Cell(written, 4, 1), "<w:gridSpan w:val=\"2\" />", "<w:hMerge w:val=\"restart\" />");
                 List<Paragraph> added = Cell(written, 4, 1).Elements<Paragraph>().ToList();
                 Assert.Equal(new[] { "l", "1", "2", "3", "45", "6", "7", "8" }, added.Select(p => Texts(p, "")));
                 Assert.Equal("3Char", added[6].Descendants<RunStyle>().Single().Val);
@@ -272,6 +284,12 @@ namespace ReportOpenXml.Tests
             string red = Files.NewPicture(120, 60, Color.Red), blue = Files.NewPicture(80, 80, Color.Blue), thumbnail = Files.NewPath(".jpg");
             WordFile.GetThumbnail(red, thumbnail, 50, 40);
             using (Bitmap written = new Bitmap(thumbnail)) Assert.Equal(new Size(50, 40), written.Size);
+            // A source a little wider than high fits a wider box whole, white at either side.
+            WordFile.GetThumbnail(Files.NewPicture(110, 100, Color.Red), thumbnail, 200, 100);
+            using (Bitmap written = new Bitmap(thumbnail)) Assert.True(written.GetPixel(10, 50).G > 200);
+            // A palette picture is taken uncompressed too.
+            string gif = Files.NewPath(".gif");
+            using (Bitmap olive = Files.NewBitmap(30, 30, Color.Olive)) olive.Save(gif, System.Drawing.Imaging.ImageFormat.Gif);
             string path = Save(word =>
             {
                 using (Bitmap green = Files.NewBitmap(40, 20, Color.Green))
@@ -280,7 +298,7 @@ namespace ReportOpenXml.Tests
                     word.InsertImage(blue, header, J.Right, false, 100, 1);
                     word.InsertImage(red, header, J.Left, true, 80, 2, 60, 30);
                     word.InsertImage(green, header, J.Center, false, 100, 1, 40, 20);
-                    word.InsertImage(red, J.Center, false, 100, 1);
+                    word.InsertImage(gif, J.Center, false, 100, 1);
                     word.InsertImage(red, J.Right, false, 100, 1, 200, 50);
                     word.InsertImage(green, J.Center, true, 90, 1, 100, 50);
                     word.InsertImage(blue, J.Center, false, 100, 1, new[] { "one", "two" }, 14, 20, true, Color.Red, 5, 0, 0, false);
@@ -289,7 +307,7 @@ namespace ReportOpenXml.Tests
                     TableClass table = Table(word, 1500, 2500, 2500);
                     word.InsertCell(table, 0, "file", 2500);
                     word.InsertCell(table, 0, "image", 2500);
-                    word.InsertImage(red, table, 0, 0, J.Center, false, 100, 1, true);
+                    word.InsertImage(gif, table, 0, 0, J.Center, false, 100, 1, true);
                     word.InsertImage(blue, table, 0, 0, J.Center, true, 90, 1, 40, 40, false);
                     word.InsertImage(green, table, 0, 1, J.Right, false, 100, 1, 60, 60, true);
                     word.InsertTable(table);
@@ -444,9 +462,9 @@ namespace ReportOpenXml.Tests
                 Assert.Equal("One|One.One|One.One.One|Cell|Added", string.Join("|", body.Descendants<Hyperlink>().Select(link => link.Descendants<Text>().First().Text)));
                 // The entries stand where SetContentsLocation was called, after the title.
                 List<OpenXmlElement> children = body.ChildElements.ToList();
-                Assert.Equal("Title", Texts(children[1]));
-                Assert.Equal(new[] { "10", "20", "30", "10", "20" }, children.Skip(2).Take(5).Select(p => p.Descendants<ParagraphStyleId>().First().Val.Value));
-                Assert.Equal(BreakValues.Page, children[6].Descendants<Break>().Last().Type.Value);
+                Assert.Equal("Title", Texts(children[0]));
+                Assert.Equal(new[] { "10", "20", "30", "10", "20" }, children.Skip(1).Take(5).Select(p => p.Descendants<ParagraphStyleId>().First().Val.Value));
+                Assert.Equal(BreakValues.Page, children[5].Descendants<Break>().Last().Type.Value);
                 Assert.True(main.DocumentSettingsPart.Settings.GetFirstChild<UpdateFieldsOnOpen>().Val.Value);
                 Assert.Empty(body.Descendants<UpdateFieldsOnOpen>());
             });
@@ -528,6 +546,9 @@ namespace ReportOpenXml.Tests
             };
             // An incremental update appends a newer page tree after the first.
             Assert.Equal(12, count(ThreePages + "9 0 obj\n<</Type/Pages/Kids[3 0 R]/Count 12>>\nendobj\n"));
+            // The type may be written with a space, and the count may come before it.
+            Assert.Equal(4, count("%PDF-1.4\n2 0 obj << /Type /Pages /Kids [3 0 R] /Count 4 >> endobj\n"));
+            Assert.Equal(5, count("%PDF-1.4\n2 0 obj <</Count 5/Type/Pages/Kids[3 0 R]>> endobj\n3 0 obj <</Count 9>> endobj\n"));
             Assert.Equal(-1, count("PK not a pdf at all"));
             Assert.Equal(-1, count(""));
             Assert.Equal(-1, word.GetPDFPageCount(Files.NewPicture(10, 10, Color.Red)));
