@@ -32,7 +32,7 @@ namespace ReportOpenXml.Data
         /// <summary>
         /// Grid of pictures indexed by row and then by slot. A null slot is a place covered by a
         /// merged cell from another row or column. ImgRowList is always the last row, and new
-        /// pictures are added to it.
+        /// pictures are added to it. A merge down into a shorter row pads its gap with nulls too.
         /// </summary>
         internal List<List<ImageUnit>> ImgCollection;
         internal List<ImageUnit> ImgRowList;
@@ -387,8 +387,9 @@ namespace ReportOpenXml.Data
                 {
                     return false;
                 }
-                // Example: 3 rows with rowNo 0 allow count 1 or 2; count 3 is refused.
-                if (ImgCollection.Count > rowNo + count)
+                // Example: 3 rows with rowNo 0 allow count 1 or 2; count 3 is refused, and so is
+                // a merge into the empty open row.
+                if (ImgCollection.Count > rowNo + count && ImgCollection[rowNo + count].Count > 0)
                 {
                     int startCol = ImgCollection[rowNo][colNo].StartColNum;
                     int endCol = ImgCollection[rowNo][colNo].EndColNum;
@@ -406,10 +407,9 @@ namespace ReportOpenXml.Data
                                 ImgCollection[i][s].EndColNum = ImgCollection[i][s].EndColNum + countCol;
                             }
                         }
-                        // MaxColNum is measured from the last cell before the nulls are inserted.
-                        // If that slot is already null, this line throws and the method returns
-                        // false.
-                        int endColNum = ImgCollection[i][ImgCollection[i].Count - 1].EndColNum + 1;
+                        // MaxColNum is measured from the row's slots, nulls included, and the
+                        // columns about to be inserted.
+                        int endColNum = ImgCollection[i].Count + countCol;
                         if (endColNum > MaxColNum)
                         {
                             MaxColNum = endColNum;
@@ -422,7 +422,11 @@ namespace ReportOpenXml.Data
                             }
                             else
                             {
-                                ImgCollection[i].Add(null);
+                                // A shorter row is padded with nulls so that slot j stays column j.
+                                while (ImgCollection[i].Count <= j)
+                                {
+                                    ImgCollection[i].Add(null);
+                                }
                             }
                         }
                     }
@@ -476,7 +480,7 @@ namespace ReportOpenXml.Data
                                 ImgCollection[j][s].EndColNum = ImgCollection[j][s].EndColNum + count;
                             }
                         }
-                        int endColNum = ImgCollection[j][ImgCollection[j].Count - 1].EndColNum + 1;
+                        int endColNum = ImgCollection[j].Count + count;
                         if (endColNum > MaxColNum)
                         {
                             MaxColNum = endColNum;

@@ -151,6 +151,12 @@ namespace ReportOpenXml.Tests
             Assert.True(data.MergeFollowingRows(0, 1, 2));
             Assert.Equal("0,0-0,0 0,1-2,1|1,0-1,0 - 1,2-1,2|2,0-2,0 -", Layout(data));
             Assert.Equal(3, data.MaxColNum);
+
+            // Through a row whose last slot is covered, and not into the empty open row.
+            Assert.True(data.MergeFollowingRows(1, 2, 1));
+            data.AddImageRow();
+            Assert.False(data.MergeFollowingRows(2, 0, 1));
+            Assert.Equal("0,0-0,0 0,1-2,1|1,0-1,0 - 1,2-2,2|2,0-2,0 - -|", Layout(data));
         }
 
         [Fact]
@@ -161,6 +167,13 @@ namespace ReportOpenXml.Tests
             Assert.True(data.MergeFollowingCols(0, 0, 1));
             Assert.Equal("0,0-1,1 - 0,2-0,2 0,3-0,3|- - 1,2-1,2 1,3-1,3", Layout(data));
             Assert.Equal(4, data.MaxColNum);
+
+            // Down into a shorter row, then right through it.
+            data.AddImageRow();
+            data.SetImage(new Bitmap(10, 10));
+            Assert.True(data.MergeFollowingRows(1, 2, 1));
+            Assert.True(data.MergeFollowingCols(1, 2, 1));
+            Assert.Equal("0,0-1,1 - 0,2-0,2 0,3-0,3|- - 1,2-2,3 - 1,4-1,4|2,0-2,0 - - -", Layout(data));
         }
 
         [Fact]
