@@ -387,9 +387,11 @@ namespace ReportOpenXml.Data
                 {
                     return false;
                 }
+                // A cell already merged down goes on from its last row.
+                int lastRow = ImgCollection[rowNo][colNo].EndRowNum;
                 // Example: 3 rows with rowNo 0 allow count 1 or 2; count 3 is refused, and so is
                 // a merge into the empty open row.
-                if (ImgCollection.Count > rowNo + count && ImgCollection[rowNo + count].Count > 0)
+                if (ImgCollection.Count > lastRow + count && ImgCollection[lastRow + count].Count > 0)
                 {
                     int startCol = ImgCollection[rowNo][colNo].StartColNum;
                     int endCol = ImgCollection[rowNo][colNo].EndColNum;
@@ -397,7 +399,7 @@ namespace ReportOpenXml.Data
 
                     ImgCollection[rowNo][colNo].EndRowNum = ImgCollection[rowNo][colNo].EndRowNum + count;
 
-                    for (int i = rowNo + 1; i <= rowNo + count; i++)
+                    for (int i = lastRow + 1; i <= lastRow + count; i++)
                     {
                         for (int s = startCol; s < ImgCollection[i].Count; s++)
                         {

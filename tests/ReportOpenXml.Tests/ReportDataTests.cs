@@ -151,6 +151,9 @@ namespace ReportOpenXml.Tests
             Assert.True(data.MergeFollowingRows(0, 1, 2));
             Assert.Equal("0,0-0,0 0,1-2,1|1,0-1,0 - 1,2-1,2|2,0-2,0 -", Layout(data));
             Assert.Equal(3, data.MaxColNum);
+            ReportData twice = Grid(new[] { 10, 10, 10, 10 }, new[] { 10, 10, 10, 10 }, new[] { 10, 10 });
+            Assert.True(twice.MergeFollowingRows(0, 1, 1) && twice.MergeFollowingRows(0, 1, 1));
+            Assert.Equal(Layout(data), Layout(twice));
 
             // Through a row whose last slot is covered, and not into the empty open row.
             Assert.True(data.MergeFollowingRows(1, 2, 1));
