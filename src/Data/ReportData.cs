@@ -536,7 +536,7 @@ namespace ReportOpenXml.Data
                 }
                 catch
                 {
-                    ImgCollection = null;
+                    throw;
                 }
             }
             else
