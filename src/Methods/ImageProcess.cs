@@ -431,9 +431,8 @@ namespace ReportOpenXml.Methods
         #region 反转图片
         /// <summary>
         /// Recolours each panel found by the two scans, pairing positions as (start, end): [0] with
-        /// [1], [2] with [3], and so on. A single start with no end is closed at the last column or
-        /// row. With an odd count greater than 1, i + 1 runs past the list and throws
-        /// ArgumentOutOfRangeException.
+        /// [1], [2] with [3], and so on. A last start with no end (an odd count) is closed at the
+        /// last column or row.
         /// </summary>
         public static Bitmap ReverseColorForMultiChart(Bitmap bitmap)
         {
@@ -443,11 +442,11 @@ namespace ReportOpenXml.Methods
             // If no panel is found on either axis, the bitmap is returned unchanged.
             if (listPosX.Count > 0 && listPosY.Count > 0)
             {
-                if (listPosX.Count == 1)
+                if (listPosX.Count % 2 == 1)
                 {
                     listPosX.Add(bitmap.Width - 1);
                 }
-                if (listPosY.Count == 1)
+                if (listPosY.Count % 2 == 1)
                 {
                     listPosY.Add(bitmap.Height - 1);
                 }

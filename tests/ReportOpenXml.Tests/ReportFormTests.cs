@@ -197,6 +197,23 @@ namespace ReportOpenXml.Tests
             });
         }
 
+        /// <summary>Two white panels between grey bars, the second running to the right edge.</summary>
+        [Fact]
+        public void F5_ReverseColorForMultiChartReversesAPanelThatRunsToTheEdge()
+        {
+            using (Bitmap chart = Files.NewBitmap(20, 10, Color.White))
+            {
+                using (Graphics g = Graphics.FromImage(chart))
+                {
+                    g.FillRectangle(Brushes.Gray, 0, 0, 5, 10);
+                    g.FillRectangle(Brushes.Gray, 10, 0, 5, 10);
+                }
+                ImageProcess.ReverseColorForMultiChart(chart);
+                Assert.Equal(Color.Black.ToArgb(), chart.GetPixel(7, 5).ToArgb());
+                Assert.Equal(Color.Black.ToArgb(), chart.GetPixel(19, 5).ToArgb());
+            }
+        }
+
         [Theory]
         [InlineData("zh-CN", "预览", "导出", "提示", "导出Word文档失败！")]
         [InlineData("en-US", "Preview", "Export", "Message", "Export word document failed!")]
