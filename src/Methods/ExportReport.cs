@@ -232,6 +232,8 @@ namespace ReportOpenXml.Methods
             }
 
             explanIndex = 0;
+            // The logo's room is taken off the image height limit again on the run's first page.
+            maxDataImgHeight = 800;
 
             // checkImage decides whether CountTotalPageNo adds pages for image rows;
             // SetImgZoomRate here always gives true. The pages draw no image rows.
@@ -289,7 +291,7 @@ namespace ReportOpenXml.Methods
                 int top = e.MarginBounds.Top;
                 //页边的y坐标
 
-                Pen pen = new Pen(Color.Black, 1.0f);
+                Pen pen = Pens.Black;
                 // 设置绘制边框的画笔
 
                 //纵向水平右边界
@@ -320,17 +322,19 @@ namespace ReportOpenXml.Methods
                             {
                                 string text = (string)wordForForm.listParams[headerIndex][0];
                                 DocumentFormat.OpenXml.Wordprocessing.JustificationValues paraAlign = (DocumentFormat.OpenXml.Wordprocessing.JustificationValues)wordForForm.listParams[headerIndex][1];
-                                string fontName = string.Empty;
+                                string fontName = this.fontName;
                                 int size = (int)wordForForm.listParams[headerIndex][2];
                                 DocumentFormat.OpenXml.Wordprocessing.FontTypeHintValues fontType = (DocumentFormat.OpenXml.Wordprocessing.FontTypeHintValues)wordForForm.listParams[headerIndex][3];
                                 bool isBold = (bool)wordForForm.listParams[headerIndex][4];
+                                System.Drawing.Font boldFont = new System.Drawing.Font(fontName, size, FontStyle.Bold);
+                                System.Drawing.Font textFont = new System.Drawing.Font(fontName, size);
 
                                 if (paraAlign == DocumentFormat.OpenXml.Wordprocessing.JustificationValues.Left)
                                 {
                                     // Measured in bold but drawn in the normal style, so the
                                     // alignment is worked out from a slightly wider string.
-                                    SizeF sizef = e.Graphics.MeasureString(text, new System.Drawing.Font(fontName, size, FontStyle.Bold));
-                                    e.Graphics.DrawString(text, new System.Drawing.Font(fontName, size)
+                                    SizeF sizef = e.Graphics.MeasureString(text, boldFont);
+                                    e.Graphics.DrawString(text, textFont
                                      , Brushes.Black, 0, (float)top);
                                     // A fixed 30 units are added whatever the font size; a large
                                     // font can overlap what comes below.
@@ -338,18 +342,20 @@ namespace ReportOpenXml.Methods
                                 }
                                 else if (paraAlign == DocumentFormat.OpenXml.Wordprocessing.JustificationValues.Center)
                                 {
-                                    SizeF sizef = e.Graphics.MeasureString(text, new System.Drawing.Font(fontName, size, FontStyle.Bold));
-                                    e.Graphics.DrawString(text, new System.Drawing.Font(fontName, size)
+                                    SizeF sizef = e.Graphics.MeasureString(text, boldFont);
+                                    e.Graphics.DrawString(text, textFont
                                      , Brushes.Black, 0 + (e.PageBounds.Width - sizef.Width) / 2, (float)top);
                                     top += 30;
                                 }
                                 else if (paraAlign == DocumentFormat.OpenXml.Wordprocessing.JustificationValues.Right)
                                 {
-                                    SizeF sizef = e.Graphics.MeasureString(text, new System.Drawing.Font(fontName, size, FontStyle.Bold));
-                                    e.Graphics.DrawString(text, new System.Drawing.Font(fontName, size)
+                                    SizeF sizef = e.Graphics.MeasureString(text, boldFont);
+                                    e.Graphics.DrawString(text, textFont
                                      , Brushes.Black, 0 + e.PageBounds.Width - sizef.Width, (float)top);
                                     top += 30;
                                 }
+                                boldFont.Dispose();
+                                textFont.Dispose();
                             }
                             catch
                             {
@@ -365,7 +371,7 @@ namespace ReportOpenXml.Methods
                                     string logoFile = (string)wordForForm.listParams[headerIndex][0];
                                     image = System.Drawing.Image.FromFile(logoFile);
                                     //第一页，加载图像，计算图像相对数据和边界的相对位置
-                                    if (hasMorePages == false)
+                                    if (pageNo == 1)
                                     {
                                         titleTopSpace = 0;
                                         logoWidth = 0;
@@ -394,6 +400,7 @@ namespace ReportOpenXml.Methods
                                     // bottom margin, which is the top margin when both are equal.
                                     rect = new Rectangle(logoLeft, (e.PageBounds.Height - e.MarginBounds.Height) / 2, logoWidth, logoHeight);
                                     e.Graphics.DrawImage(image, rect);
+                                    image.Dispose();
                                 }
                                 catch (Exception ex)
                                 {
@@ -407,7 +414,7 @@ namespace ReportOpenXml.Methods
 
                             image2 = (System.Drawing.Image)wordForForm.listParams[headerIndex][0];
                             //第一页，加载图像，计算图像相对数据和边界的相对位置
-                            if (hasMorePages == false)
+                            if (pageNo == 1)
                             {
                                 titleTopSpace = 0;
                                 logoWidth = 0;
@@ -554,7 +561,7 @@ namespace ReportOpenXml.Methods
                         temp = temp.Substring(subStr.Length);
                         // The loop then decrements, so the next search starts at the full length
                         // of the rest.
-                        i = temp.Length;
+                        i = temp.Length + 1;
                     }
                     else
                         break;
@@ -568,12 +575,14 @@ namespace ReportOpenXml.Methods
             // pageNo goes up on every draw; only EndPrint sets it back. totalPageNo is shown as it
             // was last set.
             string pageNoStr = StrPageNo + (++pageNo).ToString() + " / " + totalPageNo.ToString();
-            SizeF nSize = e.Graphics.MeasureString(pageNoStr, new Font(fontName, fontSizePageNo));
+            Font font = new Font(fontName, fontSizePageNo);
+            SizeF nSize = e.Graphics.MeasureString(pageNoStr, font);
             // Right-aligned inside the right margin and table inset, and drawn 60 units under the
             // given top.
             int nLeft = e.PageBounds.Width - e.MarginBounds.Left - (int)nSize.Width - layoutTableRight;
-            e.Graphics.DrawString(pageNoStr, new Font(fontName, fontSizePageNo),
+            e.Graphics.DrawString(pageNoStr, font,
                                     Brushes.Black, (float)nLeft, (float)(y + 60));
+            font.Dispose();
         }
 
         /// <summary>
@@ -644,6 +653,7 @@ namespace ReportOpenXml.Methods
         public void PreviewReport(System.Collections.Generic.List<string> listValue)
         {
             // A new dialog each time, so the toolbar changes below act on a fresh form.
+            dlgPrintPreview.Dispose();
             dlgPrintPreview = new PrintPreviewDialog();
             dlgPrintPreview.Document = pdDocument;
             dlgPrintPreview.PrintPreviewControl.Zoom = 1.0;
@@ -697,8 +707,9 @@ namespace ReportOpenXml.Methods
                     pdDocument.Print();
                 }
             }
-            catch
+            catch (Exception ex)
             {
+                MessageBox.Show(ex.Message, "", MessageBoxButtons.OK, MessageBoxIcon.Warning);
             }
         }
 
