@@ -26,7 +26,7 @@ namespace ReportOpenXml.Methods
         /// <summary>
         /// Writes a copy of TheImage stretched to TheWidth x TheHeight over path, replacing any
         /// existing file. Any failure (a non-image argument, zero size, a locked path) is
-        /// swallowed, so the caller cannot tell whether the file was written.
+        /// thrown on to the caller.
         /// </summary>
         public static void ChangePicSizeToSave(object TheImage, int TheWidth, int TheHeight, string path)
         {
@@ -41,6 +41,7 @@ namespace ReportOpenXml.Methods
                 // The Bitmap(Image, w, h) constructor rescales rather than crops, so the aspect
                 // ratio is not preserved.
                 TheNewImage = new Bitmap((DrawingImage)img, w, h);
+                img.Dispose();
 
                 // The old file is deleted first so that Save writes a new file in its place.
                 if (File.Exists(path))
@@ -48,8 +49,9 @@ namespace ReportOpenXml.Methods
                     File.Delete(path);
                 }
                 TheNewImage.Save(path);
+                TheNewImage.Dispose();
             }
-            catch { }
+            catch { throw; }
         }
         #endregion
 
@@ -84,14 +86,13 @@ namespace ReportOpenXml.Methods
 
             if (ptr != IntPtr.Zero)
             {
-                // The bitmap is sized to the client area, while CopyFromScreen copies the whole
-                // window rectangle from its top-left corner. Any border or caption therefore
-                // shifts the image and the right and bottom edges are cut off.
+                // The bitmap is sized to the client area, and the copy starts at the client area's
+                // top-left corner on the screen, so a border or caption is left out.
                 System.Drawing.Bitmap image = new System.Drawing.Bitmap(r.Width, r.Height);
                 using (System.Drawing.Graphics g = System.Drawing.Graphics.FromImage(image))
                 {
                     //只复制窗体上的图像
-                    g.CopyFromScreen(cr.Location, Point.Empty, cr.Size, CopyPixelOperation.SourceCopy);
+                    g.CopyFromScreen(control.PointToScreen(r.Location), Point.Empty, r.Size, CopyPixelOperation.SourceCopy);
                     //最后根据控件的大小重新调整得出控件图像
                     g.DrawImage(image, 0, 0, image.Width, image.Height);
                     // The image is returned from inside the using block; only the Graphics is
@@ -113,6 +114,7 @@ namespace ReportOpenXml.Methods
             g.CompositingQuality = CompositingQuality.HighQuality;
 
             g.CopyFromScreen(ctrl.PointToScreen(Point.Empty), Point.Empty, ctrl.Size);
+            g.Dispose();
 
 
             return bitmap;
@@ -164,8 +166,11 @@ namespace ReportOpenXml.Methods
             // undocked and then the layout takes over again.
             ctrl.Dock = ds;
 
-            // Removing the cover by disposing it also takes it out of the parent's Controls.
+            // Removing the cover by disposing it also takes it out of the parent's Controls; its
+            // snapshot is disposed after it.
+            DrawingImage cover = tempPic.Image;
             tempPic.Dispose();
+            if (cover != null) cover.Dispose();
 
             return img;
         }
@@ -191,7 +196,9 @@ namespace ReportOpenXml.Methods
         {
             DrawingImage img = GetChartImage(ctrl, width, height, false, isCreatePictureBox);
             DrawingImage backImg = GetEmptyCanvas(width, height);
-            return CombinImage(img, backImg, 0, 0);
+            DrawingImage combined = CombinImage(img, backImg, 0, 0);
+            img.Dispose();
+            return combined;
         }
         /// <summary>
         /// The title strip is imgFontHeight (16) pixels tall above the chart. For example, 500x300
@@ -201,7 +208,9 @@ namespace ReportOpenXml.Methods
         {
             DrawingImage img = GetChartImage(ctrl, width, height, false, isCreatePictureBox);
             DrawingImage backImg = StringToImage(title, width, height + imgFontHeight);
-            return CombinImage(img, backImg, 0, imgFontHeight);
+            DrawingImage combined = CombinImage(img, backImg, 0, imgFontHeight);
+            img.Dispose();
+            return combined;
         }
         /// <summary>
         /// The capture is stretched to width x height before the 16-pixel title strip is added.
@@ -250,6 +259,7 @@ namespace ReportOpenXml.Methods
             bitmap.Save(stream, ImageFormat.Jpeg);
             DrawingImage img = bitmap;
             g.Dispose();
+            font.Dispose();
 
             return img;
         }
@@ -289,8 +299,9 @@ namespace ReportOpenXml.Methods
             Graphics g = Graphics.FromImage(imgBack);
             g.DrawImage(imgBack, 0, 0, imgBack.Width, imgBack.Height);
             g.DrawImage(img, X, Y, img.Width, img.Height);
-            // Forces a full collection after each combine because these Graphics and bitmaps are
-            // not disposed.
+            g.Dispose();
+            // Forces a full collection after each combine because the callers' bitmaps are not
+            // disposed here.
             System.GC.Collect();
 
             return imgBack;
