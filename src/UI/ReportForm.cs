@@ -1532,8 +1532,13 @@ namespace ReportOpenXml.UI
                                         }
                                     }
                                     break;
-                                // The fourteen- and sixteen-argument image forms are accepted but
-                                // are not drawn in the preview.
+                                // The standalone image forms of five to eight arguments (body
+                                // or header pictures) and the fourteen- and sixteen-argument
+                                // forms are accepted but are not drawn in the preview.
+                                case 5:
+                                case 6:
+                                case 7:
+                                case 8:
                                 case 14:
                                 case 16:
                                     break;

@@ -19,7 +19,7 @@ namespace ReportOpenXml.Tests
     {
         /// <summary>
         /// A header, a heading, a paragraph, a table with an empty cell and a picture, and a
-        /// picture for the header (the preview stops at that last step).
+        /// picture for the header (the preview does not draw that last step).
         /// </summary>
         private static WordFileForForm Recording(Bitmap picture, TableRowAlignmentValues alignment = TableRowAlignmentValues.Center)
         {
@@ -68,6 +68,7 @@ namespace ReportOpenXml.Tests
                     Label paragraph = controls.OfType<Label>().Single(label => label.Text == "Paragraph text");
                     Label cell = controls.OfType<Label>().Single(label => label.Text == "Picture");
                     Assert.True(heading.Top < paragraph.Top && paragraph.Top < cell.Top);
+                    Assert.Equal(cell.Bottom, Content(form).Height);
                     Assert.True(paragraph.Height > 0);
                     Assert.Equal(9, (int)cell.Font.Size);
                     TextBox box = controls.OfType<TextBox>().Single(textBox => textBox.Width == 200);
