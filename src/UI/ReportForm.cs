@@ -1613,9 +1613,10 @@ namespace ReportOpenXml.UI
                                     this.pnlContent.Controls.Add(label);
 
                                     // A paragraph pushes the cursor down by its own height plus
-                                    // vSpace. The next row step still adds the last row's
-                                    // impHeight, which is now the paragraph height.
+                                    // vSpace. impHeight is then zeroed, so the next row step adds
+                                    // only vSpace and not the paragraph height a second time.
                                     posBottom = posBottom + impHeight + vSpace;
+                                    impHeight = 0;
                                     break;
                             }
                             #endregion

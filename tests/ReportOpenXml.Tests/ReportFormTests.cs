@@ -68,6 +68,7 @@ namespace ReportOpenXml.Tests
                     Label paragraph = controls.OfType<Label>().Single(label => label.Text == "Paragraph text");
                     Label cell = controls.OfType<Label>().Single(label => label.Text == "Picture");
                     Assert.True(heading.Top < paragraph.Top && paragraph.Top < cell.Top);
+                    Assert.InRange(controls.OfType<Label>().Single(label => label.Text == "Name").Top - paragraph.Bottom, 0, 10);
                     Assert.Equal(cell.Bottom, Content(form).Height);
                     Assert.True(paragraph.Height > 0);
                     Assert.Equal(9, (int)cell.Font.Size);
