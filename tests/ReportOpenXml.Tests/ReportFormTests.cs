@@ -77,6 +77,7 @@ namespace ReportOpenXml.Tests
                     PictureBox shown = controls.OfType<PictureBox>().Single();
                     Assert.Same(picture, shown.Image);
                     Rectangle pictureCell = new Rectangle(box.Left, cell.Top, box.Width, cell.Height);
+                    pictureCell.Inflate(0, -5);
                     Assert.True(pictureCell.Contains(shown.Bounds), pictureCell + " does not hold " + shown.Bounds);
                 }
             });
