@@ -483,8 +483,14 @@ namespace ReportOpenXml.UI
                 this.wordForForm = wordFile;
                 this.LanguageCode = languageCode;
                 this.toolStripReverseColor.Visible = isUseReverseColor;
-                // This constructor does not change isLongLanguage, so the report keeps the
-                // short-text layout whatever the language code is.
+                if (languageCode == "en-US" || languageCode == "zh-CN" || languageCode == "zh-TW")
+                {
+                    this.isLongLanguage = false;
+                }
+                else
+                {
+                    this.isLongLanguage = true;
+                }
                 InitForm(isShowEmptyTxt);
             }
             catch (Exception Ex)

@@ -219,6 +219,11 @@ namespace ReportOpenXml.Tests
                     Assert.Equal(new[] { "Save As", title }, dialogs.Titles);
                     Assert.Equal(message, dialogs.Messages.Single());
                 }
+                using (ReportForm form = new ReportForm(broken, code, true, true))
+                {
+                    var rpt = (ExportReport)typeof(ReportForm).GetField("rpt", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(form);
+                    Assert.Equal(code == "xx-XX" ? 43 : 51, rpt.layoutRowInfoLength);
+                }
             });
         }
 
