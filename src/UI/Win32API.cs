@@ -135,12 +135,19 @@ namespace ReportOpenXml.UI
         /// <summary>
         /// 检取指定窗口的框架坐标。指定的窗口必须属于当前进程。
         /// 框架坐标与建立窗口时指定的坐标相同。它们是以屏幕坐标为基准的。对于全屏幕显示来说，坐标系的原点(0，0)位于显示缓冲区的左上角，并且平行的y轴向下延伸，水平的x轴向右延伸。
+        /// Win32 writes the right and bottom edges, so they are read into a RECT and turned into
+        /// the Rectangle's width and height.
         /// </summary>
         /// <param name="hwnd">窗口的句柄</param>
-        /// <param name="lpRect">指向接受坐标的RECT结构的指针</param>
+        /// <param name="lpRect">receives the window's location and size</param>
         /// <returns>如果函数成功，返回非零值；如果函数失败，返回零。</returns>
-        [DllImport("user32.dll")]
-        public static extern IntPtr GetWindowRect(IntPtr hwnd, ref Rectangle lpRect);
+        public static IntPtr GetWindowRect(IntPtr hwnd, ref Rectangle lpRect)
+        {
+            RECT rect = new RECT();
+            IntPtr result = GetWindowRect(hwnd, ref rect);
+            lpRect = Rectangle.FromLTRB(rect.left, rect.top, rect.right, rect.bottom);
+            return result;
+        }
 
         /// <summary>
         ///窗口复印到指定的设备上下文环境中 ，不支持PC机屏幕硬件拷贝
