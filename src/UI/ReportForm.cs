@@ -1872,6 +1872,12 @@ namespace ReportOpenXml.UI
                         MessageBox.Show(MsgDocExportFailed, MsgTitle, MessageBoxButtons.OK, MessageBoxIcon.Warning);
                         return;
                     }
+                    // A document left open by an earlier export that stopped part way is
+                    // released before the field is replaced.
+                    if (word != null)
+                    {
+                        word.DisposeWord();
+                    }
                     // The export replays the same step list against a new document at the chosen
                     // path. Each step uses the document created by the WordFile step, so that step
                     // must come before all others.
