@@ -1813,8 +1813,9 @@ namespace ReportOpenXml.UI
                 // appeared in the replay; an empty input box contributes an empty string.
                 this.rpt.PreviewReport(strList);
             }
-            catch (Exception)
+            catch (Exception Ex)
             {
+                MessageBox.Show(Ex.Message);
             }
         }
         /// <summary>
