@@ -1313,8 +1313,9 @@ namespace ReportOpenXml.UI
                                     {
                                         // In the nine-argument form position 0 is a file path. The
                                         // Image object stays attached to the PictureBox for as
-                                        // long as the form lives.
-                                        System.Drawing.Image image = System.Drawing.Image.FromFile((string)this.wordForForm.listParams[i][0]);
+                                        // long as the form lives; it is read from the file's bytes,
+                                        // so the file itself is not kept locked.
+                                        System.Drawing.Image image = System.Drawing.Image.FromStream(new System.IO.MemoryStream(System.IO.File.ReadAllBytes((string)this.wordForForm.listParams[i][0])));
                                         int rowIndex = (int)this.wordForForm.listParams[i][2];
                                         int colIndex = (int)this.wordForForm.listParams[i][3];
                                         int imgWidth = image.Width;
@@ -1397,7 +1398,7 @@ namespace ReportOpenXml.UI
                                 case 11:
                                     try
                                     {
-                                        System.Drawing.Image image = System.Drawing.Image.FromFile((string)this.wordForForm.listParams[i][0]);
+                                        System.Drawing.Image image = System.Drawing.Image.FromStream(new System.IO.MemoryStream(System.IO.File.ReadAllBytes((string)this.wordForForm.listParams[i][0])));
                                         int rowIndex = (int)this.wordForForm.listParams[i][2];
                                         int colIndex = (int)this.wordForForm.listParams[i][3];
                                         // In the eleven-argument form the display size is taken
