@@ -2556,10 +2556,11 @@ namespace ReportOpenXml.UI
 
         private void ReportForm_Activated(object sender, EventArgs e)
         {
-            // Each activation adds a new zero-sized input box to the panel and moves the focus to
-            // it, so that none of the report's input boxes is focused when the window is shown
-            // again.
-            TextBox tb = new TextBox();
+            // Each activation moves the focus to one zero-sized input box on the panel, added on
+            // the first activation (adding it again leaves the panel as it is), so that none of
+            // the report's input boxes is focused when the window is shown again.
+            TextBox tb = this.pnlContent.Controls["focusBox"] as TextBox ?? new TextBox();
+            tb.Name = "focusBox";
             tb.Height = 0;
             tb.Width = 0;
             tb.Top = 0;
