@@ -483,8 +483,14 @@ namespace ReportOpenXml.UI
                 this.wordForForm = wordFile;
                 this.LanguageCode = languageCode;
                 this.toolStripReverseColor.Visible = isUseReverseColor;
-                // This constructor does not change isLongLanguage, so the report keeps the
-                // short-text layout whatever the language code is.
+                if (languageCode == "en-US" || languageCode == "zh-CN" || languageCode == "zh-TW")
+                {
+                    this.isLongLanguage = false;
+                }
+                else
+                {
+                    this.isLongLanguage = true;
+                }
                 InitForm(isShowEmptyTxt);
             }
             catch (Exception Ex)
@@ -1307,8 +1313,9 @@ namespace ReportOpenXml.UI
                                     {
                                         // In the nine-argument form position 0 is a file path. The
                                         // Image object stays attached to the PictureBox for as
-                                        // long as the form lives.
-                                        System.Drawing.Image image = System.Drawing.Image.FromFile((string)this.wordForForm.listParams[i][0]);
+                                        // long as the form lives; it is read from the file's bytes,
+                                        // so the file itself is not kept locked.
+                                        System.Drawing.Image image = System.Drawing.Image.FromStream(new System.IO.MemoryStream(System.IO.File.ReadAllBytes((string)this.wordForForm.listParams[i][0])));
                                         int rowIndex = (int)this.wordForForm.listParams[i][2];
                                         int colIndex = (int)this.wordForForm.listParams[i][3];
                                         int imgWidth = image.Width;
@@ -1391,7 +1398,7 @@ namespace ReportOpenXml.UI
                                 case 11:
                                     try
                                     {
-                                        System.Drawing.Image image = System.Drawing.Image.FromFile((string)this.wordForForm.listParams[i][0]);
+                                        System.Drawing.Image image = System.Drawing.Image.FromStream(new System.IO.MemoryStream(System.IO.File.ReadAllBytes((string)this.wordForForm.listParams[i][0])));
                                         int rowIndex = (int)this.wordForForm.listParams[i][2];
                                         int colIndex = (int)this.wordForForm.listParams[i][3];
                                         // In the eleven-argument form the display size is taken
@@ -1532,8 +1539,13 @@ namespace ReportOpenXml.UI
                                         }
                                     }
                                     break;
-                                // The fourteen- and sixteen-argument image forms are accepted but
-                                // are not drawn in the preview.
+                                // The standalone image forms of five to eight arguments (body
+                                // or header pictures) and the fourteen- and sixteen-argument
+                                // forms are accepted but are not drawn in the preview.
+                                case 5:
+                                case 6:
+                                case 7:
+                                case 8:
                                 case 14:
                                 case 16:
                                     break;
@@ -1608,9 +1620,10 @@ namespace ReportOpenXml.UI
                                     this.pnlContent.Controls.Add(label);
 
                                     // A paragraph pushes the cursor down by its own height plus
-                                    // vSpace. The next row step still adds the last row's
-                                    // impHeight, which is now the paragraph height.
+                                    // vSpace. impHeight is then zeroed, so the next row step adds
+                                    // only vSpace and not the paragraph height a second time.
                                     posBottom = posBottom + impHeight + vSpace;
+                                    impHeight = 0;
                                     break;
                             }
                             #endregion
@@ -1801,8 +1814,9 @@ namespace ReportOpenXml.UI
                 // appeared in the replay; an empty input box contributes an empty string.
                 this.rpt.PreviewReport(strList);
             }
-            catch (Exception)
+            catch (Exception Ex)
             {
+                MessageBox.Show(Ex.Message);
             }
         }
         /// <summary>
@@ -1859,6 +1873,12 @@ namespace ReportOpenXml.UI
                     {
                         MessageBox.Show(MsgDocExportFailed, MsgTitle, MessageBoxButtons.OK, MessageBoxIcon.Warning);
                         return;
+                    }
+                    // A document left open by an earlier export that stopped part way is
+                    // released before the field is replaced.
+                    if (word != null)
+                    {
+                        word.DisposeWord();
                     }
                     // The export replays the same step list against a new document at the chosen
                     // path. Each step uses the document created by the WordFile step, so that step
@@ -2536,10 +2556,11 @@ namespace ReportOpenXml.UI
 
         private void ReportForm_Activated(object sender, EventArgs e)
         {
-            // Each activation adds a new zero-sized input box to the panel and moves the focus to
-            // it, so that none of the report's input boxes is focused when the window is shown
-            // again.
-            TextBox tb = new TextBox();
+            // Each activation moves the focus to one zero-sized input box on the panel, added on
+            // the first activation (adding it again leaves the panel as it is), so that none of
+            // the report's input boxes is focused when the window is shown again.
+            TextBox tb = this.pnlContent.Controls["focusBox"] as TextBox ?? new TextBox();
+            tb.Name = "focusBox";
             tb.Height = 0;
             tb.Width = 0;
             tb.Top = 0;

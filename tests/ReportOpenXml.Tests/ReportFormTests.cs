@@ -19,7 +19,7 @@ namespace ReportOpenXml.Tests
     {
         /// <summary>
         /// A header, a heading, a paragraph, a table with an empty cell and a picture, and a
-        /// picture for the header (the preview stops at that last step).
+        /// picture for the header (the preview does not draw that last step).
         /// </summary>
         private static WordFileForForm Recording(Bitmap picture, TableRowAlignmentValues alignment = TableRowAlignmentValues.Center)
         {
@@ -68,6 +68,8 @@ namespace ReportOpenXml.Tests
                     Label paragraph = controls.OfType<Label>().Single(label => label.Text == "Paragraph text");
                     Label cell = controls.OfType<Label>().Single(label => label.Text == "Picture");
                     Assert.True(heading.Top < paragraph.Top && paragraph.Top < cell.Top);
+                    Assert.InRange(controls.OfType<Label>().Single(label => label.Text == "Name").Top - paragraph.Bottom, 0, 10);
+                    Assert.Equal(cell.Bottom, Content(form).Height);
                     Assert.True(paragraph.Height > 0);
                     Assert.Equal(9, (int)cell.Font.Size);
                     TextBox box = controls.OfType<TextBox>().Single(textBox => textBox.Width == 200);
@@ -75,6 +77,7 @@ namespace ReportOpenXml.Tests
                     PictureBox shown = controls.OfType<PictureBox>().Single();
                     Assert.Same(picture, shown.Image);
                     Rectangle pictureCell = new Rectangle(box.Left, cell.Top, box.Width, cell.Height);
+                    pictureCell.Inflate(0, -5);
                     Assert.True(pictureCell.Contains(shown.Bounds), pictureCell + " does not hold " + shown.Bounds);
                 }
             });
@@ -232,6 +235,11 @@ namespace ReportOpenXml.Tests
                     Dialogs dialogs = Dialogs.While(() => Tool(form, "toolStripExport").PerformClick(), Dialogs.SaveAs(Files.NewPath(".docx")));
                     Assert.Equal(new[] { "Save As", title }, dialogs.Titles);
                     Assert.Equal(message, dialogs.Messages.Single());
+                }
+                using (ReportForm form = new ReportForm(broken, code, true, true))
+                {
+                    var rpt = (ExportReport)typeof(ReportForm).GetField("rpt", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(form);
+                    Assert.Equal(code == "xx-XX" ? 43 : 51, rpt.layoutRowInfoLength);
                 }
             });
         }
