@@ -5,6 +5,7 @@ using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using DocumentFormat.OpenXml.Packaging;
+using DocumentFormat.OpenXml.Validation;
 using DocumentFormat.OpenXml.Wordprocessing;
 using ReportOpenXml.Methods;
 using ReportOpenXml.UI;
@@ -97,6 +98,7 @@ namespace ReportOpenXml.Tests
                         Assert.Equal(new[] { "Save As" }, dialogs.Titles);
                         using (var doc = Files.Open(path))
                         {
+                            Assert.Empty(new OpenXmlValidator().Validate(doc).Select(error => error.Path.XPath + " " + error.Description));
                             Body body = doc.MainDocumentPart.Document.Body;
                             Assert.Equal(new[] { "1700", "3400" }, body.Descendants<GridColumn>().Select(column => column.Width.Value));
                             Assert.Equal(2, body.Descendants<TableRow>().Count());
