@@ -81,9 +81,6 @@ namespace ReportOpenXml
             #region cell content
 
             Paragraph p = new Paragraph();
-            ParagraphProperties pr = new ParagraphProperties();
-            ParagraphMarkRunProperties rpr = new ParagraphMarkRunProperties();
-            pr.Append(rpr);
 
             //清空段落属性
             ParagraphProperties paragraphProperties = new ParagraphProperties();
