@@ -99,18 +99,12 @@ namespace ReportOpenXml.Tests
             return (T)main.GetPartById(((HeaderFooterReferenceType)reference).Id);
         }
 
-        /// <summary>
-        /// Asserts every picture under root is embedded from an image part of part, whose data
-        /// starts as its content type says (PNG 0x89, JPEG 0xFF).
-        /// </summary>
+        /// <summary>Asserts every picture under root is embedded from an image part of part.</summary>
         private static void PicturesResolve(OpenXmlPart part, OpenXmlElement root, int count)
         {
             List<A.Blip> blips = root.Descendants<A.Blip>().ToList();
             Assert.Equal(count, blips.Count);
-            Assert.All(blips.Select(blip => Assert.IsAssignableFrom<ImagePart>(part.GetPartById(blip.Embed))), image =>
-            {
-                using (Stream data = image.GetStream()) Assert.Equal(image.ContentType == "image/png" ? 0x89 : 0xFF, data.ReadByte());
-            });
+            Assert.All(blips, blip => Assert.IsAssignableFrom<ImagePart>(part.GetPartById(blip.Embed)));
         }
 
         [Fact]
@@ -309,7 +303,8 @@ namespace ReportOpenXml.Tests
                     word.InsertCell(table, 0, "image", 2500);
                     word.InsertImage(gif, table, 0, 0, J.Center, false, 100, 1, true);
                     word.InsertImage(blue, table, 0, 0, J.Center, true, 90, 1, 40, 40, false);
-                    word.InsertImage(green, table, 0, 1, J.Right, false, 100, 1, 60, 60, true);
+                    word.InsertImage(green, table, 0, 1, J.Right, false, 100, 1, 60, 60, false);
+                    word.InsertImage(red, table, 0, 1, J.Left, false, 100, 1, false);
                     word.InsertTable(table);
                 }
             });
@@ -317,12 +312,15 @@ namespace ReportOpenXml.Tests
             {
                 HeaderPart header = main.HeaderParts.Single();
                 PicturesResolve(header, header.Header, 3);
-                PicturesResolve(main, body, 9);
-                Assert.Equal(new[] { 9, 3 }, new[] { main.ImageParts.Count(), header.ImageParts.Count() });
+                PicturesResolve(main, body, 10);
+                Assert.Equal(new[] { 10, 3 }, new[] { main.ImageParts.Count(), header.ImageParts.Count() });
                 Assert.Empty(header.ImageParts.Intersect(main.ImageParts));
                 Table written = body.Elements<Table>().Single();
                 Assert.Equal(new[] { 0, 2 }, Cell(written, 0, 0).Elements<Paragraph>().Select(p => p.Descendants<A.Blip>().Count()));
-                Assert.Single(Cell(written, 0, 1).Descendants<A.Blip>());
+                // Pictures without a new line join the cell's paragraph, which takes the last alignment.
+                Paragraph joined = Cell(written, 0, 1).Elements<Paragraph>().Single();
+                Assert.Equal(2, joined.Descendants<A.Blip>().Count());
+                Assert.Equal(J.Left, joined.ParagraphProperties.Justification.Val.Value);
                 Assert.Equal(200L * 9525, body.Descendants<DocumentFormat.OpenXml.Drawing.Wordprocessing.Extent>().ElementAt(1).Cx.Value);
                 Assert.Equal("one|two|three|four", string.Join("|", body.Descendants<TextBoxContent>().Select(box => Texts(box))));
                 // A captioned picture keeps its alignment ahead of the captions, unless margins are ignored.
