@@ -20,8 +20,6 @@ namespace ReportOpenXml
             JustificationValues justificationValue, int intFontSize,
             FontTypeHintValues fontType, bool isBold, string strHeaderRId)
         {
-            Styles styles1 = new Styles();
-
             // The style id "a3" must match the ParagraphStyleId set on both header paragraphs, or
             // they lose the border, tab and alignment.
             Style style2 = new Style(new StyleName() { Val = "header" }) { Type = StyleValues.Paragraph, StyleId = "a3" };
