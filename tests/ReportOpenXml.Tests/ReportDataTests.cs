@@ -46,7 +46,7 @@ namespace ReportOpenXml.Tests
         }
 
         [Fact]
-        public void D1_SetValueKeepsTheItemsInOrderWithinTheLimitsAndClearValueStartsAgain()
+        public void SetValueKeepsTheItemsInOrderWithinTheLimitsAndClearValueStartsAgain()
         {
             WithLimits(ReportData.DataNameLength, ReportData.DataValueLength, () =>
             {
@@ -73,7 +73,7 @@ namespace ReportOpenXml.Tests
         }
 
         [Fact]
-        public void D2_PicturesWithTitlesAndMergesGiveTheGridItsSizes()
+        public void PicturesWithTitlesAndMergesGiveTheGridItsSizes()
         {
             ReportData data = new ReportData();
             data.SetImage(new Bitmap(120, 50));

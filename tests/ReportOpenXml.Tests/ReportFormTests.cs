@@ -56,7 +56,7 @@ namespace ReportOpenXml.Tests
         [Theory]
         [InlineData(TableRowAlignmentValues.Center, false)]
         [InlineData(TableRowAlignmentValues.Left, true)]
-        public void F1_ShowsTheRecordedHeadingParagraphTableAndPictureInOrder(TableRowAlignmentValues alignment, bool emptyTextBorder)
+        public void ShowsTheRecordedHeadingParagraphTableAndPictureInOrder(TableRowAlignmentValues alignment, bool emptyTextBorder)
         {
             UiThread.Run(() =>
             {
@@ -85,7 +85,7 @@ namespace ReportOpenXml.Tests
         }
 
         [Fact]
-        public void F2_ExportWritesTheRecordingTwiceFromTheSameForm()
+        public void ExportWritesTheRecordingTwiceFromTheSameForm()
         {
             UiThread.Run(() =>
             {
@@ -115,7 +115,7 @@ namespace ReportOpenXml.Tests
         }
 
         [Fact]
-        public void F3_PreviewOpensThePreviewDialog()
+        public void PreviewOpensThePreviewDialog()
         {
             UiThread.Run(() =>
             {
@@ -130,7 +130,7 @@ namespace ReportOpenXml.Tests
         }
 
         [Fact]
-        public void F3_PrintDocumentDrawsTheHeaderAndThePageCount()
+        public void PrintDocumentDrawsTheHeaderAndThePageCount()
         {
             UiThread.Run(() =>
             {
@@ -157,7 +157,7 @@ namespace ReportOpenXml.Tests
         }
 
         [Fact]
-        public void F4_PrintSendsTheReportToThePrinter()
+        public void PrintSendsTheReportToThePrinter()
         {
             string[] folders = { Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.UserProfile), "PDF"), "/var/spool/cups-pdf/ANONYMOUS" };
             DateTime start = DateTime.Now.AddSeconds(-1);
@@ -179,7 +179,7 @@ namespace ReportOpenXml.Tests
         }
 
         [Fact]
-        public void F5_ReverseColorTwiceGivesTheOriginalPicture()
+        public void ReverseColorTwiceGivesTheOriginalPicture()
         {
             UiThread.Run(() =>
             {
@@ -204,7 +204,7 @@ namespace ReportOpenXml.Tests
 
         /// <summary>Two white panels between grey bars, the second running to the right edge.</summary>
         [Fact]
-        public void F5_ReverseColorForMultiChartReversesAPanelThatRunsToTheEdge()
+        public void ReverseColorForMultiChartReversesAPanelThatRunsToTheEdge()
         {
             using (Bitmap chart = Files.NewBitmap(20, 10, Color.White))
             {
@@ -223,7 +223,7 @@ namespace ReportOpenXml.Tests
         [InlineData("zh-CN", "预览", "导出", "提示", "导出Word文档失败！")]
         [InlineData("en-US", "Preview", "Export", "Message", "Export word document failed!")]
         [InlineData("xx-XX", "Preview", "Export", "Message", "Export word document failed!")]
-        public void F6_LanguagePackSetsTooltipsAndMessages(string code, string preview, string export, string title, string message)
+        public void LanguagePackSetsTooltipsAndMessages(string code, string preview, string export, string title, string message)
         {
             UiThread.Run(() =>
             {
@@ -247,7 +247,7 @@ namespace ReportOpenXml.Tests
         }
 
         [Fact]
-        public void F7_FormOptionsHideButtonsAndNameTheExport()
+        public void FormOptionsHideButtonsAndNameTheExport()
         {
             UiThread.Run(() =>
             {

@@ -108,7 +108,7 @@ namespace ReportOpenXml.Tests
         }
 
         [Fact]
-        public void W1_TheSixConstructorsWritePageSetupAndStylesAndDisposeWordSaves()
+        public void TheSixConstructorsWritePageSetupAndStylesAndDisposeWordSaves()
         {
             Read(Save(path => new WordFile(path)), (main, body) =>
             {
@@ -138,7 +138,7 @@ namespace ReportOpenXml.Tests
         }
 
         [Fact]
-        public void W2_HeadingsParagraphsAddedRunsNewRowsAndBreaks()
+        public void HeadingsParagraphsAddedRunsNewRowsAndBreaks()
         {
             string path = Save(word =>
             {
@@ -191,7 +191,7 @@ namespace ReportOpenXml.Tests
         }
 
         [Fact]
-        public void W3_TablesWithGridCellsMergesColoursAndAddedContent()
+        public void TablesWithGridCellsMergesColoursAndAddedContent()
         {
             string path = Save(word =>
             {
@@ -245,7 +245,7 @@ namespace ReportOpenXml.Tests
         }
 
         [Fact]
-        public void W3_MissingRowsSpansOfOneAndLevelsOutOfRangeAddNothing()
+        public void MissingRowsSpansOfOneAndLevelsOutOfRangeAddNothing()
         {
             string path = Save(word =>
             {
@@ -273,7 +273,7 @@ namespace ReportOpenXml.Tests
         }
 
         [Fact]
-        public void W4_PicturesGoIntoTheBodyACellAndAHeaderWithCaptions()
+        public void PicturesGoIntoTheBodyACellAndAHeaderWithCaptions()
         {
             string red = Files.NewPicture(120, 60, Color.Red), blue = Files.NewPicture(80, 80, Color.Blue), thumbnail = Files.NewPath(".jpg");
             WordFile.GetThumbnail(red, thumbnail, 50, 40);
@@ -332,7 +332,7 @@ namespace ReportOpenXml.Tests
         }
 
         [Fact]
-        public void W4_NoPictureForAMissingCellOrAnEmptySize()
+        public void NoPictureForAMissingCellOrAnEmptySize()
         {
             string red = Files.NewPicture(40, 20, Color.Red);
             string path = Save(word =>
@@ -353,7 +353,7 @@ namespace ReportOpenXml.Tests
         }
 
         [Fact]
-        public void W5_TextFileAndImageHeadersShareOneNamedHeaderStyle()
+        public void TextFileAndImageHeadersShareOneNamedHeaderStyle()
         {
             string teal = Files.NewPicture(100, 30, Color.Teal);
             string path = Save(word =>
@@ -381,7 +381,7 @@ namespace ReportOpenXml.Tests
         }
 
         [Fact]
-        public void W6_FootersAndPageNumbersStartAndStopBySection()
+        public void FootersAndPageNumbersStartAndStopBySection()
         {
             // A document made from its path alone takes a header, a footer and page numbers.
             Read(Save(word =>
@@ -436,7 +436,7 @@ namespace ReportOpenXml.Tests
         }
 
         [Fact]
-        public void W7_ContentsListHeadingsWithClosedPageReferencesAndUpdateOnOpen()
+        public void ContentsListHeadingsWithClosedPageReferencesAndUpdateOnOpen()
         {
             string path = Contents(word =>
             {
@@ -469,7 +469,7 @@ namespace ReportOpenXml.Tests
         }
 
         [Fact]
-        public void W8_RecordedMarginsApplyToOrientationAndFinalMarginWhenAllAreSet()
+        public void RecordedMarginsApplyToOrientationAndFinalMarginWhenAllAreSet()
         {
             string path = Save(created => new WordFile(created, false, 1), word =>
             {
@@ -494,7 +494,7 @@ namespace ReportOpenXml.Tests
         }
 
         [Fact]
-        public void W9_OpenWordAddsAParagraphAndAPictureAndPdfPagesAreCounted()
+        public void OpenWordAddsAParagraphAndAPictureAndPdfPagesAreCounted()
         {
             string path = Save(word =>
             {
@@ -532,7 +532,7 @@ namespace ReportOpenXml.Tests
             + "trailer << /Size 6 /Root 1 0 R >>\nstartxref\n284\n%%EOF\n";
 
         [Fact]
-        public void W9_PdfPageCountTakesTheLastPageTreeOrMinusOne()
+        public void PdfPageCountTakesTheLastPageTreeOrMinusOne()
         {
             WordFile word = new WordFile(Files.NewPath(".docx"));
             word.DisposeWord();
@@ -553,7 +553,7 @@ namespace ReportOpenXml.Tests
         }
 
         [Fact]
-        public void W10_UseOfficeMarksTheContentsForUpdate()
+        public void UseOfficeMarksTheContentsForUpdate()
         {
             string path = Contents(word => word.InsertHeading1(J.Left, "Chapter"));
             using (WordprocessingDocument document = WordprocessingDocument.Open(path, true))
