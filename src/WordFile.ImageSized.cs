@@ -35,7 +35,7 @@ namespace ReportOpenXml
 
                     // This relationship id is used as the image part's id and as the Blip's Embed.
                     // The two must be identical or the picture has no data to show.
-                    string imgPath = CreateRid();
+                    string rId = CreateRid();
 
                     // Sizes arrive in pixels and Word wants EMUs. At 96 DPI one pixel is 914400 /
                     // 96 = 9525 EMUs, so a 200 px wide image gives cx = 1,905,000.
@@ -68,7 +68,7 @@ namespace ReportOpenXml
                         // there like the uncompressed branch.
                         getThumImage(imagePath, quality, multiple, filePath);
 
-                        part = mainPart.AddNewPart<ImagePart>("image/jpeg", imgPath);
+                        part = mainPart.AddNewPart<ImagePart>("image/jpeg", rId);
                         // The using block closes the stream before File.Delete runs. If the file
                         // were still open, the delete would fail.
                         using (FileStream stream = File.Open(filePath, FileMode.Open))
@@ -94,7 +94,7 @@ namespace ReportOpenXml
                         bitmap.Save(filePath, ImageFormat.Png);
                         bitmap.Dispose();
 
-                        part = mainPart.AddNewPart<ImagePart>("image/png", imgPath);
+                        part = mainPart.AddNewPart<ImagePart>("image/png", rId);
                         using (FileStream stream = File.Open(filePath, FileMode.Open))
                         {
                             part.FeedData(stream);
@@ -145,7 +145,7 @@ namespace ReportOpenXml
                     dw.DocProperties docProperties = new dw.DocProperties()
                     {
                         Id = (UInt32Value)(uint)imageIndex,
-                        Name = "pic" + imgPath
+                        Name = "pic" + rId
                     };
 
                     dw.NonVisualGraphicFrameDrawingProperties nonVisualGraphicFrameDrawingProperties = new dw.NonVisualGraphicFrameDrawingProperties();
@@ -183,7 +183,7 @@ namespace ReportOpenXml
                     // Embed must be the same id the ImagePart was added under.
                     a.Blip blip = new a.Blip()
                     {
-                        Embed = imgPath,
+                        Embed = rId,
                         CompressionState = a.BlipCompressionValues.Print
                     };
 
