@@ -39,10 +39,10 @@ isIgnorePageMerge 是否忽略页边距（忽略后文字不居中，取决于�
             // can overlap the image.
             try
             {
-                // spid serves both as the relationship id of the new ImagePart and as the Blip
+                // rId serves both as the relationship id of the new ImagePart and as the Blip
                 // Embed value, so the picture points at this part. It is also part of the drawing
                 // name.
-                string spid = CreateRid();
+                string rId = CreateRid();
                 System.Drawing.Image img = System.Drawing.Image.FromFile(imagePath);//加载Image图片
                 // Pixels are turned into EMUs at 9525 per pixel, which is 914400 per inch at 96
                 // dpi. For example, an 800 x 600 image becomes 7620000 x 5715000 EMU. The image's
@@ -55,14 +55,14 @@ isIgnorePageMerge 是否忽略页边距（忽略后文字不居中，取决于�
                 ImagePart imagePart;
                 #region 判断压缩
                 //处理临时文件的路径
-                string strAppPath = System.IO.Path.Combine(System.Windows.Forms.Application.StartupPath, "ReportTemp");
+                string tempDir = System.IO.Path.Combine(System.Windows.Forms.Application.StartupPath, "ReportTemp");
                 // Every call uses the same temp.jpg under the startup folder. Two concurrent
                 // calls, or two WordFile instances, would overwrite each other's file.
-                string strTemp = System.IO.Path.Combine(strAppPath, "temp.jpg");
+                string strTemp = System.IO.Path.Combine(tempDir, "temp.jpg");
                 //处理文件夹
-                if (!Directory.Exists(strAppPath))
+                if (!Directory.Exists(tempDir))
                 {
-                    System.IO.Directory.CreateDirectory(strAppPath);
+                    System.IO.Directory.CreateDirectory(tempDir);
                 }
 
                 //创建临时文件
@@ -77,7 +77,7 @@ isIgnorePageMerge 是否忽略页边距（忽略后文字不居中，取决于�
                     // getThumImage writes the compressed image to strTemp as JPEG, using quality
                     // and multiple as passed.
                     getThumImage(imagePath, quality, multiple, strTemp);
-                    imagePart = mainPart.AddNewPart<ImagePart>("image/jpeg", spid);
+                    imagePart = mainPart.AddNewPart<ImagePart>("image/jpeg", rId);
                     using (FileStream stream = System.IO.File.Open(strTemp, System.IO.FileMode.Open))
                     {
                         imagePart.FeedData(stream);
@@ -101,7 +101,7 @@ isIgnorePageMerge 是否忽略页边距（忽略后文字不居中，取决于�
                     // extension says.
                     img_Out.Save(strTemp, System.Drawing.Imaging.ImageFormat.Png);
                     img_Out.Dispose();
-                    imagePart = mainPart.AddNewPart<ImagePart>("image/png", spid);
+                    imagePart = mainPart.AddNewPart<ImagePart>("image/png", rId);
                     using (FileStream stream = System.IO.File.Open(strTemp, System.IO.FileMode.Open))
                     {
                         imagePart.FeedData(stream);
@@ -245,8 +245,8 @@ isIgnorePageMerge 是否忽略页边距（忽略后文字不居中，取决于�
                 DW.Extent extent1 = new DW.Extent() { Cx = width, Cy = height };//图片大小
                 DW.EffectExtent effectExtent1 = new DW.EffectExtent() { LeftEdge = 19050L, TopEdge = 0L, RightEdge = 0L, BottomEdge = 0L };
                 // The Id is the picture's number, so every picture in one document has its own
-                // docPr id; Name differs through spid.
-                DW.DocProperties docProperties1 = new DW.DocProperties() { Id = (UInt32Value)(uint)imageIndex, Name = "pic" + spid };
+                // docPr id; Name differs through rId.
+                DW.DocProperties docProperties1 = new DW.DocProperties() { Id = (UInt32Value)(uint)imageIndex, Name = "pic" + rId };
                 DW.NonVisualGraphicFrameDrawingProperties nonVisualGraphicFrameDrawingProperties1 = new DW.NonVisualGraphicFrameDrawingProperties();
 
                 D.GraphicFrameLocks graphicFrameLocks1 = new D.GraphicFrameLocks() { NoChangeAspect = true };
@@ -271,7 +271,7 @@ isIgnorePageMerge 是否忽略页边距（忽略后文字不居中，取决于�
                 nonVisualPictureProperties1.Append(nonVisualPictureDrawingProperties1);
 
                 DocumentFormat.OpenXml.Drawing.Pictures.BlipFill blipFill1 = new DocumentFormat.OpenXml.Drawing.Pictures.BlipFill();
-                D.Blip blip1 = new D.Blip() { Embed = spid, CompressionState = D.BlipCompressionValues.Print };
+                D.Blip blip1 = new D.Blip() { Embed = rId, CompressionState = D.BlipCompressionValues.Print };
 
                 blipFill1.Append(blip1);
                 D.SourceRectangle sourceRectangle1 = new D.SourceRectangle();
