@@ -194,8 +194,7 @@ isIgnorePageMerge 是否忽略页边距（忽略后文字不居中，取决于�
                     }
                     // ToHexColor is expected to return the six-digit hex value that w:color
                     // requires.
-                    var rgb = ToHexColor(fontColor);
-                    DocumentFormat.OpenXml.Wordprocessing.Color color1 = new DocumentFormat.OpenXml.Wordprocessing.Color() { Val = rgb };
+                    DocumentFormat.OpenXml.Wordprocessing.Color color1 = new DocumentFormat.OpenXml.Wordprocessing.Color() { Val = ToHexColor(fontColor) };
                     //字号为0时，则默认为18
                     if (intFontSize <= 0)
                     {
