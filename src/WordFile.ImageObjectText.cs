@@ -57,11 +57,11 @@ namespace ReportOpenXml
                 ImagePart imagePart;
                 if (isCompress)//是否压缩图片
                 {
-                    string mtpl = Path.Combine(System.Windows.Forms.Application.StartupPath, "ReportTemp");
-                    string filePathImg = Path.Combine(mtpl, "temp.jpg");
-                    if (!Directory.Exists(mtpl))
+                    string tempDir = Path.Combine(System.Windows.Forms.Application.StartupPath, "ReportTemp");
+                    string filePathImg = Path.Combine(tempDir, "temp.jpg");
+                    if (!Directory.Exists(tempDir))
                     {
-                        Directory.CreateDirectory(mtpl);
+                        Directory.CreateDirectory(tempDir);
                     }
                     // Any earlier temp.jpg is removed first, so data left from an earlier call is
                     // never fed into this image part.
@@ -243,7 +243,7 @@ namespace ReportOpenXml
                     new DocumentFormat.OpenXml.Drawing.GraphicFrameLocks() { NoChangeAspect = true };
                 nonVisualGraphicFrameDrawingProperties.Append(graphicFrameLocks);
 
-                DocumentFormat.OpenXml.Drawing.Graphic Graphic = new DocumentFormat.OpenXml.Drawing.Graphic();
+                DocumentFormat.OpenXml.Drawing.Graphic graphic = new DocumentFormat.OpenXml.Drawing.Graphic();
 
                 // This URI marks the graphic data as a DrawingML picture. Without it Word would
                 // not read the pic:pic child.
@@ -317,13 +317,13 @@ namespace ReportOpenXml
 
                 graphicData.Append(picture);
 
-                Graphic.Append(graphicData);
+                graphic.Append(graphicData);
 
                 inline.Append(extent);
                 inline.Append(effectExtent);
                 inline.Append(docProperties);
                 inline.Append(nonVisualGraphicFrameDrawingProperties);
-                inline.Append(Graphic);
+                inline.Append(graphic);
 
                 drawing.Append(inline);
 
@@ -376,8 +376,8 @@ namespace ReportOpenXml
             double iWidth = newWidth;
             // The width ratio is applied to the height, so the aspect ratio is kept. For example,
             // 800x600 with newWidth 400 gives a ratio of 0.5 and a height of 300.
-            float newHeight = (float)iWidth / (float)oldImg.Width;
-            int iHeight = (int)(newHeight * oldImg.Height);
+            float widthRatio = (float)iWidth / (float)oldImg.Width;
+            int iHeight = (int)(widthRatio * oldImg.Height);
             //根据长宽来创建对应大小的bmp，注意这儿千万不要用原图的长宽来创建，太不靠谱了  
             System.Drawing.Bitmap newImg = new System.Drawing.Bitmap(oldImg, (int)iWidth, iHeight);//  
             //保存图到文件  
