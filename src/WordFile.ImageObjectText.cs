@@ -85,9 +85,7 @@ namespace ReportOpenXml
                     imagePart = mainPart.AddNewPart<ImagePart>("image/jpeg", rId);
                     // The image is encoded as JPEG to a Base64 string and then turned back into a
                     // stream by GetBinaryDataStream, which supplies the bytes for the image part.
-                    string base64Str = GetBase64String(image);
-                    Stream steam = GetBinaryDataStream(base64Str);
-                    imagePart.FeedData(steam);
+                    imagePart.FeedData(GetBinaryDataStream(GetBase64String(image)));
                 }
 
                 //Append Image to Body Part
@@ -164,8 +162,7 @@ namespace ReportOpenXml
                         Bold bold10 = new Bold();
                         runProperties1.Append(bold10);
                     }
-                    string tmpstr = ToHexColor(fontColor);//字体颜色
-                    DocumentFormat.OpenXml.Wordprocessing.Color color1 = new DocumentFormat.OpenXml.Wordprocessing.Color() { Val = tmpstr };
+                    DocumentFormat.OpenXml.Wordprocessing.Color color1 = new DocumentFormat.OpenXml.Wordprocessing.Color() { Val = ToHexColor(fontColor) };//字体颜色
                     // FontSize is in half-points, so the default 18 gives 9pt text.
                     if (intFontSize <= 0)
                         intFontSize = 18;
@@ -209,8 +206,6 @@ namespace ReportOpenXml
                 paragraphProperties.Append(imageJustification);
 
                 Drawing drawing = new Drawing();
-
-                System.Drawing.Bitmap img = new System.Drawing.Bitmap(image);
 
                 DW.Inline inline = new DW.Inline()
                 {
@@ -342,9 +337,6 @@ namespace ReportOpenXml
 
 
                 imagePart = null;
-                //关闭图片
-                img.Dispose();
-                img = null;
                 //GC清理
                 GC.Collect();
             }
