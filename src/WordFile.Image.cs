@@ -90,15 +90,15 @@ namespace ReportOpenXml
                         // A copy of the source, which can be drawn on even for a palette image and
                         // leaves the file free. The copy is saved to the temp path as PNG, never over
                         // the source.
-                        System.Drawing.Bitmap img2;
-                        using (System.Drawing.Image source = System.Drawing.Image.FromFile(imagePath)) img2 = new System.Drawing.Bitmap(source);   //读取所选则的文件文件内容
-                        float img2width = img2.Width;                                     //获取所选择文件的宽度
-                        float img2height = img2.Height;                                   //获取所选择文件的高度
-                        System.Drawing.Graphics g = System.Drawing.Graphics.FromImage(img2);//创建Graphics对象
-                        g.DrawImage(img2, 0, 0, img2width, img2height);                                                       //写入图像信息
+                        System.Drawing.Bitmap bitmap;
+                        using (System.Drawing.Image source = System.Drawing.Image.FromFile(imagePath)) bitmap = new System.Drawing.Bitmap(source);   //读取所选则的文件文件内容
+                        float bitmapWidth = bitmap.Width;                                     //获取所选择文件的宽度
+                        float bitmapHeight = bitmap.Height;                                   //获取所选择文件的高度
+                        System.Drawing.Graphics g = System.Drawing.Graphics.FromImage(bitmap);//创建Graphics对象
+                        g.DrawImage(bitmap, 0, 0, bitmapWidth, bitmapHeight);                                                       //写入图像信息
                         g.Dispose();
-                        img2.Save(newFilePath, ImageFormat.Png);                               //保存图像文件
-                        img2.Dispose();
+                        bitmap.Save(newFilePath, ImageFormat.Png);                               //保存图像文件
+                        bitmap.Dispose();
                         imgPart = mainPart.AddNewPart<ImagePart>("image/png", rID);
                         using (FileStream imageStream = File.Open(newFilePath, System.IO.FileMode.Open))
                         {
@@ -115,9 +115,9 @@ namespace ReportOpenXml
 
                     // The justification value decides where the inline picture sits on its own
                     // line.
-                    Justification justifcation = new Justification() { Val = justification };
+                    Justification imageJustification = new Justification() { Val = justification };
 
-                    paragraphPro.Append(justifcation);
+                    paragraphPro.Append(imageJustification);
 
                     Run run = new Run();
 
