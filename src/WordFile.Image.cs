@@ -54,36 +54,36 @@ namespace ReportOpenXml
                     ImagePart imgPart;
 
                     // The temp folder sits next to the executable and is created on first use.
-                    string newDir = Path.Combine(System.Windows.Forms.Application.StartupPath, "ReportTemp");
-                    string newFilePath = Path.Combine(newDir, "temp.jpg");
+                    string tempDir = Path.Combine(System.Windows.Forms.Application.StartupPath, "ReportTemp");
+                    string tempFilePath = Path.Combine(tempDir, "temp.jpg");
 
-                    if (!Directory.Exists(newDir))
+                    if (!Directory.Exists(tempDir))
                     {
-                        Directory.CreateDirectory(newDir);
+                        Directory.CreateDirectory(tempDir);
                     }
                     // The temp file has a fixed name. Any leftover from an earlier call is removed
                     // so the new content is not mixed with old data.
-                    if (File.Exists(newFilePath))
+                    if (File.Exists(tempFilePath))
                     {
-                        File.Delete(newFilePath);
+                        File.Delete(tempFilePath);
                     }
-                    File.Create(newFilePath).Close();
+                    File.Create(tempFilePath).Close();
 
                     if (isCompress)
                     {
                         // The temp file is read back after this call, so the JPEG written there
                         // is what gets embedded.
-                        getThumImage(imagePath, quality, multiple, newFilePath);
+                        getThumImage(imagePath, quality, multiple, tempFilePath);
                         imgPart = mainPart.AddNewPart<ImagePart>("image/jpeg", rID);
                         // The using block closes the stream before the delete below. Deleting
                         // while it is open would throw.
-                        using (FileStream imageStream = File.Open(newFilePath, System.IO.FileMode.Open))
+                        using (FileStream imageStream = File.Open(tempFilePath, System.IO.FileMode.Open))
                         {
                             imgPart.FeedData(imageStream);
                         }
                         // The temp file is removed as soon as its bytes are in the package. Only
                         // the embedded copy remains.
-                        File.Delete(newFilePath);
+                        File.Delete(tempFilePath);
                     }
                     else
                     {
@@ -97,16 +97,16 @@ namespace ReportOpenXml
                         System.Drawing.Graphics g = System.Drawing.Graphics.FromImage(bitmap);//创建Graphics对象
                         g.DrawImage(bitmap, 0, 0, bitmapWidth, bitmapHeight);                                                       //写入图像信息
                         g.Dispose();
-                        bitmap.Save(newFilePath, ImageFormat.Png);                               //保存图像文件
+                        bitmap.Save(tempFilePath, ImageFormat.Png);                               //保存图像文件
                         bitmap.Dispose();
                         imgPart = mainPart.AddNewPart<ImagePart>("image/png", rID);
-                        using (FileStream imageStream = File.Open(newFilePath, System.IO.FileMode.Open))
+                        using (FileStream imageStream = File.Open(tempFilePath, System.IO.FileMode.Open))
                         {
                             imgPart.FeedData(imageStream);
                         }
                         // Same as the compressed branch: the stream is closed first, then the temp
                         // file is deleted.
-                        File.Delete(newFilePath);
+                        File.Delete(tempFilePath);
                     }
                     //添加Paragraph, 设置Paragraph的Justification属性
                     Paragraph paragraph = new Paragraph();
