@@ -44,14 +44,14 @@ namespace ReportOpenXml
 
                     ImagePart part;
 
-                    string path = Path.Combine(Application.StartupPath, "ReportTemp");
+                    string tempDir = Path.Combine(Application.StartupPath, "ReportTemp");
                     // Every call reuses this one fixed file name, so it is cleared first and
                     // removed after its data is copied into the package.
-                    string filePath = Path.Combine(path, "temp.jpg"); //临时文件，用后删除
+                    string filePath = Path.Combine(tempDir, "temp.jpg"); //临时文件，用后删除
 
-                    if (!Directory.Exists(path))
+                    if (!Directory.Exists(tempDir))
                     {
-                        Directory.CreateDirectory(path);
+                        Directory.CreateDirectory(tempDir);
                     }
 
                     // This removes a leftover from an earlier call that stopped before its own
@@ -110,8 +110,8 @@ namespace ReportOpenXml
                     Paragraph para = new Paragraph();
 
                     ParagraphProperties paraPr = new ParagraphProperties();
-                    Justification justi = new Justification() { Val = justification };
-                    paraPr.Append(justi);
+                    Justification imageJustification = new Justification() { Val = justification };
+                    paraPr.Append(imageJustification);
 
                     Run run = new Run();
 
