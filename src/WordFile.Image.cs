@@ -54,59 +54,59 @@ namespace ReportOpenXml
                     ImagePart imgPart;
 
                     // The temp folder sits next to the executable and is created on first use.
-                    string newDir = Path.Combine(System.Windows.Forms.Application.StartupPath, "ReportTemp");
-                    string newFilePath = Path.Combine(newDir, "temp.jpg");
+                    string tempDir = Path.Combine(System.Windows.Forms.Application.StartupPath, "ReportTemp");
+                    string tempFilePath = Path.Combine(tempDir, "temp.jpg");
 
-                    if (!Directory.Exists(newDir))
+                    if (!Directory.Exists(tempDir))
                     {
-                        Directory.CreateDirectory(newDir);
+                        Directory.CreateDirectory(tempDir);
                     }
                     // The temp file has a fixed name. Any leftover from an earlier call is removed
                     // so the new content is not mixed with old data.
-                    if (File.Exists(newFilePath))
+                    if (File.Exists(tempFilePath))
                     {
-                        File.Delete(newFilePath);
+                        File.Delete(tempFilePath);
                     }
-                    File.Create(newFilePath).Close();
+                    File.Create(tempFilePath).Close();
 
                     if (isCompress)
                     {
                         // The temp file is read back after this call, so the JPEG written there
                         // is what gets embedded.
-                        getThumImage(imagePath, quality, multiple, newFilePath);
+                        getThumImage(imagePath, quality, multiple, tempFilePath);
                         imgPart = mainPart.AddNewPart<ImagePart>("image/jpeg", rID);
                         // The using block closes the stream before the delete below. Deleting
                         // while it is open would throw.
-                        using (FileStream imageStream = File.Open(newFilePath, System.IO.FileMode.Open))
+                        using (FileStream imageStream = File.Open(tempFilePath, System.IO.FileMode.Open))
                         {
                             imgPart.FeedData(imageStream);
                         }
                         // The temp file is removed as soon as its bytes are in the package. Only
                         // the embedded copy remains.
-                        File.Delete(newFilePath);
+                        File.Delete(tempFilePath);
                     }
                     else
                     {
                         // A copy of the source, which can be drawn on even for a palette image and
                         // leaves the file free. The copy is saved to the temp path as PNG, never over
                         // the source.
-                        System.Drawing.Bitmap img2;
-                        using (System.Drawing.Image source = System.Drawing.Image.FromFile(imagePath)) img2 = new System.Drawing.Bitmap(source);   //读取所选则的文件文件内容
-                        float img2width = img2.Width;                                     //获取所选择文件的宽度
-                        float img2height = img2.Height;                                   //获取所选择文件的高度
-                        System.Drawing.Graphics g = System.Drawing.Graphics.FromImage(img2);//创建Graphics对象
-                        g.DrawImage(img2, 0, 0, img2width, img2height);                                                       //写入图像信息
+                        System.Drawing.Bitmap bitmap;
+                        using (System.Drawing.Image source = System.Drawing.Image.FromFile(imagePath)) bitmap = new System.Drawing.Bitmap(source);   //读取所选则的文件文件内容
+                        float bitmapWidth = bitmap.Width;                                     //获取所选择文件的宽度
+                        float bitmapHeight = bitmap.Height;                                   //获取所选择文件的高度
+                        System.Drawing.Graphics g = System.Drawing.Graphics.FromImage(bitmap);//创建Graphics对象
+                        g.DrawImage(bitmap, 0, 0, bitmapWidth, bitmapHeight);                                                       //写入图像信息
                         g.Dispose();
-                        img2.Save(newFilePath, ImageFormat.Png);                               //保存图像文件
-                        img2.Dispose();
+                        bitmap.Save(tempFilePath, ImageFormat.Png);                               //保存图像文件
+                        bitmap.Dispose();
                         imgPart = mainPart.AddNewPart<ImagePart>("image/png", rID);
-                        using (FileStream imageStream = File.Open(newFilePath, System.IO.FileMode.Open))
+                        using (FileStream imageStream = File.Open(tempFilePath, System.IO.FileMode.Open))
                         {
                             imgPart.FeedData(imageStream);
                         }
                         // Same as the compressed branch: the stream is closed first, then the temp
                         // file is deleted.
-                        File.Delete(newFilePath);
+                        File.Delete(tempFilePath);
                     }
                     //添加Paragraph, 设置Paragraph的Justification属性
                     Paragraph paragraph = new Paragraph();
@@ -115,9 +115,9 @@ namespace ReportOpenXml
 
                     // The justification value decides where the inline picture sits on its own
                     // line.
-                    Justification justifcation = new Justification() { Val = justification };
+                    Justification imageJustification = new Justification() { Val = justification };
 
-                    paragraphPro.Append(justifcation);
+                    paragraphPro.Append(imageJustification);
 
                     Run run = new Run();
 

@@ -35,7 +35,7 @@ namespace ReportOpenXml
 
                     // This relationship id is used as the image part's id and as the Blip's Embed.
                     // The two must be identical or the picture has no data to show.
-                    string imgPath = CreateRid();
+                    string rId = CreateRid();
 
                     // Sizes arrive in pixels and Word wants EMUs. At 96 DPI one pixel is 914400 /
                     // 96 = 9525 EMUs, so a 200 px wide image gives cx = 1,905,000.
@@ -44,14 +44,14 @@ namespace ReportOpenXml
 
                     ImagePart part;
 
-                    string path = Path.Combine(Application.StartupPath, "ReportTemp");
+                    string tempDir = Path.Combine(Application.StartupPath, "ReportTemp");
                     // Every call reuses this one fixed file name, so it is cleared first and
                     // removed after its data is copied into the package.
-                    string filePath = Path.Combine(path, "temp.jpg"); //临时文件，用后删除
+                    string filePath = Path.Combine(tempDir, "temp.jpg"); //临时文件，用后删除
 
-                    if (!Directory.Exists(path))
+                    if (!Directory.Exists(tempDir))
                     {
-                        Directory.CreateDirectory(path);
+                        Directory.CreateDirectory(tempDir);
                     }
 
                     // This removes a leftover from an earlier call that stopped before its own
@@ -68,7 +68,7 @@ namespace ReportOpenXml
                         // there like the uncompressed branch.
                         getThumImage(imagePath, quality, multiple, filePath);
 
-                        part = mainPart.AddNewPart<ImagePart>("image/jpeg", imgPath);
+                        part = mainPart.AddNewPart<ImagePart>("image/jpeg", rId);
                         // The using block closes the stream before File.Delete runs. If the file
                         // were still open, the delete would fail.
                         using (FileStream stream = File.Open(filePath, FileMode.Open))
@@ -94,7 +94,7 @@ namespace ReportOpenXml
                         bitmap.Save(filePath, ImageFormat.Png);
                         bitmap.Dispose();
 
-                        part = mainPart.AddNewPart<ImagePart>("image/png", imgPath);
+                        part = mainPart.AddNewPart<ImagePart>("image/png", rId);
                         using (FileStream stream = File.Open(filePath, FileMode.Open))
                         {
                             part.FeedData(stream);
@@ -110,8 +110,8 @@ namespace ReportOpenXml
                     Paragraph para = new Paragraph();
 
                     ParagraphProperties paraPr = new ParagraphProperties();
-                    Justification justi = new Justification() { Val = justification };
-                    paraPr.Append(justi);
+                    Justification imageJustification = new Justification() { Val = justification };
+                    paraPr.Append(imageJustification);
 
                     Run run = new Run();
 
@@ -145,7 +145,7 @@ namespace ReportOpenXml
                     dw.DocProperties docProperties = new dw.DocProperties()
                     {
                         Id = (UInt32Value)(uint)imageIndex,
-                        Name = "pic" + imgPath
+                        Name = "pic" + rId
                     };
 
                     dw.NonVisualGraphicFrameDrawingProperties nonVisualGraphicFrameDrawingProperties = new dw.NonVisualGraphicFrameDrawingProperties();
@@ -183,7 +183,7 @@ namespace ReportOpenXml
                     // Embed must be the same id the ImagePart was added under.
                     a.Blip blip = new a.Blip()
                     {
-                        Embed = imgPath,
+                        Embed = rId,
                         CompressionState = a.BlipCompressionValues.Print
                     };
 
