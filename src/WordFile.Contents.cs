@@ -21,7 +21,7 @@ namespace ReportOpenXml
         public void SetPageOrientation(bool pageHorizontal)
         {
             Paragraph newParagraph = new Paragraph();
-            ParagraphProperties pp = new ParagraphProperties();
+            ParagraphProperties paragraphProperties = new ParagraphProperties();
             SectionProperties sectionProperties2 = new SectionProperties();
             PageSize pagesize;
             if (pageHorizontal)
@@ -50,8 +50,8 @@ namespace ReportOpenXml
             sectionProperties2.Append(pageMargin);
             // Section properties inside a paragraph end a section at that paragraph, so the page
             // setup applies to the content before it, back to the previous break.
-            pp.Append(sectionProperties2);
-            newParagraph.Append(pp);
+            paragraphProperties.Append(sectionProperties2);
+            newParagraph.Append(paragraphProperties);
             body.Append(newParagraph);
         }
         public void DisposeWord()
@@ -108,9 +108,9 @@ namespace ReportOpenXml
                 outJiepos = body.ChildElements.Count;
                 List<DocumentFormat.OpenXml.Wordprocessing.Paragraph> list = new List<DocumentFormat.OpenXml.Wordprocessing.Paragraph>();
 
-                IEnumerable<DocumentFormat.OpenXml.Wordprocessing.Paragraph> curSectionTitleP = body.Descendants<DocumentFormat.OpenXml.Wordprocessing.Paragraph>();
+                IEnumerable<DocumentFormat.OpenXml.Wordprocessing.Paragraph> paragraphs = body.Descendants<DocumentFormat.OpenXml.Wordprocessing.Paragraph>();
 
-                foreach (DocumentFormat.OpenXml.Wordprocessing.Paragraph p in curSectionTitleP)
+                foreach (DocumentFormat.OpenXml.Wordprocessing.Paragraph p in paragraphs)
                 {
 
                     // Only paragraphs with a direct BookmarkStart child become entries; headings
@@ -121,15 +121,15 @@ namespace ReportOpenXml
                     }
 
                 }
-                for (int yy = 0; yy < list.Count(); yy++)
+                for (int entryIndex = 0; entryIndex < list.Count(); entryIndex++)
                 {
-                    Paragraph text = list[yy];
-                    BookmarkStart curStart = text.Descendants<BookmarkStart>().First();
-                    ParagraphStyleId cqStart;
+                    Paragraph heading = list[entryIndex];
+                    BookmarkStart bookmarkStart = heading.Descendants<BookmarkStart>().First();
+                    ParagraphStyleId headingStyleId;
 
-                    if (text.Descendants<ParagraphStyleId>().Count() > 0)
+                    if (heading.Descendants<ParagraphStyleId>().Count() > 0)
                     {
-                        cqStart = text.Descendants<ParagraphStyleId>().First() as ParagraphStyleId;
+                        headingStyleId = heading.Descendants<ParagraphStyleId>().First() as ParagraphStyleId;
                     }
                     else {
                         // Paragraphs without their own style consume listStyleId in order, one
@@ -137,38 +137,38 @@ namespace ReportOpenXml
                         // with no value.
                         if (listStyleId.Count > 0)
                         {
-                            cqStart = new ParagraphStyleId();
-                            cqStart.Val = listStyleId[0];
+                            headingStyleId = new ParagraphStyleId();
+                            headingStyleId.Val = listStyleId[0];
                             listStyleId.RemoveAt(0);
                         }
                         else
                         {
-                            cqStart = new ParagraphStyleId();
+                            headingStyleId = new ParagraphStyleId();
                         }                    
 
                     }
 
-                    Text pat = new Text() { Space = SpaceProcessingModeValues.Preserve };
+                    Text headingText = new Text() { Space = SpaceProcessingModeValues.Preserve };
 
-                    if (text.Descendants<DocumentFormat.OpenXml.Wordprocessing.Text>().Count() > 0)
+                    if (heading.Descendants<DocumentFormat.OpenXml.Wordprocessing.Text>().Count() > 0)
                     {
-                        pat = text.Descendants<DocumentFormat.OpenXml.Wordprocessing.Text>().First();
+                        headingText = heading.Descendants<DocumentFormat.OpenXml.Wordprocessing.Text>().First();
                     }
                     else {
 
-                        pat.InnerText.Insert(0, string.Empty);
+                        headingText.InnerText.Insert(0, string.Empty);
 
                     }
 
 
 
-                    Paragraph hyperlk = new Paragraph();
+                    Paragraph entryParagraph = new Paragraph();
 
-                    ParagraphProperties para = new ParagraphProperties();
+                    ParagraphProperties entryProperties = new ParagraphProperties();
 
                     // Appending 0 forms the contents style id from the heading's style id, for
                     // example a heading style "1" gives the entry style "10".
-                    ParagraphStyleId paraStyle = new ParagraphStyleId() { Val = cqStart.Val + 0 }; //目录段落样式 cqStart.Val + 0
+                    ParagraphStyleId paraStyle = new ParagraphStyleId() { Val = headingStyleId.Val + 0 }; //目录段落样式 headingStyleId.Val + 0
 
                     Tabs paraTab = new Tabs();
 
@@ -189,14 +189,14 @@ namespace ReportOpenXml
 
                     pmrp.Append(np1);
 
-                    para.Append(paraStyle);
+                    entryProperties.Append(paraStyle);
 
-                    para.Append(paraTab);
+                    entryProperties.Append(paraTab);
 
-                    para.Append(pmrp);
+                    entryProperties.Append(pmrp);
 
                     // The anchor is the bookmark name, so clicking the entry jumps to the heading.
-                    Hyperlink hy1 = new Hyperlink() { History = true, Anchor = curStart.Name };
+                    Hyperlink hy1 = new Hyperlink() { History = true, Anchor = bookmarkStart.Name };
 
                     Run hyr = new Run();
 
@@ -210,7 +210,7 @@ namespace ReportOpenXml
 
                     // Only the first Text element of the heading is copied, so a heading split
                     // across several runs shows just its first piece.
-                    newT.Text = pat.Text;
+                    newT.Text = headingText.Text;
 
                     hyr.Append(npr);
 
@@ -266,7 +266,7 @@ namespace ReportOpenXml
 
                     FieldCode fc23 = new FieldCode() { Space = SpaceProcessingModeValues.Preserve };
 
-                    fc23.Text = "PAGEREF " + curStart.Name + " \\h";
+                    fc23.Text = "PAGEREF " + bookmarkStart.Name + " \\h";
 
                     hyr23.Append(rpr23);
 
@@ -293,12 +293,12 @@ namespace ReportOpenXml
 
                     Run hyr28 = new Run();
 
-                    Text hyr25 = new Text() { Space = SpaceProcessingModeValues.Preserve };
+                    Text pageNumberText = new Text() { Space = SpaceProcessingModeValues.Preserve };
                     // Placeholder page number shown until Word recalculates the PAGEREF field; it
                     // is never computed here.
-                    hyr25.Text = "2";
+                    pageNumberText.Text = "2";
 
-                    hyr28.Append(hyr25);
+                    hyr28.Append(pageNumberText);
 
                     hy1.Append(hyr);
 
@@ -314,27 +314,27 @@ namespace ReportOpenXml
 
                     hy1.Append(new Run(new FieldChar() { FieldCharType = FieldCharValues.End }));
 
-                    hyperlk.Append(para);
-                    if (yy == 0)
+                    entryParagraph.Append(entryProperties);
+                    if (entryIndex == 0)
                     {
                         // The first entry opens the enclosing TOC field (begin, code, separate)
                         // before its hyperlink, so the whole list of entries becomes the TOC
                         // field's result.
-                        AddCodeStart(hyperlk);
+                        AddCodeStart(entryParagraph);
                     }
-                    hyperlk.Append(hy1);
+                    entryParagraph.Append(hy1);
 
                     // The last entry closes the TOC field and adds a page break; with a single
                     // entry both the start and the end land in the same paragraph.
-                    if (yy == list.Count() - 1)
+                    if (entryIndex == list.Count() - 1)
                     {
                         //分页符
-                        AddCodeEnd(hyperlk);
+                        AddCodeEnd(entryParagraph);
                     }
                     // Entries are inserted in order starting at the position recorded by
                     // SetContentsLocation, so SetContentsLocation must be called first, at the
                     // point where the contents should appear.
-                    body.InsertAt(hyperlk, yy + indexContents);
+                    body.InsertAt(entryParagraph, entryIndex + indexContents);
 
                 }
                 UpdateDoc();
@@ -362,16 +362,16 @@ namespace ReportOpenXml
         }
         private void AddCodeEnd(Paragraph newParagraph)
         {
-            Run startRun = new Run();
+            Run endRun = new Run();
 
             FieldChar fc = new FieldChar() { FieldCharType = FieldCharValues.End };
 
-            startRun.Append(fc);
+            endRun.Append(fc);
 
             Run breakRun = new Run();
             Break breakR = new Break() { Type = BreakValues.Page };
             breakRun.Append(breakR);
-            newParagraph.Append(startRun);
+            newParagraph.Append(endRun);
             newParagraph.Append(breakRun);
         }
         private void AddCodeStart(Paragraph newParagraph)
@@ -408,13 +408,13 @@ namespace ReportOpenXml
 
             spaceRun2.Append(fc3);
 
-            Run endRun = new Run();
+            Run separateRun = new Run();
 
             FieldChar fc4 = new FieldChar() { FieldCharType = FieldCharValues.Separate };
 
             Run textRun2 = new Run();
 
-            endRun.Append(fc4);
+            separateRun.Append(fc4);
 
             newParagraph.Append(startRun);
 
@@ -422,7 +422,7 @@ namespace ReportOpenXml
             newParagraph.Append(textRun);
             newParagraph.Append(spaceRun2);
 
-            newParagraph.Append(endRun);
+            newParagraph.Append(separateRun);
         }
         /// <summary>
         /// 记录目录及分页符的位置
