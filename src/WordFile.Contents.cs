@@ -103,9 +103,6 @@ namespace ReportOpenXml
         {
             try
             {
-                int outJiepos = 0;
-
-                outJiepos = body.ChildElements.Count;
                 List<DocumentFormat.OpenXml.Wordprocessing.Paragraph> list = new List<DocumentFormat.OpenXml.Wordprocessing.Paragraph>();
 
                 IEnumerable<DocumentFormat.OpenXml.Wordprocessing.Paragraph> paragraphs = body.Descendants<DocumentFormat.OpenXml.Wordprocessing.Paragraph>();
@@ -129,7 +126,7 @@ namespace ReportOpenXml
 
                     if (heading.Descendants<ParagraphStyleId>().Count() > 0)
                     {
-                        headingStyleId = heading.Descendants<ParagraphStyleId>().First() as ParagraphStyleId;
+                        headingStyleId = heading.Descendants<ParagraphStyleId>().First();
                     }
                     else {
                         // Paragraphs without their own style consume listStyleId in order, one
@@ -341,7 +338,6 @@ namespace ReportOpenXml
                 // The style queue is cleared after each build, so it must be refilled before the
                 // next contents build.
                 listStyleId.Clear();
-                int curPageNum = GetCurrentPageNum();
             }
             catch (Exception ex)
             {
@@ -351,7 +347,6 @@ namespace ReportOpenXml
         private void UpdateDoc()
         {
             UpdateFieldsOnOpen uof = new UpdateFieldsOnOpen();
-            MarkupCompatibilityAttributes mca = uof.MCAttributes;
             uof.Val = true;
             // Adds the update-fields-on-open flag to the document settings so Word fills in the TOC
             // and PAGEREF fields when the document is next opened.
@@ -411,8 +406,6 @@ namespace ReportOpenXml
             Run separateRun = new Run();
 
             FieldChar fc4 = new FieldChar() { FieldCharType = FieldCharValues.Separate };
-
-            Run textRun2 = new Run();
 
             separateRun.Append(fc4);
 
