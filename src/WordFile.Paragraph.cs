@@ -16,7 +16,7 @@ namespace ReportOpenXml
 
             ParagraphProperties paragraphProperties = new ParagraphProperties();
             ParagraphStyleId paragraphStyle;
-            ParagraphMarkRunProperties paragraphStyle1 = new ParagraphMarkRunProperties();
+            ParagraphMarkRunProperties paragraphMarkRunProperties = new ParagraphMarkRunProperties();
             
             // An empty styleId means a body paragraph: it gets the "a4" style, first-line indent
             // and explicit font, size and bold. Any other value is a heading style id and gets a
@@ -48,7 +48,7 @@ namespace ReportOpenXml
             }
             else
             {
-                paragraphProperties.Append(paragraphStyle1);
+                paragraphProperties.Append(paragraphMarkRunProperties);
                 
                 // titleNum is incremented before use, so each heading's bookmark name "_Toc" + n
                 // and its Id share the same number. For example, the third heading gets "_Toc3"
@@ -166,7 +166,7 @@ namespace ReportOpenXml
         {
             int count = 0;
             count = this.body.ChildElements.Count;
-            int indexBDXX = -1;
+            int paragraphIndex = -1;
 
             // Scans backwards so that trailing non-paragraph elements, such as tables, are skipped
             // and the nearest earlier paragraph is used.
@@ -176,41 +176,41 @@ namespace ReportOpenXml
                 // ".Paragraph" is treated as a paragraph and cast below.
                 if (this.body.ChildElements[i].GetType().ToString().EndsWith(".Paragraph"))
                 {
-                    indexBDXX = i;
+                    paragraphIndex = i;
                     break;
                 }
             }
 
-            if (indexBDXX < 0) { return; }
+            if (paragraphIndex < 0) { return; }
 
-            Paragraph targetParagraph = (Paragraph)this.body.ChildElements[indexBDXX];
+            Paragraph targetParagraph = (Paragraph)this.body.ChildElements[paragraphIndex];
             
                 Run run = new Run();
 
-                RunProperties unknown6RunProperties7 = new RunProperties();
+                RunProperties runProperties = new RunProperties();
                 RunFonts runFontsChars = new RunFonts() { Hint = fontType};
                 FontSize fontSizeChars = new FontSize() { Val = intFontSize.ToString() };
                 FontSizeComplexScript fontSizeCCSChars = new FontSizeComplexScript() { Val = intFontSize.ToString() };
-                unknown6RunProperties7.Append(runFontsChars);
-                unknown6RunProperties7.Append(fontSizeChars);
-                unknown6RunProperties7.Append(fontSizeCCSChars);
+                runProperties.Append(runFontsChars);
+                runProperties.Append(fontSizeChars);
+                runProperties.Append(fontSizeCCSChars);
 
                 if (isBold)
                 {
                     Bold bold = new Bold();
-                    unknown6RunProperties7.Bold = bold;
+                    runProperties.Bold = bold;
                 }
 
                 if (hasUnderLine)
                 {
                     Underline underlineChars = new Underline() {Val=UnderlineValues.Single };
-                    unknown6RunProperties7.Append(underlineChars);
+                    runProperties.Append(underlineChars);
                 }
-                run.Append(unknown6RunProperties7);
+                run.Append(runProperties);
 
                 string hexColor= ToHexColor(foreColor);
                 Color color = new Color() { Val = hexColor };
-                unknown6RunProperties7.Color = color;
+                runProperties.Color = color;
 
                 Text text1 = new Text() { Space = SpaceProcessingModeValues.Preserve };
                  
@@ -277,8 +277,8 @@ namespace ReportOpenXml
 
             Run run = new Run();
 
-            Break t_break = new Break() { Type = BreakValues.Page };
-            run.Append(t_break);
+            Break pageBreak = new Break() { Type = BreakValues.Page };
+            run.Append(pageBreak);
 
             paragraph.Append(paragraphProperties);
 
@@ -295,11 +295,11 @@ namespace ReportOpenXml
         {
             string headerRid = CreateRid();
 
-            HeaderReference headerReferenceFirst = new HeaderReference() { Type = HeaderFooterValues.Default, Id = headerRid };
+            HeaderReference headerReference = new HeaderReference() { Type = HeaderFooterValues.Default, Id = headerRid };
 
             // The reference goes after the other header and footer references, which come first
             // in the section properties.
-            sectionProperties.InsertAt(headerReferenceFirst, sectionProperties.Elements<HeaderFooterReferenceType>().Count());
+            sectionProperties.InsertAt(headerReference, sectionProperties.Elements<HeaderFooterReferenceType>().Count());
 
             return GenerateHeaderPart1Content(text, justificationValue, fontSize, fontType, isBold, headerRid);
         }
