@@ -39,8 +39,6 @@ namespace ReportOpenXml
             Run run;
 
                 RunProperties runProperties1;
-                string hexColor;
-                Color color;
             if (styleId == string.Empty)
             {
                  Indentation indentation = new Indentation() { FirstLineChars = firstLineChars };
@@ -86,9 +84,7 @@ namespace ReportOpenXml
              // Colour goes into the run's properties, made here for headings, which skip the font
              // block, so they still carry an explicit colour.
              runProperties1 = run.RunProperties ?? run.AppendChild(new RunProperties());
-             hexColor = ToHexColor(foreColor);
-             color = new Color() { Val = hexColor };
-            runProperties1.Color = color;
+            runProperties1.Color = new Color() { Val = ToHexColor(foreColor) };
 
 
             // Preserve keeps leading and trailing spaces in the text, which Word would otherwise
@@ -164,8 +160,7 @@ namespace ReportOpenXml
         /// </summary>
         public void AddParaContent(String text, int intFontSize, FontTypeHintValues fontType, bool isBold, System.Drawing.Color foreColor,bool hasUnderLine)
         {
-            int count = 0;
-            count = this.body.ChildElements.Count;
+            int count = this.body.ChildElements.Count;
             int paragraphIndex = -1;
 
             // Scans backwards so that trailing non-paragraph elements, such as tables, are skipped
@@ -208,9 +203,7 @@ namespace ReportOpenXml
                 }
                 run.Append(runProperties);
 
-                string hexColor= ToHexColor(foreColor);
-                Color color = new Color() { Val = hexColor };
-                runProperties.Color = color;
+                runProperties.Color = new Color() { Val = ToHexColor(foreColor) };
 
                 Text text1 = new Text() { Space = SpaceProcessingModeValues.Preserve };
                  
@@ -238,7 +231,6 @@ namespace ReportOpenXml
         public void InsertHeading3(JustificationValues justificationValue, String text)
         {
             InsertPara(justificationValue, text, 0, 0, FontTypeHintValues.Default, false, System.Drawing.Color.Black, "3");
-            int curpage = GetCurrentPageNum();
         }
 
         public void InsertHeading4(JustificationValues justificationValue, String text)
