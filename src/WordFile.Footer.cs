@@ -21,14 +21,14 @@ namespace ReportOpenXml {
 
             Paragraph footerParagraph = new Paragraph();
 
-            ParagraphProperties footeParagraphProperties = new ParagraphProperties();
+            ParagraphProperties footerParagraphProperties = new ParagraphProperties();
             // "a4" is the paragraph style id that SetStyle defines in the styles part.
             ParagraphStyleId footerParagraphStyleId = new ParagraphStyleId() { Val = "a4" };
             Justification footerJustification = new Justification() { Val = justificationValue };
 
             // Set footer parameters.
-            footeParagraphProperties.Append(footerParagraphStyleId);
-            footeParagraphProperties.Append(footerJustification);
+            footerParagraphProperties.Append(footerParagraphStyleId);
+            footerParagraphProperties.Append(footerJustification);
 
             Run footerRun = new Run();
 
@@ -54,7 +54,7 @@ namespace ReportOpenXml {
             footerRun.Append(footerRunProperties);
             footerRun.Append(footerText);
 
-            footerParagraph.Append(footeParagraphProperties);
+            footerParagraph.Append(footerParagraphProperties);
             footerParagraph.Append(footerRun);
 
             footer.Append(footerParagraph);
