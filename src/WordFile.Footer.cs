@@ -119,14 +119,13 @@ namespace ReportOpenXml {
             string strRId = CreateRid();
 
             // Insert footer.
-            ParagraphProperties footeParagraphProperties = new ParagraphProperties();
             FooterReference footerReference1 = new FooterReference() { Type = HeaderFooterValues.Default, Id = strRId };
 
             PageMargin pageMargin = null;
             // The same rule applies here: all four margins must be positive, or every margin takes
             // the default values.
             if (margeTop > 0 && margeBottom > 0 && margeLeft > 0 && margeRight > 0) {
-                pageMargin = new PageMargin() { Top = this.margeTop, Right = (UInt32Value)this.margeRight, Bottom = this.margeBottom, Left = (UInt32Value)this.margeLeft, Header = (UInt32Value)0851U, Footer = (UInt32Value)0992U, Gutter = (UInt32Value)0U };
+                pageMargin = new PageMargin() { Top = this.margeTop, Right = this.margeRight, Bottom = this.margeBottom, Left = this.margeLeft, Header = (UInt32Value)0851U, Footer = (UInt32Value)0992U, Gutter = (UInt32Value)0U };
             } else {
                 pageMargin = new PageMargin() { Top = 1440, Right = (UInt32Value)1800U, Bottom = 1440, Left = (UInt32Value)1800U, Header = (UInt32Value)0851U, Footer = (UInt32Value)0992U, Gutter = (UInt32Value)0U };
             }
@@ -202,7 +201,7 @@ namespace ReportOpenXml {
             // Custom margins are used only when all four are greater than zero. If any one is zero
             // or negative, all four fall back to the defaults below.
             if (margeTop > 0 && margeBottom > 0 && margeLeft > 0 && margeRight > 0) {
-                pageMargin = new PageMargin() { Top = this.margeTop, Right = (UInt32Value)this.margeRight, Bottom = this.margeBottom, Left = (UInt32Value)this.margeLeft, Header = (UInt32Value)0851U, Footer = (UInt32Value)0992U, Gutter = (UInt32Value)0U };
+                pageMargin = new PageMargin() { Top = this.margeTop, Right = this.margeRight, Bottom = this.margeBottom, Left = this.margeLeft, Header = (UInt32Value)0851U, Footer = (UInt32Value)0992U, Gutter = (UInt32Value)0U };
             } else {
                 // The defaults are 1440 top and bottom (1 inch) and 1800 left and right (1.25
                 // inches). Header and footer distances are the same in both branches.
@@ -233,11 +232,7 @@ namespace ReportOpenXml {
             // from hasPageNum and currentFooterPart.
             hasPageNum = isStartPage;
 
-            if (isStartPage) {
-                currentFooterPart = footerPart;
-            } else {
-                currentFooterPart = footerPart;
-            }
+            currentFooterPart = footerPart;
         }
 
         public void EndPageNum(bool pageHorizontal, JustificationValues justificationValue) {
@@ -257,7 +252,7 @@ namespace ReportOpenXml {
 
             PageMargin pageMargin;
             if (margeTop > 0 && margeBottom > 0 && margeLeft > 0 && margeRight > 0) {
-                pageMargin = new PageMargin() { Top = this.margeTop, Right = (UInt32Value)this.margeRight, Bottom = this.margeBottom, Left = (UInt32Value)this.margeLeft, Header = (UInt32Value)0851U, Footer = (UInt32Value)0992U, Gutter = (UInt32Value)0U };
+                pageMargin = new PageMargin() { Top = this.margeTop, Right = this.margeRight, Bottom = this.margeBottom, Left = this.margeLeft, Header = (UInt32Value)0851U, Footer = (UInt32Value)0992U, Gutter = (UInt32Value)0U };
             } else {
                 pageMargin = new PageMargin() { Top = 1440, Right = (UInt32Value)1800U, Bottom = 1440, Left = (UInt32Value)1800U, Header = (UInt32Value)0851U, Footer = (UInt32Value)0992U, Gutter = (UInt32Value)0U };
             }
