@@ -116,16 +116,12 @@ namespace ReportOpenXml
         public void RecordPageMarginForPageNum(double topMargin, double bottomMargin, double leftMargin, double rightMargin, bool pageHorizontal)
         {
             // 567 twips per centimetre, so a 2.5 cm margin becomes Math.Floor(1417.5) = 1417.
-            DocumentFormat.OpenXml.Int32Value al_topMargin = (DocumentFormat.OpenXml.Int32Value)(int)Math.Floor(topMargin * 567);
-            DocumentFormat.OpenXml.Int32Value al_bottomMargin = (DocumentFormat.OpenXml.Int32Value)(int)Math.Floor(bottomMargin * 567);
+            margeTop = (int)Math.Floor(topMargin * 567);
+            margeBottom = (int)Math.Floor(bottomMargin * 567);
             // Left and right are unsigned; a negative centimetre value is not valid here and its
             // cast result is not a usable margin.
-            DocumentFormat.OpenXml.UInt32Value al_leftMargin = (DocumentFormat.OpenXml.UInt32Value)(uint)Math.Floor(leftMargin * 567);
-            DocumentFormat.OpenXml.UInt32Value al_rightMargin = (DocumentFormat.OpenXml.UInt32Value)(uint)Math.Floor(rightMargin * 567);
-            margeTop = al_topMargin;
-            margeBottom = al_bottomMargin;
-            margeLeft = al_leftMargin;
-            margeRight = al_rightMargin;
+            margeLeft = (uint)Math.Floor(leftMargin * 567);
+            margeRight = (uint)Math.Floor(rightMargin * 567);
         }
         private void DisposeMemory()
         {
