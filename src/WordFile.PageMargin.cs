@@ -29,14 +29,14 @@ namespace ReportOpenXml
                 int index = 0;
                 // Searching from the end picks the last page tree object, which in an
                 // incrementally updated PDF is the most recent one.
-                int n = BytesLastIndexOf(buffer, length, "/Type/Pages");
+                int pagesIndex = BytesLastIndexOf(buffer, length, "/Type/Pages");
                 // Writers may also put a space between the key and the name.
-                n = Math.Max(n, BytesLastIndexOf(buffer, length, "/Type /Pages"));
-                if (n == -1) return -1;
+                pagesIndex = Math.Max(pagesIndex, BytesLastIndexOf(buffer, length, "/Type /Pages"));
+                if (pagesIndex == -1) return -1;
                 // /Count may stand before /Type in the same dictionary, so the scan starts at the
                 // dictionary's "<<".
-                index = BytesLastIndexOf(buffer, n, "<<");
-                if (index == -1) index = n;
+                index = BytesLastIndexOf(buffer, pagesIndex, "<<");
+                if (index == -1) index = pagesIndex;
 
                 string text = null;
                 // Stopping 10 bytes short keeps the six-byte "/Count" comparison inside the
@@ -48,21 +48,21 @@ namespace ReportOpenXml
                     {
                         // The scan for the value ends at the next '/' or '>', so the captured text
                         // looks like "/Count 12 " or "/Count 12\n".
-                        int index2 = index + 3;
-                        while (buffer[index2] != '/' && buffer[index2] != '>') index2++;
-                        text = System.Text.Encoding.Default.GetString(buffer, index, index2 - index);
+                        int valueEnd = index + 3;
+                        while (buffer[valueEnd] != '/' && buffer[valueEnd] != '>') valueEnd++;
+                        text = System.Text.Encoding.Default.GetString(buffer, index, valueEnd - index);
                         break;
                     }
                     index++;
                 }
                 if (text == null) return -1;
-                int k = text.IndexOf("Count");
+                int countIndex = text.IndexOf("Count");
 
-                // The captured text always begins with "/Count", so k is 1 whenever the loop
+                // The captured text always begins with "/Count", so countIndex is 1 whenever the loop
                 // matched.
-                if (k > 0)
+                if (countIndex > 0)
                 {
-                    text = text.Substring(k + 5).Trim();
+                    text = text.Substring(countIndex + 5).Trim();
                     index = text.Length - 1;
                     // Walking back from the end trims trailing non-digits; the whole remaining
                     // prefix must still parse, so "/Count 12 " gives 12.
