@@ -93,9 +93,9 @@ namespace ReportOpenXml
 
             // Produces ids "rId" followed by the counter, then increments it so every call yields
             // a new id.
-            string RidString = "rId" + (indexRId).ToString();
+            string rId = "rId" + indexRId;
             indexRId++;
-            return RidString;
+            return rId;
 
         }
 
@@ -497,29 +497,29 @@ namespace ReportOpenXml
 
         }
 
-        int BytesLastIndexOf(byte[] buffer, int length, string Search)
+        int BytesLastIndexOf(byte[] buffer, int length, string search)
         {
             if (buffer == null) return -1;
             if (buffer.Length == 0) return -1;
             // The search string is uppercased and encoded with the system default code page, and
             // the buffer bytes are uppercased as they are compared, so matching ignores case for
             // ASCII letters only.
-            byte[] searchT = Encoding.Default.GetBytes(Search.ToUpper());
+            byte[] pattern = Encoding.Default.GetBytes(search.ToUpper());
             int p;
-            bool isFind;
+            bool found;
             // Searches backward from the last position where the pattern still fits inside the
             // first length bytes, so the match found is the last one.
-            for (p = length - searchT.Length; p >= 0; p--)
+            for (p = length - pattern.Length; p >= 0; p--)
             {
-                isFind = true;
-                for (int i = 0; i < searchT.Length; i++)
+                found = true;
+                for (int i = 0; i < pattern.Length; i++)
                 {
-                    if (ByteUpper(buffer[p + i]) != searchT[i])
+                    if (ByteUpper(buffer[p + i]) != pattern[i])
                     {
-                        isFind = false; break;
+                        found = false; break;
                     }
                 }
-                if (isFind) return p;
+                if (found) return p;
             }
             return -1;
         }
