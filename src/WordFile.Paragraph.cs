@@ -185,10 +185,10 @@ namespace ReportOpenXml
                 RunProperties runProperties = new RunProperties();
                 RunFonts runFontsChars = new RunFonts() { Hint = fontType};
                 FontSize fontSizeChars = new FontSize() { Val = intFontSize.ToString() };
-                FontSizeComplexScript fontSizeCCSChars = new FontSizeComplexScript() { Val = intFontSize.ToString() };
+                FontSizeComplexScript fontSizeComplexScriptChars = new FontSizeComplexScript() { Val = intFontSize.ToString() };
                 runProperties.Append(runFontsChars);
                 runProperties.Append(fontSizeChars);
-                runProperties.Append(fontSizeCCSChars);
+                runProperties.Append(fontSizeComplexScriptChars);
 
                 if (isBold)
                 {
