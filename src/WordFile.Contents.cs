@@ -21,7 +21,7 @@ namespace ReportOpenXml
         public void SetPageOrientation(bool pageHorizontal)
         {
             Paragraph newParagraph = new Paragraph();
-            ParagraphProperties pp = new ParagraphProperties();
+            ParagraphProperties paragraphProperties = new ParagraphProperties();
             SectionProperties sectionProperties2 = new SectionProperties();
             PageSize pagesize;
             if (pageHorizontal)
@@ -50,8 +50,8 @@ namespace ReportOpenXml
             sectionProperties2.Append(pageMargin);
             // Section properties inside a paragraph end a section at that paragraph, so the page
             // setup applies to the content before it, back to the previous break.
-            pp.Append(sectionProperties2);
-            newParagraph.Append(pp);
+            paragraphProperties.Append(sectionProperties2);
+            newParagraph.Append(paragraphProperties);
             body.Append(newParagraph);
         }
         public void DisposeWord()
@@ -93,9 +93,9 @@ namespace ReportOpenXml
 
             // Produces ids "rId" followed by the counter, then increments it so every call yields
             // a new id.
-            string RidString = "rId" + (indexRId).ToString();
+            string rId = "rId" + indexRId;
             indexRId++;
-            return RidString;
+            return rId;
 
         }
 
@@ -103,14 +103,11 @@ namespace ReportOpenXml
         {
             try
             {
-                int outJiepos = 0;
-
-                outJiepos = body.ChildElements.Count;
                 List<DocumentFormat.OpenXml.Wordprocessing.Paragraph> list = new List<DocumentFormat.OpenXml.Wordprocessing.Paragraph>();
 
-                IEnumerable<DocumentFormat.OpenXml.Wordprocessing.Paragraph> curSectionTitleP = body.Descendants<DocumentFormat.OpenXml.Wordprocessing.Paragraph>();
+                IEnumerable<DocumentFormat.OpenXml.Wordprocessing.Paragraph> paragraphs = body.Descendants<DocumentFormat.OpenXml.Wordprocessing.Paragraph>();
 
-                foreach (DocumentFormat.OpenXml.Wordprocessing.Paragraph p in curSectionTitleP)
+                foreach (DocumentFormat.OpenXml.Wordprocessing.Paragraph p in paragraphs)
                 {
 
                     // Only paragraphs with a direct BookmarkStart child become entries; headings
@@ -121,15 +118,15 @@ namespace ReportOpenXml
                     }
 
                 }
-                for (int yy = 0; yy < list.Count(); yy++)
+                for (int entryIndex = 0; entryIndex < list.Count(); entryIndex++)
                 {
-                    Paragraph text = list[yy];
-                    BookmarkStart curStart = text.Descendants<BookmarkStart>().First();
-                    ParagraphStyleId cqStart;
+                    Paragraph heading = list[entryIndex];
+                    BookmarkStart bookmarkStart = heading.Descendants<BookmarkStart>().First();
+                    ParagraphStyleId headingStyleId;
 
-                    if (text.Descendants<ParagraphStyleId>().Count() > 0)
+                    if (heading.Descendants<ParagraphStyleId>().Count() > 0)
                     {
-                        cqStart = text.Descendants<ParagraphStyleId>().First() as ParagraphStyleId;
+                        headingStyleId = heading.Descendants<ParagraphStyleId>().First();
                     }
                     else {
                         // Paragraphs without their own style consume listStyleId in order, one
@@ -137,38 +134,38 @@ namespace ReportOpenXml
                         // with no value.
                         if (listStyleId.Count > 0)
                         {
-                            cqStart = new ParagraphStyleId();
-                            cqStart.Val = listStyleId[0];
+                            headingStyleId = new ParagraphStyleId();
+                            headingStyleId.Val = listStyleId[0];
                             listStyleId.RemoveAt(0);
                         }
                         else
                         {
-                            cqStart = new ParagraphStyleId();
+                            headingStyleId = new ParagraphStyleId();
                         }                    
 
                     }
 
-                    Text pat = new Text() { Space = SpaceProcessingModeValues.Preserve };
+                    Text headingText = new Text() { Space = SpaceProcessingModeValues.Preserve };
 
-                    if (text.Descendants<DocumentFormat.OpenXml.Wordprocessing.Text>().Count() > 0)
+                    if (heading.Descendants<DocumentFormat.OpenXml.Wordprocessing.Text>().Count() > 0)
                     {
-                        pat = text.Descendants<DocumentFormat.OpenXml.Wordprocessing.Text>().First();
+                        headingText = heading.Descendants<DocumentFormat.OpenXml.Wordprocessing.Text>().First();
                     }
                     else {
 
-                        pat.InnerText.Insert(0, string.Empty);
+                        headingText.InnerText.Insert(0, string.Empty);
 
                     }
 
 
 
-                    Paragraph hyperlk = new Paragraph();
+                    Paragraph entryParagraph = new Paragraph();
 
-                    ParagraphProperties para = new ParagraphProperties();
+                    ParagraphProperties entryProperties = new ParagraphProperties();
 
                     // Appending 0 forms the contents style id from the heading's style id, for
                     // example a heading style "1" gives the entry style "10".
-                    ParagraphStyleId paraStyle = new ParagraphStyleId() { Val = cqStart.Val + 0 }; //目录段落样式 cqStart.Val + 0
+                    ParagraphStyleId paraStyle = new ParagraphStyleId() { Val = headingStyleId.Val + 0 }; //目录段落样式 headingStyleId.Val + 0
 
                     Tabs paraTab = new Tabs();
 
@@ -189,14 +186,14 @@ namespace ReportOpenXml
 
                     pmrp.Append(np1);
 
-                    para.Append(paraStyle);
+                    entryProperties.Append(paraStyle);
 
-                    para.Append(paraTab);
+                    entryProperties.Append(paraTab);
 
-                    para.Append(pmrp);
+                    entryProperties.Append(pmrp);
 
                     // The anchor is the bookmark name, so clicking the entry jumps to the heading.
-                    Hyperlink hy1 = new Hyperlink() { History = true, Anchor = curStart.Name };
+                    Hyperlink hy1 = new Hyperlink() { History = true, Anchor = bookmarkStart.Name };
 
                     Run hyr = new Run();
 
@@ -210,7 +207,7 @@ namespace ReportOpenXml
 
                     // Only the first Text element of the heading is copied, so a heading split
                     // across several runs shows just its first piece.
-                    newT.Text = pat.Text;
+                    newT.Text = headingText.Text;
 
                     hyr.Append(npr);
 
@@ -266,7 +263,7 @@ namespace ReportOpenXml
 
                     FieldCode fc23 = new FieldCode() { Space = SpaceProcessingModeValues.Preserve };
 
-                    fc23.Text = "PAGEREF " + curStart.Name + " \\h";
+                    fc23.Text = "PAGEREF " + bookmarkStart.Name + " \\h";
 
                     hyr23.Append(rpr23);
 
@@ -293,12 +290,12 @@ namespace ReportOpenXml
 
                     Run hyr28 = new Run();
 
-                    Text hyr25 = new Text() { Space = SpaceProcessingModeValues.Preserve };
+                    Text pageNumberText = new Text() { Space = SpaceProcessingModeValues.Preserve };
                     // Placeholder page number shown until Word recalculates the PAGEREF field; it
                     // is never computed here.
-                    hyr25.Text = "2";
+                    pageNumberText.Text = "2";
 
-                    hyr28.Append(hyr25);
+                    hyr28.Append(pageNumberText);
 
                     hy1.Append(hyr);
 
@@ -314,34 +311,33 @@ namespace ReportOpenXml
 
                     hy1.Append(new Run(new FieldChar() { FieldCharType = FieldCharValues.End }));
 
-                    hyperlk.Append(para);
-                    if (yy == 0)
+                    entryParagraph.Append(entryProperties);
+                    if (entryIndex == 0)
                     {
                         // The first entry opens the enclosing TOC field (begin, code, separate)
                         // before its hyperlink, so the whole list of entries becomes the TOC
                         // field's result.
-                        AddCodeStart(hyperlk);
+                        AddCodeStart(entryParagraph);
                     }
-                    hyperlk.Append(hy1);
+                    entryParagraph.Append(hy1);
 
                     // The last entry closes the TOC field and adds a page break; with a single
                     // entry both the start and the end land in the same paragraph.
-                    if (yy == list.Count() - 1)
+                    if (entryIndex == list.Count() - 1)
                     {
                         //分页符
-                        AddCodeEnd(hyperlk);
+                        AddCodeEnd(entryParagraph);
                     }
                     // Entries are inserted in order starting at the position recorded by
                     // SetContentsLocation, so SetContentsLocation must be called first, at the
                     // point where the contents should appear.
-                    body.InsertAt(hyperlk, yy + indexContents);
+                    body.InsertAt(entryParagraph, entryIndex + indexContents);
 
                 }
                 UpdateDoc();
                 // The style queue is cleared after each build, so it must be refilled before the
                 // next contents build.
                 listStyleId.Clear();
-                int curPageNum = GetCurrentPageNum();
             }
             catch (Exception ex)
             {
@@ -351,7 +347,6 @@ namespace ReportOpenXml
         private void UpdateDoc()
         {
             UpdateFieldsOnOpen uof = new UpdateFieldsOnOpen();
-            MarkupCompatibilityAttributes mca = uof.MCAttributes;
             uof.Val = true;
             // Adds the update-fields-on-open flag to the document settings so Word fills in the TOC
             // and PAGEREF fields when the document is next opened.
@@ -362,16 +357,16 @@ namespace ReportOpenXml
         }
         private void AddCodeEnd(Paragraph newParagraph)
         {
-            Run startRun = new Run();
+            Run endRun = new Run();
 
             FieldChar fc = new FieldChar() { FieldCharType = FieldCharValues.End };
 
-            startRun.Append(fc);
+            endRun.Append(fc);
 
             Run breakRun = new Run();
             Break breakR = new Break() { Type = BreakValues.Page };
             breakRun.Append(breakR);
-            newParagraph.Append(startRun);
+            newParagraph.Append(endRun);
             newParagraph.Append(breakRun);
         }
         private void AddCodeStart(Paragraph newParagraph)
@@ -408,13 +403,11 @@ namespace ReportOpenXml
 
             spaceRun2.Append(fc3);
 
-            Run endRun = new Run();
+            Run separateRun = new Run();
 
             FieldChar fc4 = new FieldChar() { FieldCharType = FieldCharValues.Separate };
 
-            Run textRun2 = new Run();
-
-            endRun.Append(fc4);
+            separateRun.Append(fc4);
 
             newParagraph.Append(startRun);
 
@@ -422,7 +415,7 @@ namespace ReportOpenXml
             newParagraph.Append(textRun);
             newParagraph.Append(spaceRun2);
 
-            newParagraph.Append(endRun);
+            newParagraph.Append(separateRun);
         }
         /// <summary>
         /// 记录目录及分页符的位置
@@ -504,29 +497,29 @@ namespace ReportOpenXml
 
         }
 
-        int BytesLastIndexOf(byte[] buffer, int length, string Search)
+        int BytesLastIndexOf(byte[] buffer, int length, string search)
         {
             if (buffer == null) return -1;
             if (buffer.Length == 0) return -1;
             // The search string is uppercased and encoded with the system default code page, and
             // the buffer bytes are uppercased as they are compared, so matching ignores case for
             // ASCII letters only.
-            byte[] searchT = Encoding.Default.GetBytes(Search.ToUpper());
+            byte[] pattern = Encoding.Default.GetBytes(search.ToUpper());
             int p;
-            bool isFind;
+            bool found;
             // Searches backward from the last position where the pattern still fits inside the
             // first length bytes, so the match found is the last one.
-            for (p = length - searchT.Length; p >= 0; p--)
+            for (p = length - pattern.Length; p >= 0; p--)
             {
-                isFind = true;
-                for (int i = 0; i < searchT.Length; i++)
+                found = true;
+                for (int i = 0; i < pattern.Length; i++)
                 {
-                    if (ByteUpper(buffer[p + i]) != searchT[i])
+                    if (ByteUpper(buffer[p + i]) != pattern[i])
                     {
-                        isFind = false; break;
+                        found = false; break;
                     }
                 }
-                if (isFind) return p;
+                if (found) return p;
             }
             return -1;
         }

@@ -29,14 +29,14 @@ namespace ReportOpenXml
                 int index = 0;
                 // Searching from the end picks the last page tree object, which in an
                 // incrementally updated PDF is the most recent one.
-                int n = BytesLastIndexOf(buffer, length, "/Type/Pages");
+                int pagesIndex = BytesLastIndexOf(buffer, length, "/Type/Pages");
                 // Writers may also put a space between the key and the name.
-                n = Math.Max(n, BytesLastIndexOf(buffer, length, "/Type /Pages"));
-                if (n == -1) return -1;
+                pagesIndex = Math.Max(pagesIndex, BytesLastIndexOf(buffer, length, "/Type /Pages"));
+                if (pagesIndex == -1) return -1;
                 // /Count may stand before /Type in the same dictionary, so the scan starts at the
                 // dictionary's "<<".
-                index = BytesLastIndexOf(buffer, n, "<<");
-                if (index == -1) index = n;
+                index = BytesLastIndexOf(buffer, pagesIndex, "<<");
+                if (index == -1) index = pagesIndex;
 
                 string text = null;
                 // Stopping 10 bytes short keeps the six-byte "/Count" comparison inside the
@@ -48,21 +48,21 @@ namespace ReportOpenXml
                     {
                         // The scan for the value ends at the next '/' or '>', so the captured text
                         // looks like "/Count 12 " or "/Count 12\n".
-                        int index2 = index + 3;
-                        while (buffer[index2] != '/' && buffer[index2] != '>') index2++;
-                        text = System.Text.Encoding.Default.GetString(buffer, index, index2 - index);
+                        int valueEnd = index + 3;
+                        while (buffer[valueEnd] != '/' && buffer[valueEnd] != '>') valueEnd++;
+                        text = System.Text.Encoding.Default.GetString(buffer, index, valueEnd - index);
                         break;
                     }
                     index++;
                 }
                 if (text == null) return -1;
-                int k = text.IndexOf("Count");
+                int countIndex = text.IndexOf("Count");
 
-                // The captured text always begins with "/Count", so k is 1 whenever the loop
+                // The captured text always begins with "/Count", so countIndex is 1 whenever the loop
                 // matched.
-                if (k > 0)
+                if (countIndex > 0)
                 {
-                    text = text.Substring(k + 5).Trim();
+                    text = text.Substring(countIndex + 5).Trim();
                     index = text.Length - 1;
                     // Walking back from the end trims trailing non-digits; the whole remaining
                     // prefix must still parse, so "/Count 12 " gives 12.
@@ -116,16 +116,12 @@ namespace ReportOpenXml
         public void RecordPageMarginForPageNum(double topMargin, double bottomMargin, double leftMargin, double rightMargin, bool pageHorizontal)
         {
             // 567 twips per centimetre, so a 2.5 cm margin becomes Math.Floor(1417.5) = 1417.
-            DocumentFormat.OpenXml.Int32Value al_topMargin = (DocumentFormat.OpenXml.Int32Value)(int)Math.Floor(topMargin * 567);
-            DocumentFormat.OpenXml.Int32Value al_bottomMargin = (DocumentFormat.OpenXml.Int32Value)(int)Math.Floor(bottomMargin * 567);
+            margeTop = (int)Math.Floor(topMargin * 567);
+            margeBottom = (int)Math.Floor(bottomMargin * 567);
             // Left and right are unsigned; a negative centimetre value is not valid here and its
             // cast result is not a usable margin.
-            DocumentFormat.OpenXml.UInt32Value al_leftMargin = (DocumentFormat.OpenXml.UInt32Value)(uint)Math.Floor(leftMargin * 567);
-            DocumentFormat.OpenXml.UInt32Value al_rightMargin = (DocumentFormat.OpenXml.UInt32Value)(uint)Math.Floor(rightMargin * 567);
-            margeTop = al_topMargin;
-            margeBottom = al_bottomMargin;
-            margeLeft = al_leftMargin;
-            margeRight = al_rightMargin;
+            margeLeft = (uint)Math.Floor(leftMargin * 567);
+            margeRight = (uint)Math.Floor(rightMargin * 567);
         }
         private void DisposeMemory()
         {
