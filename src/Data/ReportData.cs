@@ -573,9 +573,9 @@ namespace ReportOpenXml.Data
             ListRowHeight = new int[ImgCollection.Count];
             ListColWidth = new int[MaxColNum];
 
-            List<LineLength> listLength1 = new List<LineLength>();
-            List<LineLength> listLength2 = new List<LineLength>();
-            LineLength ll1, ll2;
+            List<LineLength> colSpans = new List<LineLength>();
+            List<LineLength> rowSpans = new List<LineLength>();
+            LineLength colSpan, rowSpan;
             int lineWidth, lineHeight;
 
 
@@ -585,7 +585,7 @@ namespace ReportOpenXml.Data
                 {
                     continue;
                 }
-                int rowLength = 0;
+                int rowHeight = 0;
                 for (int j = 0; j < MaxColNum; j++)
                 {
                     if (j >= ImgCollection[i].Count)
@@ -605,11 +605,11 @@ namespace ReportOpenXml.Data
 
                         if (ImgCollection[i][j].StartColNum != ImgCollection[i][j].EndColNum)
                         {
-                            ll1 = new LineLength();
-                            ll1.StartNum = ImgCollection[i][j].StartColNum;
-                            ll1.EndNum = ImgCollection[i][j].EndColNum;
-                            ll1.Value = ImgCollection[i][j].DataImage.Width;
-                            listLength1.Add(ll1);
+                            colSpan = new LineLength();
+                            colSpan.StartNum = ImgCollection[i][j].StartColNum;
+                            colSpan.EndNum = ImgCollection[i][j].EndColNum;
+                            colSpan.Value = ImgCollection[i][j].DataImage.Width;
+                            colSpans.Add(colSpan);
                         }
                         else
                         {
@@ -623,50 +623,50 @@ namespace ReportOpenXml.Data
                         }
                         if (ImgCollection[i][j].StartRowNum != ImgCollection[i][j].EndRowNum)
                         {
-                            ll2 = new LineLength();
-                            ll2.StartNum = ImgCollection[i][j].StartRowNum;
-                            ll2.EndNum = ImgCollection[i][j].EndRowNum;
-                            ll2.Value = ImgCollection[i][j].DataImage.Height;
-                            listLength2.Add(ll2);
+                            rowSpan = new LineLength();
+                            rowSpan.StartNum = ImgCollection[i][j].StartRowNum;
+                            rowSpan.EndNum = ImgCollection[i][j].EndRowNum;
+                            rowSpan.Value = ImgCollection[i][j].DataImage.Height;
+                            rowSpans.Add(rowSpan);
                         }
                         else
                         {
-                            if (ImgCollection[i][j].DataImage.Height > rowLength)
+                            if (ImgCollection[i][j].DataImage.Height > rowHeight)
                             {
-                                rowLength = ImgCollection[i][j].DataImage.Height;
+                                rowHeight = ImgCollection[i][j].DataImage.Height;
                             }
                         }
                     }
                 }
-                ListRowHeight[i] = rowLength;
+                ListRowHeight[i] = rowHeight;
             }
 
             // A spanning cell that is wider than the columns it covers adds the shortfall to its
             // last column. Example: columns of 200 and 150 under a 500-wide picture make the
             // second column 300.
-            for (int i = 0; i < listLength1.Count; i++)
+            for (int i = 0; i < colSpans.Count; i++)
             {
                 lineWidth = 0;
-                for (int s = listLength1[i].StartNum; s <= listLength1[i].EndNum; s++)
+                for (int s = colSpans[i].StartNum; s <= colSpans[i].EndNum; s++)
                 {
                     lineWidth += ListColWidth[s];
                 }
-                if (lineWidth < listLength1[i].Value)
+                if (lineWidth < colSpans[i].Value)
                 {
-                    ListColWidth[listLength1[i].EndNum] += listLength1[i].Value - lineWidth;
+                    ListColWidth[colSpans[i].EndNum] += colSpans[i].Value - lineWidth;
                 }
             }
             // The same rule for rows: the missing height goes to the last row the cell spans.
-            for (int i = 0; i < listLength2.Count; i++)
+            for (int i = 0; i < rowSpans.Count; i++)
             {
                 lineHeight = 0;
-                for (int s = listLength2[i].StartNum; s <= listLength2[i].EndNum; s++)
+                for (int s = rowSpans[i].StartNum; s <= rowSpans[i].EndNum; s++)
                 {
                     lineHeight += ListRowHeight[s];
                 }
-                if (lineHeight < listLength2[i].Value)
+                if (lineHeight < rowSpans[i].Value)
                 {
-                    ListRowHeight[listLength2[i].EndNum] += listLength2[i].Value - lineHeight;
+                    ListRowHeight[rowSpans[i].EndNum] += rowSpans[i].Value - lineHeight;
                 }
             }
         }
