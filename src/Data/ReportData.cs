@@ -259,8 +259,7 @@ namespace ReportOpenXml.Data
         /// <param name="ctrl">需要插入报表的控件</param>
         public void SetImage(Control ctrl)
         {
-            Image img = ImageProcess.GetImage(ctrl, DefaultImgWidth, DefaultImgHeight, false, true);
-            AddImageUnit(img);
+            AddImageUnit(ImageProcess.GetImage(ctrl, DefaultImgWidth, DefaultImgHeight, false, true));
         }
         /// <summary>
         /// 设置报表中的图片
@@ -269,8 +268,7 @@ namespace ReportOpenXml.Data
         /// <param name="title">图片标题</param>
         public void SetImage(Image img, string title)
         {
-            Image img1 = ImageProcess.GetImage(img, title);
-            AddImageUnit(img1);
+            AddImageUnit(ImageProcess.GetImage(img, title));
         }
         /// <summary>
         /// 设置报表中的图片
@@ -279,8 +277,7 @@ namespace ReportOpenXml.Data
         /// <param name="title">图片标题</param>
         public void SetImage(Control ctrl, string title)
         {
-            Image img = ImageProcess.GetImage(ctrl, DefaultImgWidth, DefaultImgHeight, false, title, true);
-            AddImageUnit(img);
+            AddImageUnit(ImageProcess.GetImage(ctrl, DefaultImgWidth, DefaultImgHeight, false, title, true));
         }
         /// <summary>
         /// 设置报表中的图片
@@ -290,8 +287,7 @@ namespace ReportOpenXml.Data
         /// <param name="height">插入的高度</param>
         public void SetImage(Control ctrl, int width, int height)
         {
-            Image img = ImageProcess.GetImage(ctrl, width, height, false, true);
-            AddImageUnit(img);
+            AddImageUnit(ImageProcess.GetImage(ctrl, width, height, false, true));
         }
         /// <summary>
         /// 设置报表中的图片
@@ -302,8 +298,7 @@ namespace ReportOpenXml.Data
         /// <param name="title">图片标题</param>
         public void SetImage(Control ctrl, int width, int height, string title)
         {
-            Image img = ImageProcess.GetImage(ctrl, width, height, false, title, true);
-            AddImageUnit(img);
+            AddImageUnit(ImageProcess.GetImage(ctrl, width, height, false, title, true));
         }
 
         /// <summary>
@@ -315,8 +310,7 @@ namespace ReportOpenXml.Data
         /// <param name="title"></param>
         public void SetImageOpenGL(Control ctrl, int width, int height, string title)
         {
-            Image img = ImageProcess.GetImageForOpenGL(ctrl, width, height, title, true);
-            AddImageUnit(img);
+            AddImageUnit(ImageProcess.GetImageForOpenGL(ctrl, width, height, title, true));
         }
         #endregion
 
@@ -617,8 +611,7 @@ namespace ReportOpenXml.Data
                             // are the same index while merges keep the nulls in place.
                             if (ImgCollection[i][j].DataImage.Width > ListColWidth[j])
                             {
-                                int index=ImgCollection[i][j].StartColNum;
-                                ListColWidth[index] = ImgCollection[i][j].DataImage.Width;
+                                ListColWidth[ImgCollection[i][j].StartColNum] = ImgCollection[i][j].DataImage.Width;
                             }
                         }
                         if (ImgCollection[i][j].StartRowNum != ImgCollection[i][j].EndRowNum)
