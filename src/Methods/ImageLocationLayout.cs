@@ -22,9 +22,8 @@ namespace ReportOpenXml.Methods
             int offset = 0;
             if (image != null)
             {
-                // Scaled image width; imageHeight is worked out but not used.
+                // Scaled image width.
                 int imageWidth = (int)Math.Floor(image.DataImage.Width * zoomRate);
-                int imageHeight = (int)Math.Floor(image.DataImage.Height * zoomRate);
 
                 if (reportData.ImageAlignRowCenter == true)
                 {
