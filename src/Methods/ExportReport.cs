@@ -34,7 +34,7 @@ namespace ReportOpenXml.Methods
         /// </summary>
         static private string[] tempStrInfo = null;
         static private string[] tempStrName = null;
-        private string[] testStr = null;
+        private string[] strName = null;
         private string printerName;
         private int[,] maxLogoSize;
 
@@ -226,9 +226,9 @@ namespace ReportOpenXml.Methods
             {
                 tempStrInfo = (string[])strInfo.Clone();
             }
-            if (testStr != null)
+            if (strName != null)
             {
-                tempStrName = (string[])testStr.Clone();
+                tempStrName = (string[])strName.Clone();
             }
 
             explanIndex = 0;
@@ -295,7 +295,7 @@ namespace ReportOpenXml.Methods
                 // 设置绘制边框的画笔
 
                 //纵向水平右边界
-                int vRightX = left + layoutTableLeft;
+                int tableLeftX = left + layoutTableLeft;
                 int vLeftX = left + e.MarginBounds.Width - layoutTableRight;
                 TableClass rootTable = null;
                 #endregion
@@ -395,7 +395,7 @@ namespace ReportOpenXml.Methods
                                         // new pages.
                                         maxDataImgHeight -= oneTimeTopSpace;
                                     }
-                                    logoLeft = vRightX;
+                                    logoLeft = tableLeftX;
                                     // Placed at the left table edge and at half the total top and
                                     // bottom margin, which is the top margin when both are equal.
                                     rect = new Rectangle(logoLeft, (e.PageBounds.Height - e.MarginBounds.Height) / 2, logoWidth, logoHeight);
@@ -431,7 +431,7 @@ namespace ReportOpenXml.Methods
                                 titleTopSpace = titleTopSpace + oneTimeTopSpace;
                                 maxDataImgHeight -= oneTimeTopSpace;
                             }
-                            logoLeft2 = vRightX;
+                            logoLeft2 = tableLeftX;
                             rect2 = new Rectangle(logoLeft2, (e.PageBounds.Height - e.MarginBounds.Height) / 2, logoWidth, logoHeight);
                             e.Graphics.DrawImage(image2, rect2);
                             break;
@@ -492,9 +492,9 @@ namespace ReportOpenXml.Methods
                             strInfoRows += rowCount;
                         }
 
-                        int rowCount2 = GetStrRows(tempStrName[i], layoutRowNameLength);
-                        if (rowCount2 != -1)
-                            strNameRows = rowCount2;
+                        int nameRowCount = GetStrRows(tempStrName[i], layoutRowNameLength);
+                        if (nameRowCount != -1)
+                            strNameRows = nameRowCount;
 
                         rows = (strNameRows > strInfoRows) ? strNameRows : strInfoRows;
                         spanHeight += rows * layoutRowHeight;
@@ -588,13 +588,13 @@ namespace ReportOpenXml.Methods
         /// <summary>
         /// 取一定宽度的字符串
         /// </summary>
-        /// <param name="s">字符串</param>
-        /// <param name="l">规定宽度 (汉字为2，英文字母为1)</param>
+        /// <param name="str">字符串</param>
+        /// <param name="length">规定宽度 (汉字为2，英文字母为1)</param>
         /// <returns>取得的字符串</returns>
-        private static string GetSubStrByLength(string s, int l)
+        private static string GetSubStrByLength(string str, int length)
         {
-            string temp = s;
-            if (Regex.Replace(temp, "[\u4e00-\u9fa5]", "zz", RegexOptions.IgnoreCase).Length <= l) // 如果长度满足要求， 返回原字符串
+            string temp = str;
+            if (Regex.Replace(temp, "[\u4e00-\u9fa5]", "zz", RegexOptions.IgnoreCase).Length <= length) // 如果长度满足要求， 返回原字符串
             {
                 return temp;
             }
@@ -602,7 +602,7 @@ namespace ReportOpenXml.Methods
             for (int i = temp.Length; i >= 0; i--)
             {
                 temp = temp.Substring(0, i);
-                if (Regex.Replace(temp, "[\u4e00-\u9fa5]", "zz", RegexOptions.IgnoreCase).Length <= l)
+                if (Regex.Replace(temp, "[\u4e00-\u9fa5]", "zz", RegexOptions.IgnoreCase).Length <= length)
                     return (temp as string) ?? "";
             }
             return "";
