@@ -251,14 +251,14 @@ namespace ReportOpenXml.Methods
             // zero gives a division by zero here.
             if (width > limitWidth || height > limitHeight)
             {
-                float xZoomRate = (float)limitWidth / (float)width;
-                float yZoomRate = (float)limitHeight / (float)height;
+                float xZoomRate = (float)limitWidth / width;
+                float yZoomRate = (float)limitHeight / height;
 
                 float imgZoomedRate = (xZoomRate > yZoomRate) ? yZoomRate : xZoomRate;
 
                 // Flooring keeps the result from going over the limit by a pixel through rounding.
-                width = (int)Math.Floor((double)(width * imgZoomedRate));
-                height = (int)Math.Floor((double)(height * imgZoomedRate));
+                width = (int)Math.Floor(width * imgZoomedRate);
+                height = (int)Math.Floor(height * imgZoomedRate);
 
                 return true;
             }
@@ -296,7 +296,6 @@ namespace ReportOpenXml.Methods
 
                 //纵向水平右边界
                 int tableLeftX = left + layoutTableLeft;
-                int vLeftX = left + e.MarginBounds.Width - layoutTableRight;
                 TableClass rootTable = null;
                 #endregion
 
@@ -335,7 +334,7 @@ namespace ReportOpenXml.Methods
                                     // alignment is worked out from a slightly wider string.
                                     SizeF sizef = e.Graphics.MeasureString(text, boldFont);
                                     e.Graphics.DrawString(text, textFont
-                                     , Brushes.Black, 0, (float)top);
+                                     , Brushes.Black, 0, top);
                                     // A fixed 30 units are added whatever the font size; a large
                                     // font can overlap what comes below.
                                     top += 30;
@@ -344,14 +343,14 @@ namespace ReportOpenXml.Methods
                                 {
                                     SizeF sizef = e.Graphics.MeasureString(text, boldFont);
                                     e.Graphics.DrawString(text, textFont
-                                     , Brushes.Black, 0 + (e.PageBounds.Width - sizef.Width) / 2, (float)top);
+                                     , Brushes.Black, 0 + (e.PageBounds.Width - sizef.Width) / 2, top);
                                     top += 30;
                                 }
                                 else if (paraAlign == DocumentFormat.OpenXml.Wordprocessing.JustificationValues.Right)
                                 {
                                     SizeF sizef = e.Graphics.MeasureString(text, boldFont);
                                     e.Graphics.DrawString(text, textFont
-                                     , Brushes.Black, 0 + e.PageBounds.Width - sizef.Width, (float)top);
+                                     , Brushes.Black, 0 + e.PageBounds.Width - sizef.Width, top);
                                     top += 30;
                                 }
                                 boldFont.Dispose();
@@ -581,7 +580,7 @@ namespace ReportOpenXml.Methods
             // given top.
             int nLeft = e.PageBounds.Width - e.MarginBounds.Left - (int)nSize.Width - layoutTableRight;
             e.Graphics.DrawString(pageNoStr, font,
-                                    Brushes.Black, (float)nLeft, (float)(y + 60));
+                                    Brushes.Black, nLeft, y + 60);
             font.Dispose();
         }
 
@@ -603,7 +602,7 @@ namespace ReportOpenXml.Methods
             {
                 temp = temp.Substring(0, i);
                 if (Regex.Replace(temp, "[\u4e00-\u9fa5]", "zz", RegexOptions.IgnoreCase).Length <= length)
-                    return (temp as string) ?? "";
+                    return temp;
             }
             return "";
         }
