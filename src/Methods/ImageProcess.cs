@@ -338,16 +338,16 @@ namespace ReportOpenXml.Methods
             changeRate = rateBeforeChange;
             Color color;
             int sumTh, countTh;
-            bool flag = false, isAfterUp = false;
-            bool y;
+            bool awaitingConfirmation = false, isAfterUp = false;
+            bool meetsTest;
             List<int> listImagePos = new List<int>();
             sumTh = (int)Math.Ceiling(bitmap.Height * changeRate);
             for (int x = 0; x < bitmap.Width; x++)
             {
                 countTh = 0;
-                for (int y0 = 0; y0 < bitmap.Height; y0++)
+                for (int y = 0; y < bitmap.Height; y++)
                 {
-                    color = bitmap.GetPixel(x, y0);
+                    color = bitmap.GetPixel(x, y);
                     if ((color.R == color.G && color.G == color.B && (color.R == 0 || color.R == 255)) ||
                         color.R + color.G + color.B < 20 || color.R + color.G + color.B > 700)
                     {
@@ -356,20 +356,20 @@ namespace ReportOpenXml.Methods
                 }
                 // Before a start, the test is "mostly background"; after a start, it flips to
                 // "almost no background".
-                y = isAfterUp ? (countTh < sumTh) : (countTh >= sumTh);
-                if (y)
+                meetsTest = isAfterUp ? (countTh < sumTh) : (countTh >= sumTh);
+                if (meetsTest)
                 {
-                    if (flag)
+                    if (awaitingConfirmation)
                     {
                         listImagePos.Add(x - 1);
-                        flag = false;
+                        awaitingConfirmation = false;
                         isAfterUp = !isAfterUp;
                         changeRate = isAfterUp ? rateAfterChange : rateBeforeChange;
                         sumTh = (int)Math.Ceiling(bitmap.Height * changeRate);
                     }
                     else
                     {
-                        flag = true;
+                        awaitingConfirmation = true;
                         // While waiting for confirmation, the 50% threshold is always used, even
                         // when looking for an end.
                         float rate = rateBeforeChange;
@@ -378,7 +378,7 @@ namespace ReportOpenXml.Methods
                 }
                 else
                 {
-                    flag = false;
+                    awaitingConfirmation = false;
                     sumTh = (int)Math.Ceiling(bitmap.Height * changeRate);
                 }
             }
@@ -394,43 +394,43 @@ namespace ReportOpenXml.Methods
             changeRate = rateBeforeChange;
             Color color;
             int sumTh, countTh;
-            bool flag = false, isAfterUp = false;
-            bool y;
+            bool awaitingConfirmation = false, isAfterUp = false;
+            bool meetsTest;
             List<int> listImagePos = new List<int>();
             sumTh = (int)Math.Ceiling(bitmap.Width * changeRate);
-            for (int y0 = 0; y0 < bitmap.Height; y0++)
+            for (int y = 0; y < bitmap.Height; y++)
             {
                 countTh = 0;
                 for (int x = 0; x < bitmap.Width; x++)
                 {
-                    color = bitmap.GetPixel(x, y0);
+                    color = bitmap.GetPixel(x, y);
                     if ((color.R == color.G && color.G == color.B && (color.R == 0 || color.R == 255)) ||
                         color.R + color.G + color.B < 20 || color.R + color.G + color.B > 700)
                     {
                         countTh += 1;
                     }
                 }
-                y = isAfterUp ? (countTh < sumTh) : (countTh >= sumTh);
-                if (y)
+                meetsTest = isAfterUp ? (countTh < sumTh) : (countTh >= sumTh);
+                if (meetsTest)
                 {
-                    if (flag)
+                    if (awaitingConfirmation)
                     {
-                        listImagePos.Add(y0 - 1);
-                        flag = false;
+                        listImagePos.Add(y - 1);
+                        awaitingConfirmation = false;
                         isAfterUp = !isAfterUp;
                         changeRate = isAfterUp ? rateAfterChange : rateBeforeChange;
                         sumTh = (int)Math.Ceiling(bitmap.Width * changeRate);
                     }
                     else
                     {
-                        flag = true;
+                        awaitingConfirmation = true;
                         float rate = rateBeforeChange;
                         sumTh = (int)Math.Ceiling(bitmap.Width * rate);
                     }
                 }
                 else
                 {
-                    flag = false;
+                    awaitingConfirmation = false;
                     sumTh = (int)Math.Ceiling(bitmap.Width * changeRate);
                 }
             }
