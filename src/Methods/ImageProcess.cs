@@ -34,13 +34,10 @@ namespace ReportOpenXml.Methods
             {
                 Bitmap TheNewImage;
                 Bitmap img = new Bitmap((DrawingImage)TheImage);
-                int w, h;
-                w = TheWidth;
-                h = TheHeight;
 
                 // The Bitmap(Image, w, h) constructor rescales rather than crops, so the aspect
                 // ratio is not preserved.
-                TheNewImage = new Bitmap((DrawingImage)img, w, h);
+                TheNewImage = new Bitmap(img, TheWidth, TheHeight);
                 img.Dispose();
 
                 // The old file is deleted first so that Save writes a new file in its place.
@@ -176,8 +173,7 @@ namespace ReportOpenXml.Methods
         }
         public static DrawingImage GetChartImageForOpenGL(Control ctrl)
         {
-            DrawingImage img = GetCtrlImgOpenGL(ctrl);
-            return img;
+            return GetCtrlImgOpenGL(ctrl);
         }
         public static void CoverPicOnCtrl(Control ctrl, ref PictureBox tempPic)
         {
@@ -257,11 +253,10 @@ namespace ReportOpenXml.Methods
             // Saving to the stream has no effect on the returned bitmap; the bitmap object itself
             // is returned.
             bitmap.Save(stream, ImageFormat.Jpeg);
-            DrawingImage img = bitmap;
             g.Dispose();
             font.Dispose();
 
-            return img;
+            return bitmap;
         }
         public static DrawingImage StringToImage2(string str, int width, int height)
         {
@@ -316,8 +311,7 @@ namespace ReportOpenXml.Methods
             Bitmap bitmap = new Bitmap(width, height);
             MemoryStream stream = new MemoryStream();
             bitmap.Save(stream, ImageFormat.Jpeg);
-            DrawingImage img = bitmap;
-            return img;
+            return bitmap;
         }
         #endregion
 
@@ -372,8 +366,7 @@ namespace ReportOpenXml.Methods
                         awaitingConfirmation = true;
                         // While waiting for confirmation, the 50% threshold is always used, even
                         // when looking for an end.
-                        float rate = rateBeforeChange;
-                        sumTh = (int)Math.Ceiling(bitmap.Height * rate);
+                        sumTh = (int)Math.Ceiling(bitmap.Height * rateBeforeChange);
                     }
                 }
                 else
@@ -424,8 +417,7 @@ namespace ReportOpenXml.Methods
                     else
                     {
                         awaitingConfirmation = true;
-                        float rate = rateBeforeChange;
-                        sumTh = (int)Math.Ceiling(bitmap.Width * rate);
+                        sumTh = (int)Math.Ceiling(bitmap.Width * rateBeforeChange);
                     }
                 }
                 else
