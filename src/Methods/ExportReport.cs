@@ -364,7 +364,6 @@ namespace ReportOpenXml.Methods
                                 try
                                 {
                                     System.Drawing.Image image;
-                                    int logoLeft;
                                     Rectangle rect;
 
                                     string logoFile = (string)wordForForm.listParams[headerIndex][0];
@@ -394,10 +393,9 @@ namespace ReportOpenXml.Methods
                                         // new pages.
                                         maxDataImgHeight -= oneTimeTopSpace;
                                     }
-                                    logoLeft = tableLeftX;
                                     // Placed at the left table edge and at half the total top and
                                     // bottom margin, which is the top margin when both are equal.
-                                    rect = new Rectangle(logoLeft, (e.PageBounds.Height - e.MarginBounds.Height) / 2, logoWidth, logoHeight);
+                                    rect = new Rectangle(tableLeftX, (e.PageBounds.Height - e.MarginBounds.Height) / 2, logoWidth, logoHeight);
                                     e.Graphics.DrawImage(image, rect);
                                     image.Dispose();
                                 }
@@ -408,7 +406,6 @@ namespace ReportOpenXml.Methods
                             break;
                         case 7://image
                             System.Drawing.Image image2;
-                            int logoLeft2;
                             Rectangle rect2;
 
                             image2 = (System.Drawing.Image)wordForForm.listParams[headerIndex][0];
@@ -430,8 +427,7 @@ namespace ReportOpenXml.Methods
                                 titleTopSpace = titleTopSpace + oneTimeTopSpace;
                                 maxDataImgHeight -= oneTimeTopSpace;
                             }
-                            logoLeft2 = tableLeftX;
-                            rect2 = new Rectangle(logoLeft2, (e.PageBounds.Height - e.MarginBounds.Height) / 2, logoWidth, logoHeight);
+                            rect2 = new Rectangle(tableLeftX, (e.PageBounds.Height - e.MarginBounds.Height) / 2, logoWidth, logoHeight);
                             e.Graphics.DrawImage(image2, rect2);
                             break;
                         default:
