@@ -245,8 +245,8 @@ namespace ReportOpenXml.Methods
             Font font = new Font(SystemFonts.DefaultFont.Name, imgFontSize); //draw font
             // This fixed per-character width overestimates Latin text and may underestimate wide
             // glyphs, so the centring is only approximate.
-            int StringWidth = (int)Math.Ceiling(str.Length * imgCharWidth);//draw string width
-            int left = (int)Math.Floor((width - StringWidth) / 2.0);
+            int stringWidth = (int)Math.Ceiling(str.Length * imgCharWidth);//draw string width
+            int left = (int)Math.Floor((width - stringWidth) / 2.0);
             g.DrawString(str, font, Brushes.Black, left, imgFontTop);//draw name,and padding left/2
 
             MemoryStream stream = new MemoryStream();
