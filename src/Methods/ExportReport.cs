@@ -34,7 +34,7 @@ namespace ReportOpenXml.Methods
         /// </summary>
         static private string[] tempStrInfo = null;
         static private string[] tempStrName = null;
-        private string[] testStr = null;
+        private string[] strName = null;
         private string printerName;
         private int[,] maxLogoSize;
 
@@ -226,9 +226,9 @@ namespace ReportOpenXml.Methods
             {
                 tempStrInfo = (string[])strInfo.Clone();
             }
-            if (testStr != null)
+            if (strName != null)
             {
-                tempStrName = (string[])testStr.Clone();
+                tempStrName = (string[])strName.Clone();
             }
 
             explanIndex = 0;
@@ -251,14 +251,14 @@ namespace ReportOpenXml.Methods
             // zero gives a division by zero here.
             if (width > limitWidth || height > limitHeight)
             {
-                float xZoomRate = (float)limitWidth / (float)width;
-                float yZoomRate = (float)limitHeight / (float)height;
+                float xZoomRate = (float)limitWidth / width;
+                float yZoomRate = (float)limitHeight / height;
 
                 float imgZoomedRate = (xZoomRate > yZoomRate) ? yZoomRate : xZoomRate;
 
                 // Flooring keeps the result from going over the limit by a pixel through rounding.
-                width = (int)Math.Floor((double)(width * imgZoomedRate));
-                height = (int)Math.Floor((double)(height * imgZoomedRate));
+                width = (int)Math.Floor(width * imgZoomedRate);
+                height = (int)Math.Floor(height * imgZoomedRate);
 
                 return true;
             }
@@ -295,8 +295,7 @@ namespace ReportOpenXml.Methods
                 // 设置绘制边框的画笔
 
                 //纵向水平右边界
-                int vRightX = left + layoutTableLeft;
-                int vLeftX = left + e.MarginBounds.Width - layoutTableRight;
+                int tableLeftX = left + layoutTableLeft;
                 TableClass rootTable = null;
                 #endregion
 
@@ -335,7 +334,7 @@ namespace ReportOpenXml.Methods
                                     // alignment is worked out from a slightly wider string.
                                     SizeF sizef = e.Graphics.MeasureString(text, boldFont);
                                     e.Graphics.DrawString(text, textFont
-                                     , Brushes.Black, 0, (float)top);
+                                     , Brushes.Black, 0, top);
                                     // A fixed 30 units are added whatever the font size; a large
                                     // font can overlap what comes below.
                                     top += 30;
@@ -344,14 +343,14 @@ namespace ReportOpenXml.Methods
                                 {
                                     SizeF sizef = e.Graphics.MeasureString(text, boldFont);
                                     e.Graphics.DrawString(text, textFont
-                                     , Brushes.Black, 0 + (e.PageBounds.Width - sizef.Width) / 2, (float)top);
+                                     , Brushes.Black, 0 + (e.PageBounds.Width - sizef.Width) / 2, top);
                                     top += 30;
                                 }
                                 else if (paraAlign == DocumentFormat.OpenXml.Wordprocessing.JustificationValues.Right)
                                 {
                                     SizeF sizef = e.Graphics.MeasureString(text, boldFont);
                                     e.Graphics.DrawString(text, textFont
-                                     , Brushes.Black, 0 + e.PageBounds.Width - sizef.Width, (float)top);
+                                     , Brushes.Black, 0 + e.PageBounds.Width - sizef.Width, top);
                                     top += 30;
                                 }
                                 boldFont.Dispose();
@@ -365,7 +364,6 @@ namespace ReportOpenXml.Methods
                                 try
                                 {
                                     System.Drawing.Image image;
-                                    int logoLeft;
                                     Rectangle rect;
 
                                     string logoFile = (string)wordForForm.listParams[headerIndex][0];
@@ -395,10 +393,9 @@ namespace ReportOpenXml.Methods
                                         // new pages.
                                         maxDataImgHeight -= oneTimeTopSpace;
                                     }
-                                    logoLeft = vRightX;
                                     // Placed at the left table edge and at half the total top and
                                     // bottom margin, which is the top margin when both are equal.
-                                    rect = new Rectangle(logoLeft, (e.PageBounds.Height - e.MarginBounds.Height) / 2, logoWidth, logoHeight);
+                                    rect = new Rectangle(tableLeftX, (e.PageBounds.Height - e.MarginBounds.Height) / 2, logoWidth, logoHeight);
                                     e.Graphics.DrawImage(image, rect);
                                     image.Dispose();
                                 }
@@ -409,7 +406,6 @@ namespace ReportOpenXml.Methods
                             break;
                         case 7://image
                             System.Drawing.Image image2;
-                            int logoLeft2;
                             Rectangle rect2;
 
                             image2 = (System.Drawing.Image)wordForForm.listParams[headerIndex][0];
@@ -431,8 +427,7 @@ namespace ReportOpenXml.Methods
                                 titleTopSpace = titleTopSpace + oneTimeTopSpace;
                                 maxDataImgHeight -= oneTimeTopSpace;
                             }
-                            logoLeft2 = vRightX;
-                            rect2 = new Rectangle(logoLeft2, (e.PageBounds.Height - e.MarginBounds.Height) / 2, logoWidth, logoHeight);
+                            rect2 = new Rectangle(tableLeftX, (e.PageBounds.Height - e.MarginBounds.Height) / 2, logoWidth, logoHeight);
                             e.Graphics.DrawImage(image2, rect2);
                             break;
                         default:
@@ -492,9 +487,9 @@ namespace ReportOpenXml.Methods
                             strInfoRows += rowCount;
                         }
 
-                        int rowCount2 = GetStrRows(tempStrName[i], layoutRowNameLength);
-                        if (rowCount2 != -1)
-                            strNameRows = rowCount2;
+                        int nameRowCount = GetStrRows(tempStrName[i], layoutRowNameLength);
+                        if (nameRowCount != -1)
+                            strNameRows = nameRowCount;
 
                         rows = (strNameRows > strInfoRows) ? strNameRows : strInfoRows;
                         spanHeight += rows * layoutRowHeight;
@@ -581,20 +576,20 @@ namespace ReportOpenXml.Methods
             // given top.
             int nLeft = e.PageBounds.Width - e.MarginBounds.Left - (int)nSize.Width - layoutTableRight;
             e.Graphics.DrawString(pageNoStr, font,
-                                    Brushes.Black, (float)nLeft, (float)(y + 60));
+                                    Brushes.Black, nLeft, y + 60);
             font.Dispose();
         }
 
         /// <summary>
         /// 取一定宽度的字符串
         /// </summary>
-        /// <param name="s">字符串</param>
-        /// <param name="l">规定宽度 (汉字为2，英文字母为1)</param>
+        /// <param name="str">字符串</param>
+        /// <param name="length">规定宽度 (汉字为2，英文字母为1)</param>
         /// <returns>取得的字符串</returns>
-        private static string GetSubStrByLength(string s, int l)
+        private static string GetSubStrByLength(string str, int length)
         {
-            string temp = s;
-            if (Regex.Replace(temp, "[\u4e00-\u9fa5]", "zz", RegexOptions.IgnoreCase).Length <= l) // 如果长度满足要求， 返回原字符串
+            string temp = str;
+            if (Regex.Replace(temp, "[\u4e00-\u9fa5]", "zz", RegexOptions.IgnoreCase).Length <= length) // 如果长度满足要求， 返回原字符串
             {
                 return temp;
             }
@@ -602,8 +597,8 @@ namespace ReportOpenXml.Methods
             for (int i = temp.Length; i >= 0; i--)
             {
                 temp = temp.Substring(0, i);
-                if (Regex.Replace(temp, "[\u4e00-\u9fa5]", "zz", RegexOptions.IgnoreCase).Length <= l)
-                    return (temp as string) ?? "";
+                if (Regex.Replace(temp, "[\u4e00-\u9fa5]", "zz", RegexOptions.IgnoreCase).Length <= length)
+                    return temp;
             }
             return "";
         }

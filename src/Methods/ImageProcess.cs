@@ -34,13 +34,10 @@ namespace ReportOpenXml.Methods
             {
                 Bitmap TheNewImage;
                 Bitmap img = new Bitmap((DrawingImage)TheImage);
-                int w, h;
-                w = TheWidth;
-                h = TheHeight;
 
                 // The Bitmap(Image, w, h) constructor rescales rather than crops, so the aspect
                 // ratio is not preserved.
-                TheNewImage = new Bitmap((DrawingImage)img, w, h);
+                TheNewImage = new Bitmap(img, TheWidth, TheHeight);
                 img.Dispose();
 
                 // The old file is deleted first so that Save writes a new file in its place.
@@ -176,8 +173,7 @@ namespace ReportOpenXml.Methods
         }
         public static DrawingImage GetChartImageForOpenGL(Control ctrl)
         {
-            DrawingImage img = GetCtrlImgOpenGL(ctrl);
-            return img;
+            return GetCtrlImgOpenGL(ctrl);
         }
         public static void CoverPicOnCtrl(Control ctrl, ref PictureBox tempPic)
         {
@@ -249,19 +245,18 @@ namespace ReportOpenXml.Methods
             Font font = new Font(SystemFonts.DefaultFont.Name, imgFontSize); //draw font
             // This fixed per-character width overestimates Latin text and may underestimate wide
             // glyphs, so the centring is only approximate.
-            int StringWidth = (int)Math.Ceiling(str.Length * imgCharWidth);//draw string width
-            int left = (int)Math.Floor((width - StringWidth) / 2.0);
+            int stringWidth = (int)Math.Ceiling(str.Length * imgCharWidth);//draw string width
+            int left = (int)Math.Floor((width - stringWidth) / 2.0);
             g.DrawString(str, font, Brushes.Black, left, imgFontTop);//draw name,and padding left/2
 
             MemoryStream stream = new MemoryStream();
             // Saving to the stream has no effect on the returned bitmap; the bitmap object itself
             // is returned.
             bitmap.Save(stream, ImageFormat.Jpeg);
-            DrawingImage img = bitmap;
             g.Dispose();
             font.Dispose();
 
-            return img;
+            return bitmap;
         }
         public static DrawingImage StringToImage2(string str, int width, int height)
         {
@@ -316,8 +311,7 @@ namespace ReportOpenXml.Methods
             Bitmap bitmap = new Bitmap(width, height);
             MemoryStream stream = new MemoryStream();
             bitmap.Save(stream, ImageFormat.Jpeg);
-            DrawingImage img = bitmap;
-            return img;
+            return bitmap;
         }
         #endregion
 
@@ -338,16 +332,16 @@ namespace ReportOpenXml.Methods
             changeRate = rateBeforeChange;
             Color color;
             int sumTh, countTh;
-            bool flag = false, isAfterUp = false;
-            bool y;
+            bool awaitingConfirmation = false, isAfterUp = false;
+            bool meetsTest;
             List<int> listImagePos = new List<int>();
             sumTh = (int)Math.Ceiling(bitmap.Height * changeRate);
             for (int x = 0; x < bitmap.Width; x++)
             {
                 countTh = 0;
-                for (int y0 = 0; y0 < bitmap.Height; y0++)
+                for (int y = 0; y < bitmap.Height; y++)
                 {
-                    color = bitmap.GetPixel(x, y0);
+                    color = bitmap.GetPixel(x, y);
                     if ((color.R == color.G && color.G == color.B && (color.R == 0 || color.R == 255)) ||
                         color.R + color.G + color.B < 20 || color.R + color.G + color.B > 700)
                     {
@@ -356,29 +350,28 @@ namespace ReportOpenXml.Methods
                 }
                 // Before a start, the test is "mostly background"; after a start, it flips to
                 // "almost no background".
-                y = isAfterUp ? (countTh < sumTh) : (countTh >= sumTh);
-                if (y)
+                meetsTest = isAfterUp ? (countTh < sumTh) : (countTh >= sumTh);
+                if (meetsTest)
                 {
-                    if (flag)
+                    if (awaitingConfirmation)
                     {
                         listImagePos.Add(x - 1);
-                        flag = false;
+                        awaitingConfirmation = false;
                         isAfterUp = !isAfterUp;
                         changeRate = isAfterUp ? rateAfterChange : rateBeforeChange;
                         sumTh = (int)Math.Ceiling(bitmap.Height * changeRate);
                     }
                     else
                     {
-                        flag = true;
+                        awaitingConfirmation = true;
                         // While waiting for confirmation, the 50% threshold is always used, even
                         // when looking for an end.
-                        float rate = rateBeforeChange;
-                        sumTh = (int)Math.Ceiling(bitmap.Height * rate);
+                        sumTh = (int)Math.Ceiling(bitmap.Height * rateBeforeChange);
                     }
                 }
                 else
                 {
-                    flag = false;
+                    awaitingConfirmation = false;
                     sumTh = (int)Math.Ceiling(bitmap.Height * changeRate);
                 }
             }
@@ -394,43 +387,42 @@ namespace ReportOpenXml.Methods
             changeRate = rateBeforeChange;
             Color color;
             int sumTh, countTh;
-            bool flag = false, isAfterUp = false;
-            bool y;
+            bool awaitingConfirmation = false, isAfterUp = false;
+            bool meetsTest;
             List<int> listImagePos = new List<int>();
             sumTh = (int)Math.Ceiling(bitmap.Width * changeRate);
-            for (int y0 = 0; y0 < bitmap.Height; y0++)
+            for (int y = 0; y < bitmap.Height; y++)
             {
                 countTh = 0;
                 for (int x = 0; x < bitmap.Width; x++)
                 {
-                    color = bitmap.GetPixel(x, y0);
+                    color = bitmap.GetPixel(x, y);
                     if ((color.R == color.G && color.G == color.B && (color.R == 0 || color.R == 255)) ||
                         color.R + color.G + color.B < 20 || color.R + color.G + color.B > 700)
                     {
                         countTh += 1;
                     }
                 }
-                y = isAfterUp ? (countTh < sumTh) : (countTh >= sumTh);
-                if (y)
+                meetsTest = isAfterUp ? (countTh < sumTh) : (countTh >= sumTh);
+                if (meetsTest)
                 {
-                    if (flag)
+                    if (awaitingConfirmation)
                     {
-                        listImagePos.Add(y0 - 1);
-                        flag = false;
+                        listImagePos.Add(y - 1);
+                        awaitingConfirmation = false;
                         isAfterUp = !isAfterUp;
                         changeRate = isAfterUp ? rateAfterChange : rateBeforeChange;
                         sumTh = (int)Math.Ceiling(bitmap.Width * changeRate);
                     }
                     else
                     {
-                        flag = true;
-                        float rate = rateBeforeChange;
-                        sumTh = (int)Math.Ceiling(bitmap.Width * rate);
+                        awaitingConfirmation = true;
+                        sumTh = (int)Math.Ceiling(bitmap.Width * rateBeforeChange);
                     }
                 }
                 else
                 {
-                    flag = false;
+                    awaitingConfirmation = false;
                     sumTh = (int)Math.Ceiling(bitmap.Width * changeRate);
                 }
             }
