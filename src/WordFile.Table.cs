@@ -70,9 +70,6 @@ namespace ReportOpenXml {
         public void InsertTableRow(TableClass tableClass, double rowHeight) {
             // 新建一行
             TableRow tableRow = new TableRow();
-            // This object is built but never appended to the row, so it has no effect on the
-            // output.
-            TablePropertyExceptions tablePropertyExceptions = new TablePropertyExceptions();
 
             // 设置行高度
             UInt32Value u32 = (UInt32Value)300U;
