@@ -72,19 +72,19 @@ namespace ReportOpenXml {
             TableRow tableRow = new TableRow();
 
             // 设置行高度
-            UInt32Value u32 = (UInt32Value)300U;
+            UInt32Value defaultRowHeight = (UInt32Value)300U;
             // The cast truncates any fraction, so 300.9 becomes 300. It runs before the check
             // below, so a negative height is converted first and then replaced.
-            UInt32Value rh = (UInt32Value)rowHeight;
+            UInt32Value rowHeightValue = (UInt32Value)rowHeight;
             // Zero or negative heights fall back to 300 twentieths of a point (15 points), so
             // callers can pass 0 for the default row height.
             if (rowHeight <= 0) {
-                rh = u32;
+                rowHeightValue = defaultRowHeight;
             }
 
             // 设置行高和左右对齐方式
             TableRowProperties tableRowProperties = new TableRowProperties(
-                new TableRowHeight() { Val = rh },
+                new TableRowHeight() { Val = rowHeightValue },
                 new TableJustification() { Val = TableRowAlignmentValues.Center }//行对齐方式
             );
 
