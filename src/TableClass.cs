@@ -60,12 +60,9 @@ namespace ReportOpenXml
         {
             rows.Add(row);
             Table.Append(row);
-            List<TableCell> tableCells = new List<TableCell>();
-            CellList.Add(tableCells);
-            List<Paragraph> paragraphs = new List<Paragraph>();
-            CellParagraphList.Add(paragraphs);
-            List<TableCellProperties> propertieses = new List<TableCellProperties>();
-            CellPropertiesList.Add(propertieses);
+            CellList.Add(new List<TableCell>());
+            CellParagraphList.Add(new List<Paragraph>());
+            CellPropertiesList.Add(new List<TableCellProperties>());
         }
         /// <summary>
         /// rowIndex must refer to a row already added through AppendRow, or the list indexers throw
