@@ -373,8 +373,8 @@ namespace ReportOpenXml
                 else
                 {
                     //直接给字体带出格式：换行后仍然保持上行格式
-                    RunStyle stytle = new RunStyle() { Val = styleId + "Char" };
-                    rp.Append(stytle);
+                    RunStyle runStyle = new RunStyle() { Val = styleId + "Char" };
+                    rp.Append(runStyle);
                     // listStyleId collects every heading style used. It is added to once per
                     // heading call, so the same id can appear more than once.
                     listStyleId.Add(styleId);
