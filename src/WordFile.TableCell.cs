@@ -185,8 +185,7 @@ namespace ReportOpenXml
             string B = Convert.ToString(color.B, 16);
             if (B.Length == 1)
                 B = "0" + B;
-            string HexColor = R + G + B;
-            return HexColor;
+            return R + G + B;
         }
         #endregion
 
