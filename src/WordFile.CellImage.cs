@@ -73,11 +73,11 @@ namespace ReportOpenXml
                 ImagePart imagepart;
                 // Every call reuses the single file ReportTemp\temp.jpg beside the executable, so
                 // two inserts running at the same time would overwrite each other's picture.
-                string mypath = System.IO.Path.Combine(Application.StartupPath, "ReportTemp");
-                string tempImg = System.IO.Path.Combine(mypath, "temp.jpg");
+                string tempFolder = System.IO.Path.Combine(Application.StartupPath, "ReportTemp");
+                string tempImg = System.IO.Path.Combine(tempFolder, "temp.jpg");
 
-                if (!System.IO.Directory.Exists(mypath))
-                    System.IO.Directory.CreateDirectory(mypath);
+                if (!System.IO.Directory.Exists(tempFolder))
+                    System.IO.Directory.CreateDirectory(tempFolder);
                 if (System.IO.File.Exists(tempImg))
                     System.IO.File.Delete(tempImg);
                 // The temp file is recreated empty so that the save or compress step always writes
@@ -113,9 +113,9 @@ namespace ReportOpenXml
                     System.IO.File.Delete(tempImg);
                 }
 
-                // tempIndex stays -1 for a Document parent or a cell with no paragraph, which
+                // paragraphIndex stays -1 for a Document parent or a cell with no paragraph, which
                 // forces a new paragraph below.
-                int tempIndex = -1;
+                int paragraphIndex = -1;
                 if (parentType == "TableClass")
                 {
                     int childElementsCount = ((TableClass)parent).CellList[tableRowIndex][tableColIndex].ChildElements.Count;
@@ -125,28 +125,28 @@ namespace ReportOpenXml
                     {
                         if (((TableClass)parent).CellList[tableRowIndex][tableColIndex].ChildElements[i].GetType().ToString().EndsWith(".Paragraph"))
                         {
-                            tempIndex = i;
+                            paragraphIndex = i;
                             break;
                         }
                     }
                 }
 
-                Paragraph temp;
-                if (!hasNewLine && tempIndex >= 0)
+                Paragraph paragraph;
+                if (!hasNewLine && paragraphIndex >= 0)
                 {
                     // Reusing the existing paragraph replaces the alignment in its own properties.
-                    temp = (Paragraph)((TableClass)parent).CellList[tableRowIndex][tableColIndex].ChildElements[tempIndex];
-                    ParagraphProperties thisPP = temp.ParagraphProperties ?? temp.PrependChild(new ParagraphProperties());
+                    paragraph = (Paragraph)((TableClass)parent).CellList[tableRowIndex][tableColIndex].ChildElements[paragraphIndex];
+                    ParagraphProperties thisPP = paragraph.ParagraphProperties ?? paragraph.PrependChild(new ParagraphProperties());
                     Justification thisjust = new Justification() { Val = justification };
                     thisPP.Justification = thisjust;
                 }
                 else
                 {
-                    temp = new Paragraph();
+                    paragraph = new Paragraph();
                     ParagraphProperties thisPP = new ParagraphProperties();
                     Justification thisjust = new Justification() { Val = justification };
                     thisPP.Append(thisjust);
-                    temp.Append(thisPP);
+                    paragraph.Append(thisPP);
                 }
                 Run thisRun = new Run();
 
@@ -241,7 +241,7 @@ namespace ReportOpenXml
 
                 thisRun.Append(thisRP);
                 thisRun.Append(element);
-                temp.Append(thisRun);
+                paragraph.Append(thisRun);
 
                 // imageIndex numbers the drawings, so each gets its own DocProperties Id.
                 imageIndex++;
@@ -249,11 +249,11 @@ namespace ReportOpenXml
                 {
                     // A reused paragraph is already inside the cell, so it is only appended when
                     // it is new.
-                    if (hasNewLine || tempIndex < 0)
-                        ((TableClass)parent).CellList[tableRowIndex][tableColIndex].AppendChild(temp);
+                    if (hasNewLine || paragraphIndex < 0)
+                        ((TableClass)parent).CellList[tableRowIndex][tableColIndex].AppendChild(paragraph);
                 }
                 else if (parentType == "Document")
-                    ((Document)parent).Body.AppendChild(temp);
+                    ((Document)parent).Body.AppendChild(paragraph);
 
 
                 imagepart = null;
