@@ -175,9 +175,6 @@ namespace ReportOpenXml
                 runProperties.Append(noProof1);
 
                 DocumentFormat.OpenXml.Wordprocessing.Drawing drawing1 = new DocumentFormat.OpenXml.Wordprocessing.Drawing();
-                // This second copy of the image is created only so that it can be disposed at the
-                // end; the drawing XML does not use it.
-                System.Drawing.Bitmap img = new System.Drawing.Bitmap(image);
 
                 DocumentFormat.OpenXml.Drawing.Wordprocessing.Inline DrawWordprocessingInline1 = new DocumentFormat.OpenXml.Drawing.Wordprocessing.Inline()
                 {
@@ -369,8 +366,6 @@ namespace ReportOpenXml
                 }
                 
                 imagePart = null;
-                img.Dispose();
-                img = null;
 
                 System.GC.Collect();
             }
