@@ -63,7 +63,7 @@ namespace ReportOpenXml
 
 
                 DocumentFormat.OpenXml.Packaging.ImagePart imagePart;
-                int checkParagraph;
+                int paragraphIndex;
                 int i;
 
                 if (isCompress)
@@ -116,17 +116,17 @@ namespace ReportOpenXml
 
                 // -1 means no paragraph was found, so a new paragraph is created; this is always
                 // the case for a Document parent.
-                checkParagraph = -1;
+                paragraphIndex = -1;
 
                 if (parentType == "TableClass")
                 {
-                    // Scans from the end, so checkParagraph holds the last Paragraph child of the
+                    // Scans from the end, so paragraphIndex holds the last Paragraph child of the
                     // cell.
                     for (i = ((TableClass)parent).CellList[tableRowIndex][tableColIndex].ChildElements.Count - 1; i >= 0; i--)
                     {
                         if (((TableClass)parent).CellList[tableRowIndex][tableColIndex].ChildElements[i].GetType().ToString().EndsWith(".Paragraph"))
                         {
-                            checkParagraph = i;
+                            paragraphIndex = i;
                             break;
                         }
                     }
@@ -137,9 +137,9 @@ namespace ReportOpenXml
                 // Reusing the cell's last paragraph happens only when no new line is asked for and
                 // that paragraph exists; such a paragraph is already in the cell, so it is not
                 // appended again at the end.
-                if (!hasNewLine && checkParagraph >= 0)
+                if (!hasNewLine && paragraphIndex >= 0)
                 {
-                    p = (DocumentFormat.OpenXml.Wordprocessing.Paragraph)((TableClass)parent).CellList[tableRowIndex][tableColIndex].ChildElements[checkParagraph];
+                    p = (DocumentFormat.OpenXml.Wordprocessing.Paragraph)((TableClass)parent).CellList[tableRowIndex][tableColIndex].ChildElements[paragraphIndex];
 
                     // The alignment goes into the paragraph's own properties, which come first.
                     DocumentFormat.OpenXml.Wordprocessing.ParagraphProperties paragraphProperties = p.ParagraphProperties ?? p.PrependChild(new DocumentFormat.OpenXml.Wordprocessing.ParagraphProperties());
@@ -186,14 +186,14 @@ namespace ReportOpenXml
 
                 // Extent gives the size shown in the document and must match the Transform2D
                 // extents below for the picture to appear unscaled.
-                DocumentFormat.OpenXml.Drawing.Wordprocessing.Extent drawWt = new DocumentFormat.OpenXml.Drawing.Wordprocessing.Extent()
+                DocumentFormat.OpenXml.Drawing.Wordprocessing.Extent extent = new DocumentFormat.OpenXml.Drawing.Wordprocessing.Extent()
                 {
                     Cx = imageWidth, //L 寬
                     Cy = imageHeight   //H 高
                 };
 
                 // The left effect extent of 19050 EMU equals 2 pixels at 9525 EMU per pixel.
-                DocumentFormat.OpenXml.Drawing.Wordprocessing.EffectExtent drawWetect = new DocumentFormat.OpenXml.Drawing.Wordprocessing.EffectExtent()
+                DocumentFormat.OpenXml.Drawing.Wordprocessing.EffectExtent effectExtent = new DocumentFormat.OpenXml.Drawing.Wordprocessing.EffectExtent()
                 {
                     LeftEdge = 19050L,
                     TopEdge = 0L,
@@ -203,7 +203,7 @@ namespace ReportOpenXml
 
                 // Every picture gets its number as drawing Id, so the pictures in one document
                 // have their own Ids; the name is made unique by rid.
-                DocumentFormat.OpenXml.Drawing.Wordprocessing.DocProperties drawPro = new DocumentFormat.OpenXml.Drawing.Wordprocessing.DocProperties()
+                DocumentFormat.OpenXml.Drawing.Wordprocessing.DocProperties docProperties = new DocumentFormat.OpenXml.Drawing.Wordprocessing.DocProperties()
                 {
                     Id = (uint)imageIndex,
                     Name = "pic" + rid
@@ -338,9 +338,9 @@ namespace ReportOpenXml
 
                 // Inline children follow the schema order extent, effectExtent, docPr,
                 // cNvGraphicFramePr, graphic.
-                DrawWordprocessingInline1.Append(drawWt);
-                DrawWordprocessingInline1.Append(drawWetect);
-                DrawWordprocessingInline1.Append(drawPro);
+                DrawWordprocessingInline1.Append(extent);
+                DrawWordprocessingInline1.Append(effectExtent);
+                DrawWordprocessingInline1.Append(docProperties);
                 DrawWordprocessingInline1.Append(drawFrame);
                 DrawWordprocessingInline1.Append(graphic1);
 
@@ -355,7 +355,7 @@ namespace ReportOpenXml
                 {
                     // A reused paragraph is already part of the cell, and appending it again would
                     // attach one element to two parents.
-                    if (hasNewLine || checkParagraph < 0)
+                    if (hasNewLine || paragraphIndex < 0)
                     {
                         ((TableClass)parent).CellList[tableRowIndex][tableColIndex].AppendChild(p);
                     }
