@@ -92,10 +92,10 @@ namespace ReportOpenXml
                     // then feeds it to the part the same way as the compressed path.
                     Bitmap bmp;
                     using (System.Drawing.Image source = System.Drawing.Image.FromFile(imagePath)) bmp = new Bitmap(source);
-                    float imgWidth2 = bmp.Width;
-                    float imgHeight2 = bmp.Height;
+                    float bitmapWidth = bmp.Width;
+                    float bitmapHeight = bmp.Height;
                     Graphics g = Graphics.FromImage(bmp);
-                    g.DrawImage(bmp, 0, 0, imgWidth2, imgHeight2);
+                    g.DrawImage(bmp, 0, 0, bitmapWidth, bitmapHeight);
                     g.Dispose();
 
                     bmp.Save(strTempFile, System.Drawing.Imaging.ImageFormat.Png);
@@ -116,10 +116,10 @@ namespace ReportOpenXml
                 int paragraphIndex = -1;
                 if (strParent == "TableClass")
                 {
-                    int parentElementCount = ((TableClass)parent).CellList[tableRowIndex][tableColIndex].ChildElements.Count;
+                    int childElementCount = ((TableClass)parent).CellList[tableRowIndex][tableColIndex].ChildElements.Count;
                     // The search runs from the end, so the image goes into the cell's last
                     // paragraph and not into a nested or earlier one.
-                    for (int i = parentElementCount - 1; i >= 0; i--)
+                    for (int i = childElementCount - 1; i >= 0; i--)
                     {
                         if (((TableClass)parent).CellList[tableRowIndex][tableColIndex].ChildElements[i].GetType().ToString().EndsWith(".Paragraph"))
                         {
