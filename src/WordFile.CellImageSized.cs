@@ -165,11 +165,11 @@ namespace ReportOpenXml
                 DW.Inline inline = new DW.Inline() { DistanceFromTop = (UInt32Value)0U, DistanceFromBottom = (UInt32Value)0U, DistanceFromLeft = (UInt32Value)0U, DistanceFromRight = (UInt32Value)0U };
                 // The extent here and the transform extents below carry the same EMU size, so the
                 // frame and the picture match.
-                DW.Extent extent = new DW.Extent() { Cx = (Int64Value)width, Cy = (Int64Value)height };
+                DW.Extent extent = new DW.Extent() { Cx = width, Cy = height };
                 DW.EffectExtent effectExtent = new DW.EffectExtent() { LeftEdge = 19050L, TopEdge = 0L, RightEdge = 0L, BottomEdge = 0L };
                 // The id is the picture's number and the name is derived from the relationship id,
                 // so each inserted picture gets a distinct id and name.
-                DW.DocProperties docProperties = new DW.DocProperties() { Id = (UInt32Value)(uint)imageIndex, Name = "pic" + relationshipId };
+                DW.DocProperties docProperties = new DW.DocProperties() { Id = (uint)imageIndex, Name = "pic" + relationshipId };
                 DW.NonVisualGraphicFrameDrawingProperties nonVisualGraphicFrameDrawingProperties = new DW.NonVisualGraphicFrameDrawingProperties();
                 A.GraphicFrameLocks graphicFrameLocks = new A.GraphicFrameLocks() { NoChangeAspect = true };
 
