@@ -169,7 +169,7 @@ namespace ReportOpenXml
                              },
                              new WP.DocProperties()
                              {
-                                 Id = (UInt32Value)(uint)imageIndex,
+                                 Id = (uint)imageIndex,
                                  Name = "pic" + imageRelationId
                              },
                              new WP.NonVisualGraphicFrameDrawingProperties(
