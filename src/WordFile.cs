@@ -474,10 +474,10 @@ namespace ReportOpenXml
 
 
             // 定义出测量的结果 , 边距的转换关系   1cm = 567单位
-            Int32Value TopMargin = (int)Math.Floor(topMargin * 567);                   // 上边距
-            Int32Value BottomMargin = (int)Math.Floor(bottomMargin * 567);               // 下边距
-            UInt32Value LeftMargin = (uint)Math.Floor(leftMargin * 567);                // 左边距
-            UInt32Value RightMargin = (uint)Math.Floor(rightMargin * 567);              // 右边距
+            Int32Value topTwips = (int)Math.Floor(topMargin * 567);                   // 上边距
+            Int32Value bottomTwips = (int)Math.Floor(bottomMargin * 567);               // 下边距
+            UInt32Value leftTwips = (uint)Math.Floor(leftMargin * 567);                // 左边距
+            UInt32Value rightTwips = (uint)Math.Floor(rightMargin * 567);              // 右边距
 
 
             // The sectionProperties object created at the start of the method is replaced here.
@@ -504,7 +504,7 @@ namespace ReportOpenXml
                     Height = 16838U,
                 };
             }
-            PageMargin pageMargin = new PageMargin() { Top = TopMargin, Right = RightMargin, Bottom = BottomMargin, Left = LeftMargin, Header = (UInt32Value)851U, Footer = (UInt32Value)992U, Gutter = (UInt32Value)0U };
+            PageMargin pageMargin = new PageMargin() { Top = topTwips, Right = rightTwips, Bottom = bottomTwips, Left = leftTwips, Header = (UInt32Value)851U, Footer = (UInt32Value)992U, Gutter = (UInt32Value)0U };
 
             Columns columns = new Columns() { Space = "425" };
             DocGrid docGrid = new DocGrid() { Type = DocGridValues.Lines, LinePitch = 312 };
@@ -519,10 +519,10 @@ namespace ReportOpenXml
             // These stored twip values are reused by SetMainDocumentPartAndStartPageNum and
             // GenerateMainDocumentPart1Content. Until this method has run they stay 0, and those
             // methods then use their built-in margins.
-            margeTop = TopMargin;
-            margeBottom = BottomMargin;
-            margeLeft = LeftMargin;
-            margeRight = RightMargin;
+            margeTop = topTwips;
+            margeBottom = bottomTwips;
+            margeLeft = leftTwips;
+            margeRight = rightTwips;
         }
 
         public void InsertTable(TableClass tableClass)
