@@ -439,7 +439,6 @@ namespace ReportOpenXml
 
         private void SetMainDocumentPart(double topMargin, double bottomMargin, double leftMargin, double rightMargin, bool pageHorizontal)
         {
-            sectionProperties = new SectionProperties();            // wordprocessingDocument.Document.SectionProperties
             double defaultTopMargin = 2.5;
             double defaultBottomMargin = 2.5;
             double defaultLeftMargin = 3.17;
@@ -480,8 +479,6 @@ namespace ReportOpenXml
             UInt32Value rightTwips = (uint)Math.Floor(rightMargin * 567);              // 右边距
 
 
-            // The sectionProperties object created at the start of the method is replaced here.
-            // Only this second instance is filled in and appended.
             sectionProperties = new SectionProperties();            // wordprocessingDocument.Document.SectionProperties
 
             PageSize pageSize;
