@@ -45,8 +45,7 @@ namespace ReportOpenXml
             TableCellProperties tableCellProperties = new TableCellProperties();
             // Dxa widths are in twentieths of a point, so 1440 gives a one-inch column.
             TableCellWidth tableCellWidth = new TableCellWidth() { Width = width.ToString(), Type = TableWidthUnitValues.Dxa };
-            string hexColor = ToHexColor(backColor);
-            Shading shading = new Shading() { Val = ShadingPatternValues.Clear, Color = "auto", Fill = hexColor };
+            Shading shading = new Shading() { Val = ShadingPatternValues.Clear, Color = "auto", Fill = ToHexColor(backColor) };
 
             tableCellProperties.Append(tableCellWidth);
 
@@ -119,8 +118,7 @@ namespace ReportOpenXml
             // complex-script size is set to the same value.
             FontSize fontSize = new FontSize() { Val = intFontSize.ToString() };
             FontSizeComplexScript fontSizeComplexScript = new FontSizeComplexScript() { Val = intFontSize.ToString() };
-            string hexForeColor = ToHexColor(foreColor);
-            Color color = new Color() { Val = hexForeColor };
+            Color color = new Color() { Val = ToHexColor(foreColor) };
 
             rp.Append(color);
 
@@ -384,8 +382,7 @@ namespace ReportOpenXml
                 // element.
                 textCell.Text = cellText;
 
-                string hexForeColor = ToHexColor(foreColor);
-                Color color = new Color() { Val = hexForeColor };
+                Color color = new Color() { Val = ToHexColor(foreColor) };
                 rp.Color = color;
                 r.Append(rp);
                 r.Append(textCell);
