@@ -106,8 +106,7 @@ namespace ReportOpenXml
 
                     // The uncompressed path encodes the bitmap as JPEG to Base64 and then decodes it
                     // back into a stream for the part.
-                    string base64String = GetBase64String(image);
-                    System.IO.Stream stream = GetBinaryDataStream(base64String);
+                    System.IO.Stream stream = GetBinaryDataStream(GetBase64String(image));
 
                     imagePart.FeedData(stream);
                 }
