@@ -71,33 +71,33 @@ namespace ReportOpenXml
                     // Every call shares one fixed file under the startup folder, so two inserts
                     // running at once would overwrite each other's temporary JPEG.
                     string tempPath = System.IO.Path.Combine(System.Windows.Forms.Application.StartupPath, "ReportTemp");
-                    string imagePath = System.IO.Path.Combine(tempPath, "temp.jpg");
+                    string tempImagePath = System.IO.Path.Combine(tempPath, "temp.jpg");
                     if (System.IO.Directory.Exists(tempPath) == false)
                     {
                         System.IO.Directory.CreateDirectory(tempPath);
                     }
 
-                    if (System.IO.File.Exists(imagePath))
+                    if (System.IO.File.Exists(tempImagePath))
                     {
-                        System.IO.File.Delete(imagePath);
+                        System.IO.File.Delete(tempImagePath);
                     }
                     // The file is created empty here and then filled by getThumImage, which
                     // receives quality and multiple unchanged.
-                    System.IO.File.Create(imagePath).Close();
+                    System.IO.File.Create(tempImagePath).Close();
 
-                    getThumImage(image, quality, multiple, imagePath);
+                    getThumImage(image, quality, multiple, tempImagePath);
 
                     // The compressed data is the JPEG that getThumImage wrote; rid links this part
                     // to the Blip below.
                     imagePart = mainPart.AddNewPart<DocumentFormat.OpenXml.Packaging.ImagePart>("image/jpeg", rid);
 
                     // The temporary file is read fully into the part before it is deleted.
-                    using (System.IO.Stream imageStream = System.IO.File.Open(imagePath, System.IO.FileMode.Open))
+                    using (System.IO.Stream imageStream = System.IO.File.Open(tempImagePath, System.IO.FileMode.Open))
                     {
                         imagePart.FeedData(imageStream);
                     }
 
-                    System.IO.File.Delete(imagePath);
+                    System.IO.File.Delete(tempImagePath);
 
                 }
                 else
