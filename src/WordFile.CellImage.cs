@@ -74,25 +74,25 @@ namespace ReportOpenXml
                 // Every call reuses the single file ReportTemp\temp.jpg beside the executable, so
                 // two inserts running at the same time would overwrite each other's picture.
                 string tempFolder = System.IO.Path.Combine(Application.StartupPath, "ReportTemp");
-                string tempImg = System.IO.Path.Combine(tempFolder, "temp.jpg");
+                string tempImagePath = System.IO.Path.Combine(tempFolder, "temp.jpg");
 
                 if (!System.IO.Directory.Exists(tempFolder))
                     System.IO.Directory.CreateDirectory(tempFolder);
-                if (System.IO.File.Exists(tempImg))
-                    System.IO.File.Delete(tempImg);
+                if (System.IO.File.Exists(tempImagePath))
+                    System.IO.File.Delete(tempImagePath);
                 // The temp file is recreated empty so that the save or compress step always writes
                 // to a fresh file.
-                System.IO.File.Create(tempImg).Close();
+                System.IO.File.Create(tempImagePath).Close();
 
                 //将图片复制到临时文件夹temp中
                 if (isCompress)
                 {
-                    // getThumImage writes the compressed picture to tempImg as JPEG.
-                    getThumImage(imagePath, quality, multiple, tempImg);
+                    // getThumImage writes the compressed picture to tempImagePath as JPEG.
+                    getThumImage(imagePath, quality, multiple, tempImagePath);
                     imagepart = mainPart.AddNewPart<ImagePart>("image/jpeg", imageRelationId);
-                    using (System.IO.FileStream imageStream = System.IO.File.Open(tempImg, System.IO.FileMode.Open))
+                    using (System.IO.FileStream imageStream = System.IO.File.Open(tempImagePath, System.IO.FileMode.Open))
                         imagepart.FeedData(imageStream);
-                    System.IO.File.Delete(tempImg);
+                    System.IO.File.Delete(tempImagePath);
                 }
                 else
                 {
@@ -105,12 +105,12 @@ namespace ReportOpenXml
                     Graphics g = Graphics.FromImage(bmp);
                     g.DrawImage(bmp, 0, 0, width, height);
                     g.Dispose();
-                    bmp.Save(tempImg, ImageFormat.Png);
+                    bmp.Save(tempImagePath, ImageFormat.Png);
                     bmp.Dispose();
                     imagepart = mainPart.AddNewPart<ImagePart>("image/png", imageRelationId);
-                    using (System.IO.FileStream imageStream = System.IO.File.Open(tempImg, System.IO.FileMode.Open))
+                    using (System.IO.FileStream imageStream = System.IO.File.Open(tempImagePath, System.IO.FileMode.Open))
                         imagepart.FeedData(imageStream);
-                    System.IO.File.Delete(tempImg);
+                    System.IO.File.Delete(tempImagePath);
                 }
 
                 // paragraphIndex stays -1 for a Document parent or a cell with no paragraph, which
