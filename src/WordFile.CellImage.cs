@@ -73,26 +73,26 @@ namespace ReportOpenXml
                 ImagePart imagepart;
                 // Every call reuses the single file ReportTemp\temp.jpg beside the executable, so
                 // two inserts running at the same time would overwrite each other's picture.
-                string mypath = System.IO.Path.Combine(Application.StartupPath, "ReportTemp");
-                string tempImg = System.IO.Path.Combine(mypath, "temp.jpg");
+                string tempFolder = System.IO.Path.Combine(Application.StartupPath, "ReportTemp");
+                string tempImagePath = System.IO.Path.Combine(tempFolder, "temp.jpg");
 
-                if (!System.IO.Directory.Exists(mypath))
-                    System.IO.Directory.CreateDirectory(mypath);
-                if (System.IO.File.Exists(tempImg))
-                    System.IO.File.Delete(tempImg);
+                if (!System.IO.Directory.Exists(tempFolder))
+                    System.IO.Directory.CreateDirectory(tempFolder);
+                if (System.IO.File.Exists(tempImagePath))
+                    System.IO.File.Delete(tempImagePath);
                 // The temp file is recreated empty so that the save or compress step always writes
                 // to a fresh file.
-                System.IO.File.Create(tempImg).Close();
+                System.IO.File.Create(tempImagePath).Close();
 
                 //将图片复制到临时文件夹temp中
                 if (isCompress)
                 {
-                    // getThumImage writes the compressed picture to tempImg as JPEG.
-                    getThumImage(imagePath, quality, multiple, tempImg);
+                    // getThumImage writes the compressed picture to tempImagePath as JPEG.
+                    getThumImage(imagePath, quality, multiple, tempImagePath);
                     imagepart = mainPart.AddNewPart<ImagePart>("image/jpeg", imageRelationId);
-                    using (System.IO.FileStream imageStream = System.IO.File.Open(tempImg, System.IO.FileMode.Open))
+                    using (System.IO.FileStream imageStream = System.IO.File.Open(tempImagePath, System.IO.FileMode.Open))
                         imagepart.FeedData(imageStream);
-                    System.IO.File.Delete(tempImg);
+                    System.IO.File.Delete(tempImagePath);
                 }
                 else
                 {
@@ -105,17 +105,17 @@ namespace ReportOpenXml
                     Graphics g = Graphics.FromImage(bmp);
                     g.DrawImage(bmp, 0, 0, width, height);
                     g.Dispose();
-                    bmp.Save(tempImg, ImageFormat.Png);
+                    bmp.Save(tempImagePath, ImageFormat.Png);
                     bmp.Dispose();
                     imagepart = mainPart.AddNewPart<ImagePart>("image/png", imageRelationId);
-                    using (System.IO.FileStream imageStream = System.IO.File.Open(tempImg, System.IO.FileMode.Open))
+                    using (System.IO.FileStream imageStream = System.IO.File.Open(tempImagePath, System.IO.FileMode.Open))
                         imagepart.FeedData(imageStream);
-                    System.IO.File.Delete(tempImg);
+                    System.IO.File.Delete(tempImagePath);
                 }
 
-                // tempIndex stays -1 for a Document parent or a cell with no paragraph, which
+                // paragraphIndex stays -1 for a Document parent or a cell with no paragraph, which
                 // forces a new paragraph below.
-                int tempIndex = -1;
+                int paragraphIndex = -1;
                 if (parentType == "TableClass")
                 {
                     int childElementsCount = ((TableClass)parent).CellList[tableRowIndex][tableColIndex].ChildElements.Count;
@@ -125,28 +125,28 @@ namespace ReportOpenXml
                     {
                         if (((TableClass)parent).CellList[tableRowIndex][tableColIndex].ChildElements[i].GetType().ToString().EndsWith(".Paragraph"))
                         {
-                            tempIndex = i;
+                            paragraphIndex = i;
                             break;
                         }
                     }
                 }
 
-                Paragraph temp;
-                if (!hasNewLine && tempIndex >= 0)
+                Paragraph paragraph;
+                if (!hasNewLine && paragraphIndex >= 0)
                 {
                     // Reusing the existing paragraph replaces the alignment in its own properties.
-                    temp = (Paragraph)((TableClass)parent).CellList[tableRowIndex][tableColIndex].ChildElements[tempIndex];
-                    ParagraphProperties thisPP = temp.ParagraphProperties ?? temp.PrependChild(new ParagraphProperties());
+                    paragraph = (Paragraph)((TableClass)parent).CellList[tableRowIndex][tableColIndex].ChildElements[paragraphIndex];
+                    ParagraphProperties thisPP = paragraph.ParagraphProperties ?? paragraph.PrependChild(new ParagraphProperties());
                     Justification thisjust = new Justification() { Val = justification };
                     thisPP.Justification = thisjust;
                 }
                 else
                 {
-                    temp = new Paragraph();
+                    paragraph = new Paragraph();
                     ParagraphProperties thisPP = new ParagraphProperties();
                     Justification thisjust = new Justification() { Val = justification };
                     thisPP.Append(thisjust);
-                    temp.Append(thisPP);
+                    paragraph.Append(thisPP);
                 }
                 Run thisRun = new Run();
 
@@ -169,7 +169,7 @@ namespace ReportOpenXml
                              },
                              new WP.DocProperties()
                              {
-                                 Id = (UInt32Value)(uint)imageIndex,
+                                 Id = (uint)imageIndex,
                                  Name = "pic" + imageRelationId
                              },
                              new WP.NonVisualGraphicFrameDrawingProperties(
@@ -241,7 +241,7 @@ namespace ReportOpenXml
 
                 thisRun.Append(thisRP);
                 thisRun.Append(element);
-                temp.Append(thisRun);
+                paragraph.Append(thisRun);
 
                 // imageIndex numbers the drawings, so each gets its own DocProperties Id.
                 imageIndex++;
@@ -249,11 +249,11 @@ namespace ReportOpenXml
                 {
                     // A reused paragraph is already inside the cell, so it is only appended when
                     // it is new.
-                    if (hasNewLine || tempIndex < 0)
-                        ((TableClass)parent).CellList[tableRowIndex][tableColIndex].AppendChild(temp);
+                    if (hasNewLine || paragraphIndex < 0)
+                        ((TableClass)parent).CellList[tableRowIndex][tableColIndex].AppendChild(paragraph);
                 }
                 else if (parentType == "Document")
-                    ((Document)parent).Body.AppendChild(temp);
+                    ((Document)parent).Body.AppendChild(paragraph);
 
 
                 imagepart = null;

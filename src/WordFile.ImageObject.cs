@@ -63,7 +63,7 @@ namespace ReportOpenXml
 
 
                 DocumentFormat.OpenXml.Packaging.ImagePart imagePart;
-                int checkParagraph;
+                int paragraphIndex;
                 int i;
 
                 if (isCompress)
@@ -71,33 +71,33 @@ namespace ReportOpenXml
                     // Every call shares one fixed file under the startup folder, so two inserts
                     // running at once would overwrite each other's temporary JPEG.
                     string tempPath = System.IO.Path.Combine(System.Windows.Forms.Application.StartupPath, "ReportTemp");
-                    string imagePath = System.IO.Path.Combine(tempPath, "temp.jpg");
+                    string tempImagePath = System.IO.Path.Combine(tempPath, "temp.jpg");
                     if (System.IO.Directory.Exists(tempPath) == false)
                     {
                         System.IO.Directory.CreateDirectory(tempPath);
                     }
 
-                    if (System.IO.File.Exists(imagePath))
+                    if (System.IO.File.Exists(tempImagePath))
                     {
-                        System.IO.File.Delete(imagePath);
+                        System.IO.File.Delete(tempImagePath);
                     }
                     // The file is created empty here and then filled by getThumImage, which
                     // receives quality and multiple unchanged.
-                    System.IO.File.Create(imagePath).Close();
+                    System.IO.File.Create(tempImagePath).Close();
 
-                    getThumImage(image, quality, multiple, imagePath);
+                    getThumImage(image, quality, multiple, tempImagePath);
 
                     // The compressed data is the JPEG that getThumImage wrote; rid links this part
                     // to the Blip below.
                     imagePart = mainPart.AddNewPart<DocumentFormat.OpenXml.Packaging.ImagePart>("image/jpeg", rid);
 
                     // The temporary file is read fully into the part before it is deleted.
-                    using (System.IO.Stream imageStream = System.IO.File.Open(imagePath, System.IO.FileMode.Open))
+                    using (System.IO.Stream imageStream = System.IO.File.Open(tempImagePath, System.IO.FileMode.Open))
                     {
                         imagePart.FeedData(imageStream);
                     }
 
-                    System.IO.File.Delete(imagePath);
+                    System.IO.File.Delete(tempImagePath);
 
                 }
                 else
@@ -106,8 +106,7 @@ namespace ReportOpenXml
 
                     // The uncompressed path encodes the bitmap as JPEG to Base64 and then decodes it
                     // back into a stream for the part.
-                    string base64String = GetBase64String(image);
-                    System.IO.Stream stream = GetBinaryDataStream(base64String);
+                    System.IO.Stream stream = GetBinaryDataStream(GetBase64String(image));
 
                     imagePart.FeedData(stream);
                 }
@@ -116,17 +115,17 @@ namespace ReportOpenXml
 
                 // -1 means no paragraph was found, so a new paragraph is created; this is always
                 // the case for a Document parent.
-                checkParagraph = -1;
+                paragraphIndex = -1;
 
                 if (parentType == "TableClass")
                 {
-                    // Scans from the end, so checkParagraph holds the last Paragraph child of the
+                    // Scans from the end, so paragraphIndex holds the last Paragraph child of the
                     // cell.
                     for (i = ((TableClass)parent).CellList[tableRowIndex][tableColIndex].ChildElements.Count - 1; i >= 0; i--)
                     {
                         if (((TableClass)parent).CellList[tableRowIndex][tableColIndex].ChildElements[i].GetType().ToString().EndsWith(".Paragraph"))
                         {
-                            checkParagraph = i;
+                            paragraphIndex = i;
                             break;
                         }
                     }
@@ -137,9 +136,9 @@ namespace ReportOpenXml
                 // Reusing the cell's last paragraph happens only when no new line is asked for and
                 // that paragraph exists; such a paragraph is already in the cell, so it is not
                 // appended again at the end.
-                if (!hasNewLine && checkParagraph >= 0)
+                if (!hasNewLine && paragraphIndex >= 0)
                 {
-                    p = (DocumentFormat.OpenXml.Wordprocessing.Paragraph)((TableClass)parent).CellList[tableRowIndex][tableColIndex].ChildElements[checkParagraph];
+                    p = (DocumentFormat.OpenXml.Wordprocessing.Paragraph)((TableClass)parent).CellList[tableRowIndex][tableColIndex].ChildElements[paragraphIndex];
 
                     // The alignment goes into the paragraph's own properties, which come first.
                     DocumentFormat.OpenXml.Wordprocessing.ParagraphProperties paragraphProperties = p.ParagraphProperties ?? p.PrependChild(new DocumentFormat.OpenXml.Wordprocessing.ParagraphProperties());
@@ -175,9 +174,6 @@ namespace ReportOpenXml
                 runProperties.Append(noProof1);
 
                 DocumentFormat.OpenXml.Wordprocessing.Drawing drawing1 = new DocumentFormat.OpenXml.Wordprocessing.Drawing();
-                // This second copy of the image is created only so that it can be disposed at the
-                // end; the drawing XML does not use it.
-                System.Drawing.Bitmap img = new System.Drawing.Bitmap(image);
 
                 DocumentFormat.OpenXml.Drawing.Wordprocessing.Inline DrawWordprocessingInline1 = new DocumentFormat.OpenXml.Drawing.Wordprocessing.Inline()
                 {
@@ -189,14 +185,14 @@ namespace ReportOpenXml
 
                 // Extent gives the size shown in the document and must match the Transform2D
                 // extents below for the picture to appear unscaled.
-                DocumentFormat.OpenXml.Drawing.Wordprocessing.Extent drawWt = new DocumentFormat.OpenXml.Drawing.Wordprocessing.Extent()
+                DocumentFormat.OpenXml.Drawing.Wordprocessing.Extent extent = new DocumentFormat.OpenXml.Drawing.Wordprocessing.Extent()
                 {
                     Cx = imageWidth, //L 寬
                     Cy = imageHeight   //H 高
                 };
 
                 // The left effect extent of 19050 EMU equals 2 pixels at 9525 EMU per pixel.
-                DocumentFormat.OpenXml.Drawing.Wordprocessing.EffectExtent drawWetect = new DocumentFormat.OpenXml.Drawing.Wordprocessing.EffectExtent()
+                DocumentFormat.OpenXml.Drawing.Wordprocessing.EffectExtent effectExtent = new DocumentFormat.OpenXml.Drawing.Wordprocessing.EffectExtent()
                 {
                     LeftEdge = 19050L,
                     TopEdge = 0L,
@@ -206,7 +202,7 @@ namespace ReportOpenXml
 
                 // Every picture gets its number as drawing Id, so the pictures in one document
                 // have their own Ids; the name is made unique by rid.
-                DocumentFormat.OpenXml.Drawing.Wordprocessing.DocProperties drawPro = new DocumentFormat.OpenXml.Drawing.Wordprocessing.DocProperties()
+                DocumentFormat.OpenXml.Drawing.Wordprocessing.DocProperties docProperties = new DocumentFormat.OpenXml.Drawing.Wordprocessing.DocProperties()
                 {
                     Id = (uint)imageIndex,
                     Name = "pic" + rid
@@ -341,9 +337,9 @@ namespace ReportOpenXml
 
                 // Inline children follow the schema order extent, effectExtent, docPr,
                 // cNvGraphicFramePr, graphic.
-                DrawWordprocessingInline1.Append(drawWt);
-                DrawWordprocessingInline1.Append(drawWetect);
-                DrawWordprocessingInline1.Append(drawPro);
+                DrawWordprocessingInline1.Append(extent);
+                DrawWordprocessingInline1.Append(effectExtent);
+                DrawWordprocessingInline1.Append(docProperties);
                 DrawWordprocessingInline1.Append(drawFrame);
                 DrawWordprocessingInline1.Append(graphic1);
 
@@ -358,7 +354,7 @@ namespace ReportOpenXml
                 {
                     // A reused paragraph is already part of the cell, and appending it again would
                     // attach one element to two parents.
-                    if (hasNewLine || checkParagraph < 0)
+                    if (hasNewLine || paragraphIndex < 0)
                     {
                         ((TableClass)parent).CellList[tableRowIndex][tableColIndex].AppendChild(p);
                     }
@@ -369,8 +365,6 @@ namespace ReportOpenXml
                 }
                 
                 imagePart = null;
-                img.Dispose();
-                img = null;
 
                 System.GC.Collect();
             }

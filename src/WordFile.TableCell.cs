@@ -45,8 +45,7 @@ namespace ReportOpenXml
             TableCellProperties tableCellProperties = new TableCellProperties();
             // Dxa widths are in twentieths of a point, so 1440 gives a one-inch column.
             TableCellWidth tableCellWidth = new TableCellWidth() { Width = width.ToString(), Type = TableWidthUnitValues.Dxa };
-            string hexColor = ToHexColor(backColor);
-            Shading shading = new Shading() { Val = ShadingPatternValues.Clear, Color = "auto", Fill = hexColor };
+            Shading shading = new Shading() { Val = ShadingPatternValues.Clear, Color = "auto", Fill = ToHexColor(backColor) };
 
             tableCellProperties.Append(tableCellWidth);
 
@@ -119,8 +118,7 @@ namespace ReportOpenXml
             // complex-script size is set to the same value.
             FontSize fontSize = new FontSize() { Val = intFontSize.ToString() };
             FontSizeComplexScript fontSizeComplexScript = new FontSizeComplexScript() { Val = intFontSize.ToString() };
-            string hexForeColor = ToHexColor(foreColor);
-            Color color = new Color() { Val = hexForeColor };
+            Color color = new Color() { Val = ToHexColor(foreColor) };
 
             rp.Append(color);
 
@@ -185,8 +183,7 @@ namespace ReportOpenXml
             string B = Convert.ToString(color.B, 16);
             if (B.Length == 1)
                 B = "0" + B;
-            string HexColor = R + G + B;
-            return HexColor;
+            return R + G + B;
         }
         #endregion
 
@@ -373,8 +370,8 @@ namespace ReportOpenXml
                 else
                 {
                     //直接给字体带出格式：换行后仍然保持上行格式
-                    RunStyle stytle = new RunStyle() { Val = styleId + "Char" };
-                    rp.Append(stytle);
+                    RunStyle runStyle = new RunStyle() { Val = styleId + "Char" };
+                    rp.Append(runStyle);
                     // listStyleId collects every heading style used. It is added to once per
                     // heading call, so the same id can appear more than once.
                     listStyleId.Add(styleId);
@@ -385,8 +382,7 @@ namespace ReportOpenXml
                 // element.
                 textCell.Text = cellText;
 
-                string hexForeColor = ToHexColor(foreColor);
-                Color color = new Color() { Val = hexForeColor };
+                Color color = new Color() { Val = ToHexColor(foreColor) };
                 rp.Color = color;
                 r.Append(rp);
                 r.Append(textCell);
