@@ -38,9 +38,9 @@ namespace ReportOpenXml
             PageMargin pageMargin;
             // Custom margins apply only when all four are positive; otherwise the defaults apply,
             // 1440 twips (one inch) top and bottom and 1800 left and right.
-            if (margeTop > 0 && margeBottom > 0 && margeLeft > 0 && margeRight > 0)
+            if (marginTop > 0 && marginBottom > 0 && marginLeft > 0 && marginRight > 0)
             {
-                pageMargin = new PageMargin() { Top = margeTop, Right = margeRight, Bottom = margeBottom, Left = margeLeft, Header = (UInt32Value)851U, Footer = (UInt32Value)992U, Gutter = (UInt32Value)0U };
+                pageMargin = new PageMargin() { Top = marginTop, Right = marginRight, Bottom = marginBottom, Left = marginLeft, Header = (UInt32Value)851U, Footer = (UInt32Value)992U, Gutter = (UInt32Value)0U };
             }
             else
             {

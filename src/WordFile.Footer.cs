@@ -124,8 +124,8 @@ namespace ReportOpenXml {
             PageMargin pageMargin = null;
             // The same rule applies here: all four margins must be positive, or every margin takes
             // the default values.
-            if (margeTop > 0 && margeBottom > 0 && margeLeft > 0 && margeRight > 0) {
-                pageMargin = new PageMargin() { Top = this.margeTop, Right = this.margeRight, Bottom = this.margeBottom, Left = this.margeLeft, Header = (UInt32Value)0851U, Footer = (UInt32Value)0992U, Gutter = (UInt32Value)0U };
+            if (marginTop > 0 && marginBottom > 0 && marginLeft > 0 && marginRight > 0) {
+                pageMargin = new PageMargin() { Top = this.marginTop, Right = this.marginRight, Bottom = this.marginBottom, Left = this.marginLeft, Header = (UInt32Value)0851U, Footer = (UInt32Value)0992U, Gutter = (UInt32Value)0U };
             } else {
                 pageMargin = new PageMargin() { Top = 1440, Right = (UInt32Value)1800U, Bottom = 1440, Left = (UInt32Value)1800U, Header = (UInt32Value)0851U, Footer = (UInt32Value)0992U, Gutter = (UInt32Value)0U };
             }
@@ -200,8 +200,8 @@ namespace ReportOpenXml {
             PageMargin pageMargin;
             // Custom margins are used only when all four are greater than zero. If any one is zero
             // or negative, all four fall back to the defaults below.
-            if (margeTop > 0 && margeBottom > 0 && margeLeft > 0 && margeRight > 0) {
-                pageMargin = new PageMargin() { Top = this.margeTop, Right = this.margeRight, Bottom = this.margeBottom, Left = this.margeLeft, Header = (UInt32Value)0851U, Footer = (UInt32Value)0992U, Gutter = (UInt32Value)0U };
+            if (marginTop > 0 && marginBottom > 0 && marginLeft > 0 && marginRight > 0) {
+                pageMargin = new PageMargin() { Top = this.marginTop, Right = this.marginRight, Bottom = this.marginBottom, Left = this.marginLeft, Header = (UInt32Value)0851U, Footer = (UInt32Value)0992U, Gutter = (UInt32Value)0U };
             } else {
                 // The defaults are 1440 top and bottom (1 inch) and 1800 left and right (1.25
                 // inches). Header and footer distances are the same in both branches.
@@ -251,8 +251,8 @@ namespace ReportOpenXml {
             }
 
             PageMargin pageMargin;
-            if (margeTop > 0 && margeBottom > 0 && margeLeft > 0 && margeRight > 0) {
-                pageMargin = new PageMargin() { Top = this.margeTop, Right = this.margeRight, Bottom = this.margeBottom, Left = this.margeLeft, Header = (UInt32Value)0851U, Footer = (UInt32Value)0992U, Gutter = (UInt32Value)0U };
+            if (marginTop > 0 && marginBottom > 0 && marginLeft > 0 && marginRight > 0) {
+                pageMargin = new PageMargin() { Top = this.marginTop, Right = this.marginRight, Bottom = this.marginBottom, Left = this.marginLeft, Header = (UInt32Value)0851U, Footer = (UInt32Value)0992U, Gutter = (UInt32Value)0U };
             } else {
                 pageMargin = new PageMargin() { Top = 1440, Right = (UInt32Value)1800U, Bottom = 1440, Left = (UInt32Value)1800U, Header = (UInt32Value)0851U, Footer = (UInt32Value)0992U, Gutter = (UInt32Value)0U };
             }

@@ -99,9 +99,9 @@ namespace ReportOpenXml
             PageMargin pageMargin;
             // Custom margins apply only when all four were recorded as positive; otherwise Word's
             // default 1440/1800 twip margins are used.
-            if (margeTop > 0 && margeBottom > 0 && margeLeft > 0 && margeRight > 0)
+            if (marginTop > 0 && marginBottom > 0 && marginLeft > 0 && marginRight > 0)
             {
-                pageMargin = new PageMargin { Top = margeTop, Right = margeRight, Bottom = margeBottom, Left = margeLeft, Header = (UInt32Value)851U, Footer = (UInt32Value)992U, Gutter = (UInt32Value)0U };
+                pageMargin = new PageMargin { Top = marginTop, Right = marginRight, Bottom = marginBottom, Left = marginLeft, Header = (UInt32Value)851U, Footer = (UInt32Value)992U, Gutter = (UInt32Value)0U };
             }
             else
             {
@@ -116,12 +116,12 @@ namespace ReportOpenXml
         public void RecordPageMarginForPageNum(double topMargin, double bottomMargin, double leftMargin, double rightMargin, bool pageHorizontal)
         {
             // 567 twips per centimetre, so a 2.5 cm margin becomes Math.Floor(1417.5) = 1417.
-            margeTop = (int)Math.Floor(topMargin * 567);
-            margeBottom = (int)Math.Floor(bottomMargin * 567);
+            marginTop = (int)Math.Floor(topMargin * 567);
+            marginBottom = (int)Math.Floor(bottomMargin * 567);
             // Left and right are unsigned; a negative centimetre value is not valid here and its
             // cast result is not a usable margin.
-            margeLeft = (uint)Math.Floor(leftMargin * 567);
-            margeRight = (uint)Math.Floor(rightMargin * 567);
+            marginLeft = (uint)Math.Floor(leftMargin * 567);
+            marginRight = (uint)Math.Floor(rightMargin * 567);
         }
         private void DisposeMemory()
         {

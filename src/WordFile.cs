@@ -13,10 +13,10 @@ namespace ReportOpenXml
         private MainDocumentPart mainPart;
         private Body body;
 
-        private DocumentFormat.OpenXml.Int32Value margeTop = 0;
-        private DocumentFormat.OpenXml.Int32Value margeBottom = 0;
-        private DocumentFormat.OpenXml.UInt32Value margeLeft = 0;
-        private DocumentFormat.OpenXml.UInt32Value margeRight = 0;
+        private DocumentFormat.OpenXml.Int32Value marginTop = 0;
+        private DocumentFormat.OpenXml.Int32Value marginBottom = 0;
+        private DocumentFormat.OpenXml.UInt32Value marginLeft = 0;
+        private DocumentFormat.OpenXml.UInt32Value marginRight = 0;
         private List<string> listStyleId = new List<string>();
         private bool hasPageNum = false;
         private FooterPart currentFooterPart = null;
@@ -216,9 +216,9 @@ namespace ReportOpenXml
             // Custom margins are used only when all four stored margins are non-zero. If any one
             // is zero, the whole set is replaced by 1440/1800 twips, which is 2.54 cm top and
             // bottom and 3.17 cm left and right.
-            if (margeTop > 0 && margeBottom > 0 && margeLeft > 0 && margeRight != 0)
+            if (marginTop > 0 && marginBottom > 0 && marginLeft > 0 && marginRight != 0)
             {
-                pageMargin = new PageMargin() { Top = margeTop, Right = margeRight, Bottom = margeBottom, Left = margeLeft, Header = (UInt32Value)851U, Footer = (UInt32Value)992U, Gutter = (UInt32Value)0U };
+                pageMargin = new PageMargin() { Top = marginTop, Right = marginRight, Bottom = marginBottom, Left = marginLeft, Header = (UInt32Value)851U, Footer = (UInt32Value)992U, Gutter = (UInt32Value)0U };
             }
             else
             {
@@ -273,9 +273,9 @@ namespace ReportOpenXml
             // 1.
             PageSize pageSize1 = new PageSize() { Width = (UInt32Value)12240U, Height = (UInt32Value)15840U };
             PageMargin pageMargin1;
-            if (margeTop > 0 && margeBottom > 0 && margeLeft > 0 && margeRight != 0)
+            if (marginTop > 0 && marginBottom > 0 && marginLeft > 0 && marginRight != 0)
             {
-                pageMargin1 = new PageMargin() { Top = margeTop, Right = margeRight, Bottom = margeBottom, Left = margeLeft, Header = (UInt32Value)720U, Footer = (UInt32Value)720U, Gutter = (UInt32Value)0U };
+                pageMargin1 = new PageMargin() { Top = marginTop, Right = marginRight, Bottom = marginBottom, Left = marginLeft, Header = (UInt32Value)720U, Footer = (UInt32Value)720U, Gutter = (UInt32Value)0U };
             }
             else
             {
@@ -414,9 +414,9 @@ namespace ReportOpenXml
                 };
             }
             PageMargin pageMargin;
-            if (margeTop > 0 && margeBottom > 0 && margeLeft > 0 && margeRight != 0)
+            if (marginTop > 0 && marginBottom > 0 && marginLeft > 0 && marginRight != 0)
             {
-                pageMargin = new PageMargin() { Top = margeTop, Right = margeRight, Bottom = margeBottom, Left = margeLeft, Header = (UInt32Value)720U, Footer = (UInt32Value)720U, Gutter = (UInt32Value)0U };
+                pageMargin = new PageMargin() { Top = marginTop, Right = marginRight, Bottom = marginBottom, Left = marginLeft, Header = (UInt32Value)720U, Footer = (UInt32Value)720U, Gutter = (UInt32Value)0U };
             }
             else
             {
@@ -516,10 +516,10 @@ namespace ReportOpenXml
             // These stored twip values are reused by SetMainDocumentPartAndStartPageNum and
             // GenerateMainDocumentPart1Content. Until this method has run they stay 0, and those
             // methods then use their built-in margins.
-            margeTop = topTwips;
-            margeBottom = bottomTwips;
-            margeLeft = leftTwips;
-            margeRight = rightTwips;
+            marginTop = topTwips;
+            marginBottom = bottomTwips;
+            marginLeft = leftTwips;
+            marginRight = rightTwips;
         }
 
         public void InsertTable(TableClass tableClass)

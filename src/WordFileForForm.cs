@@ -68,19 +68,19 @@ namespace ReportOpenXml
         /// <summary>
         /// 頁面上頁拉開出術候距離大小
         /// </summary>
-        Int32Value margeTop = (Int32Value)0;
+        Int32Value marginTop = (Int32Value)0;
         /// <summary>
         /// 頁面下頁拉開出術候距離大小
         /// </summary>
-        Int32Value margeBottom = (Int32Value)0;
+        Int32Value marginBottom = (Int32Value)0;
         /// <summary>
         /// 頁面下頁面向左側拉開出術候距離大小
         /// </summary>
-        UInt32Value margeLeft = (UInt32Value)0;
+        UInt32Value marginLeft = (UInt32Value)0;
         /// <summary>
         /// 頁面下頁面向又側拉開出術候距離大小
         /// </summary>
-        UInt32Value margeRight = (UInt32Value)0;
+        UInt32Value marginRight = (UInt32Value)0;
         /// <summary>
         /// 記錄StyleId
         /// </summary>
