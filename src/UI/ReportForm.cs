@@ -650,8 +650,8 @@ namespace ReportOpenXml.UI
                 // The input box list is rebuilt on every layout so that the preview values line up
                 // only with the current controls.
                 listTextBox.Clear();
-                List<int> heightList = new List<int>();
-                List<int> widthList = new List<int>();
+                List<int> columnWidths = new List<int>();
+                List<int> rowHeights = new List<int>();
                 DocumentFormat.OpenXml.Wordprocessing.JustificationValues justifVal;
                 DocumentFormat.OpenXml.Wordprocessing.TableRowAlignmentValues rowVal;
                 bool isCenter;
@@ -679,33 +679,33 @@ namespace ReportOpenXml.UI
                             {
                                 break;
                             }
-                            // In this form, heightList holds one value per column of the table
+                            // In this form, columnWidths holds one value per column of the table
                             // being built. Its entries are summed below as the table's total
                             // width, and the image steps use them to find a column's horizontal
                             // offset. It is a copy, so the recorded widths stay for the export.
-                            heightList = new List<int>((List<int>)this.wordForForm.listParams[i][1]);
-                            for (int j = 0; j < heightList.Count; j++)
+                            columnWidths = new List<int>((List<int>)this.wordForForm.listParams[i][1]);
+                            for (int j = 0; j < columnWidths.Count; j++)
                             {
                                 // The values are scaled in the copy, turning document units into
                                 // pixels at a ratio of 17 to 1. For example, 1700 becomes 100 and
                                 // 850 becomes 50; the integer cast drops any remainder, so 1710
                                 // also becomes 100.
-                                heightList[j] = (int)(heightList[j] / doubleDocToForm);
+                                columnWidths[j] = (int)(columnWidths[j] / doubleDocToForm);
                             }
                             // Remember where the first row of this table starts: the first row
                             // step moves the cursor past the height carried over from the step
                             // before and vSpace. Images placed into a cell are positioned from it.
                             tableTop = posBottom + impHeight + vSpace;
-                            widthList.Clear();
+                            rowHeights.Clear();
                             impWidth = 0;
                             rowVal = (DocumentFormat.OpenXml.Wordprocessing.TableRowAlignmentValues)this.wordForForm.listParams[i][2];
                             switch (rowVal)
                             {
                                 case DocumentFormat.OpenXml.Wordprocessing.TableRowAlignmentValues.Center:
                                     int totalWidth = 0;
-                                    for (int j = 0; j < heightList.Count; j++)
+                                    for (int j = 0; j < columnWidths.Count; j++)
                                     {
-                                        totalWidth = totalWidth + heightList[j];
+                                        totalWidth = totalWidth + columnWidths[j];
                                     }
                                     int maxWidth = this.pnlContent.Width - leftRightMargin * 2;
                                     if (totalWidth < maxWidth)
@@ -720,9 +720,9 @@ namespace ReportOpenXml.UI
                                     break;
                                 case DocumentFormat.OpenXml.Wordprocessing.TableRowAlignmentValues.Right:
                                     int totalWidth1 = 0;
-                                    for (int j = 0; j < heightList.Count; j++)
+                                    for (int j = 0; j < columnWidths.Count; j++)
                                     {
-                                        totalWidth1 = totalWidth1 + heightList[j];
+                                        totalWidth1 = totalWidth1 + columnWidths[j];
                                     }
                                     int maxWidth1 = this.pnlContent.Width - leftRightMargin * 2;
                                     if (totalWidth1 < maxWidth1)
@@ -744,7 +744,7 @@ namespace ReportOpenXml.UI
                             // A row step that comes before any InitTable step has no columns to
                             // lay out. The row height is zeroed so that later cells, which are
                             // also skipped, cannot draw with a stale height.
-                            if (heightList.Count == 0)
+                            if (columnWidths.Count == 0)
                             {
                                 impHeight = 0;
                                 break;
@@ -765,14 +765,14 @@ namespace ReportOpenXml.UI
                             // Every new row starts back at the table's left margin, which includes
                             // any centring or right-alignment offset set by InitTable.
                             posLeft = leftRightMargin;
-                            // widthList collects one height per row in insertion order; the image
+                            // rowHeights collects one height per row in insertion order; the image
                             // steps index it by row number to compute vertical offsets.
-                            widthList.Add(impHeight);
+                            rowHeights.Add(impHeight);
                             #endregion
                             break;
                         case ReportOpenXml.Methods.ListMethod.InsertCell:
                             #region 语句(增加表格单元格)
-                            if (heightList.Count == 0)
+                            if (columnWidths.Count == 0)
                             {
                                 break;
                             }
@@ -1289,8 +1289,8 @@ namespace ReportOpenXml.UI
                             }
                             // Closing a table clears its column and row lists, so image and cell
                             // steps that come after it see no table until the next InitTable.
-                            heightList.Clear();
-                            widthList.Clear();
+                            columnWidths.Clear();
+                            rowHeights.Clear();
                             posLeft = leftRightMargin;
                             // The cursor moves below the last row without adding vSpace. Because
                             // impHeight is then zeroed, the next table's first row step adds only
@@ -1328,22 +1328,22 @@ namespace ReportOpenXml.UI
                                         // from imageSpace. For example, with row heights 20 and 30
                                         // and a row index of 2, it is 5 + 25 + 35 = 65, which
                                         // becomes the offset below tableTop.
-                                        if (widthList.Count > rowIndex)
+                                        if (rowHeights.Count > rowIndex)
                                         {
                                             for (int j = 0; j < rowIndex; j++)
                                             {
-                                                picLeft = picLeft + widthList[j] + vSpace;
+                                                picLeft = picLeft + rowHeights[j] + vSpace;
                                             }
                                         }
                                         // picBottom sums the column values before the target
                                         // column, starting from the table's left margin. With a
                                         // margin of 10, columns 100 and 150 and a column index of
                                         // 2 it is 260, which becomes the image's left edge.
-                                        if (heightList.Count > colIndex)
+                                        if (columnWidths.Count > colIndex)
                                         {
                                             for (int j = 0; j < colIndex; j++)
                                             {
-                                                picBottom = picBottom + heightList[j];
+                                                picBottom = picBottom + columnWidths[j];
                                             }
                                         }
                                         // An image narrower than its column is shifted right by
@@ -1351,27 +1351,27 @@ namespace ReportOpenXml.UI
                                         // adds all of it. A column of 150 holding an image 100
                                         // wide gives +25 or +50. An image that is too wide is
                                         // shrunk to the column width.
-                                        if (imgWidth < heightList[colIndex])
+                                        if (imgWidth < columnWidths[colIndex])
                                         {
                                             if (justif == DocumentFormat.OpenXml.Wordprocessing.JustificationValues.Center)
                                             {
-                                                picBottom = picBottom + (heightList[colIndex] - imgWidth) / 2;
+                                                picBottom = picBottom + (columnWidths[colIndex] - imgWidth) / 2;
                                             }
                                             else if (justif == DocumentFormat.OpenXml.Wordprocessing.JustificationValues.Right)
                                             {
-                                                picBottom = picBottom + (heightList[colIndex] - imgWidth);
+                                                picBottom = picBottom + (columnWidths[colIndex] - imgWidth);
                                             }
                                         }
                                         else
                                         {
-                                            imgWidth = heightList[colIndex];
+                                            imgWidth = columnWidths[colIndex];
                                         }
                                         // The height is capped to the row height minus imageSpace
                                         // on both sides. A row 40 high allows at most 40 - 10 = 30
                                         // pixels.
-                                        if (imgHeight > widthList[rowIndex] - imageSpace * 2)
+                                        if (imgHeight > rowHeights[rowIndex] - imageSpace * 2)
                                         {
-                                            imgHeight = widthList[rowIndex] - imageSpace * 2;
+                                            imgHeight = rowHeights[rowIndex] - imageSpace * 2;
                                         }
                                         PictureBox pictureBox = new PictureBox();
                                         pictureBox.BackColor = Color.Transparent;
@@ -1420,38 +1420,38 @@ namespace ReportOpenXml.UI
                                         DocumentFormat.OpenXml.Wordprocessing.JustificationValues justif = (DocumentFormat.OpenXml.Wordprocessing.JustificationValues)((int)this.wordForForm.listParams[i][4]);
                                         int picLeft = imageSpace;
                                         int picBottom = leftRightMargin;
-                                        if (widthList.Count > rowIndex)
+                                        if (rowHeights.Count > rowIndex)
                                         {
                                             for (int j = 0; j < rowIndex; j++)
                                             {
-                                                picLeft = picLeft + widthList[j] + vSpace;
+                                                picLeft = picLeft + rowHeights[j] + vSpace;
                                             }
                                         }
-                                        if (heightList.Count > colIndex)
+                                        if (columnWidths.Count > colIndex)
                                         {
                                             for (int j = 0; j < colIndex; j++)
                                             {
-                                                picBottom = picBottom + heightList[j];
+                                                picBottom = picBottom + columnWidths[j];
                                             }
                                         }
-                                        if (imgWidth < heightList[colIndex])
+                                        if (imgWidth < columnWidths[colIndex])
                                         {
                                             if (justif == DocumentFormat.OpenXml.Wordprocessing.JustificationValues.Center)
                                             {
-                                                picBottom = picBottom + (heightList[colIndex] - imgWidth) / 2;
+                                                picBottom = picBottom + (columnWidths[colIndex] - imgWidth) / 2;
                                             }
                                             else if (justif == DocumentFormat.OpenXml.Wordprocessing.JustificationValues.Right)
                                             {
-                                                picBottom = picBottom + (heightList[colIndex] - imgWidth);
+                                                picBottom = picBottom + (columnWidths[colIndex] - imgWidth);
                                             }
                                         }
                                         else
                                         {
-                                            imgWidth = heightList[colIndex];
+                                            imgWidth = columnWidths[colIndex];
                                         }
-                                        if (imgHeight > widthList[rowIndex] - imageSpace * 2)
+                                        if (imgHeight > rowHeights[rowIndex] - imageSpace * 2)
                                         {
-                                            imgHeight = widthList[rowIndex] - imageSpace * 2;
+                                            imgHeight = rowHeights[rowIndex] - imageSpace * 2;
                                         }
                                         PictureBox pictureBox = new PictureBox();
                                         pictureBox.BackColor = Color.Transparent;
@@ -1487,38 +1487,38 @@ namespace ReportOpenXml.UI
                                             DocumentFormat.OpenXml.Wordprocessing.JustificationValues justif = (DocumentFormat.OpenXml.Wordprocessing.JustificationValues)((int)this.wordForForm.listParams[i][4]);
                                             int picLeft = imageSpace;
                                             int picBottom = leftRightMargin;
-                                            if (widthList.Count > rowIndex)
+                                            if (rowHeights.Count > rowIndex)
                                             {
                                                 for (int j = 0; j < rowIndex; j++)
                                                 {
-                                                    picLeft = picLeft + widthList[j] + vSpace;
+                                                    picLeft = picLeft + rowHeights[j] + vSpace;
                                                 }
                                             }
-                                            if (heightList.Count > colIndex)
+                                            if (columnWidths.Count > colIndex)
                                             {
                                                 for (int j = 0; j < colIndex; j++)
                                                 {
-                                                    picBottom = picBottom + heightList[j];
+                                                    picBottom = picBottom + columnWidths[j];
                                                 }
                                             }
-                                            if (imgWidth < heightList[colIndex])
+                                            if (imgWidth < columnWidths[colIndex])
                                             {
                                                 if (justif == DocumentFormat.OpenXml.Wordprocessing.JustificationValues.Center)
                                                 {
-                                                    picBottom = picBottom + (heightList[colIndex] - imgWidth) / 2;
+                                                    picBottom = picBottom + (columnWidths[colIndex] - imgWidth) / 2;
                                                 }
                                                 else if (justif == DocumentFormat.OpenXml.Wordprocessing.JustificationValues.Right)
                                                 {
-                                                    picBottom = picBottom + (heightList[colIndex] - imgWidth);
+                                                    picBottom = picBottom + (columnWidths[colIndex] - imgWidth);
                                                 }
                                             }
                                             else
                                             {
-                                                imgWidth = heightList[colIndex];
+                                                imgWidth = columnWidths[colIndex];
                                             }
-                                            if (imgHeight > widthList[rowIndex] - imageSpace * 2)
+                                            if (imgHeight > rowHeights[rowIndex] - imageSpace * 2)
                                             {
-                                                imgHeight = widthList[rowIndex] - imageSpace * 2;
+                                                imgHeight = rowHeights[rowIndex] - imageSpace * 2;
                                             }
                                             PictureBox pictureBox = new PictureBox();
                                             pictureBox.BackColor = Color.Transparent;
