@@ -655,7 +655,7 @@ namespace ReportOpenXml.UI
                 DocumentFormat.OpenXml.Wordprocessing.JustificationValues justifVal;
                 DocumentFormat.OpenXml.Wordprocessing.TableRowAlignmentValues rowVal;
                 bool isCenter;
-                int impHeight = 0;
+                int rowHeight = 0;
                 int impWidth = 0;
                 int posBottom = 10;
                 int posLeft = leftRightMargin;
@@ -695,7 +695,7 @@ namespace ReportOpenXml.UI
                             // Remember where the first row of this table starts: the first row
                             // step moves the cursor past the height carried over from the step
                             // before and vSpace. Images placed into a cell are positioned from it.
-                            tableTop = posBottom + impHeight + vSpace;
+                            tableTop = posBottom + rowHeight + vSpace;
                             rowHeights.Clear();
                             impWidth = 0;
                             rowVal = (DocumentFormat.OpenXml.Wordprocessing.TableRowAlignmentValues)this.wordForForm.listParams[i][2];
@@ -746,7 +746,7 @@ namespace ReportOpenXml.UI
                             // also skipped, cannot draw with a stale height.
                             if (columnWidths.Count == 0)
                             {
-                                impHeight = 0;
+                                rowHeight = 0;
                                 break;
                             }
                             if (this.wordForForm.listParams[i].Count != 2)
@@ -757,17 +757,17 @@ namespace ReportOpenXml.UI
                             // row's height, then the new height is taken. With a previous height
                             // of 20 and vSpace of 5, a row that started at 10 puts the next row at
                             // 35.
-                            posBottom = posBottom + impHeight + vSpace;
+                            posBottom = posBottom + rowHeight + vSpace;
                             // The recorded height must be a boxed double, because unboxing to
                             // double fails for a boxed int. For example, 340.0 / 17 gives a row
                             // height of 20 pixels.
-                            impHeight = (int)((double)(this.wordForForm.listParams[i][1]) / doubleDocToForm);
+                            rowHeight = (int)((double)(this.wordForForm.listParams[i][1]) / doubleDocToForm);
                             // Every new row starts back at the table's left margin, which includes
                             // any centring or right-alignment offset set by InitTable.
                             posLeft = leftRightMargin;
                             // rowHeights collects one height per row in insertion order; the image
                             // steps index it by row number to compute vertical offsets.
-                            rowHeights.Add(impHeight);
+                            rowHeights.Add(rowHeight);
                             #endregion
                             break;
                         case ReportOpenXml.Methods.ListMethod.InsertCell:
@@ -795,7 +795,7 @@ namespace ReportOpenXml.UI
                                         {
                                             Label label = new Label();
                                             label.Width = (int)((int)this.wordForForm.listParams[i][3] / doubleDocToForm);
-                                            label.Height = impHeight;
+                                            label.Height = rowHeight;
                                             label.Left = posLeft;
                                             label.Text = (string)this.wordForForm.listParams[i][2];
                                             label.Top = posBottom;
@@ -807,7 +807,7 @@ namespace ReportOpenXml.UI
                                     {
                                         TextBox tb = new TextBox();
                                         tb.Width = (int)((int)this.wordForForm.listParams[i][3] / doubleDocToForm);
-                                        tb.Height = impHeight;
+                                        tb.Height = rowHeight;
                                         tb.Left = posLeft;
                                         tb.Top = posBottom;
                                         this.pnlContent.Controls.Add(tb);
@@ -836,7 +836,7 @@ namespace ReportOpenXml.UI
                                             {
                                                 Label label = new Label();
                                                 label.Width = (int)((int)this.wordForForm.listParams[i][3] / doubleDocToForm);
-                                                label.Height = impHeight;
+                                                label.Height = rowHeight;
                                                 label.Left = posLeft;
                                                 label.Text = (string)this.wordForForm.listParams[i][2];
                                                 if (isCenter)
@@ -859,7 +859,7 @@ namespace ReportOpenXml.UI
                                         {
                                             TextBox tb = new TextBox();
                                             tb.Width = (int)((int)this.wordForForm.listParams[i][3] / doubleDocToForm);
-                                            tb.Height = impHeight;
+                                            tb.Height = rowHeight;
                                             tb.Left = posLeft;
                                             tb.Top = posBottom;
                                             this.pnlContent.Controls.Add(tb);
@@ -881,7 +881,7 @@ namespace ReportOpenXml.UI
                                             {
                                                 Label label = new Label();
                                                 label.Width = (int)((int)this.wordForForm.listParams[i][3] / doubleDocToForm);
-                                                label.Height = impHeight;
+                                                label.Height = rowHeight;
                                                 label.Text = (string)this.wordForForm.listParams[i][2];
                                                 label.Top = posBottom;
                                                 if (justifVal == DocumentFormat.OpenXml.Wordprocessing.JustificationValues.Center)
@@ -905,7 +905,7 @@ namespace ReportOpenXml.UI
                                         {
                                             TextBox tb = new TextBox();
                                             tb.Width = (int)((int)this.wordForForm.listParams[i][3] / doubleDocToForm);
-                                            tb.Height = impHeight;
+                                            tb.Height = rowHeight;
                                             tb.Top = posBottom;
                                             if (justifVal == DocumentFormat.OpenXml.Wordprocessing.JustificationValues.Center)
                                             {
@@ -937,7 +937,7 @@ namespace ReportOpenXml.UI
                                         {
                                             Label label = new Label();
                                             label.Width = (int)((int)this.wordForForm.listParams[i][3] / doubleDocToForm);
-                                            label.Height = impHeight;
+                                            label.Height = rowHeight;
                                             label.Left = posLeft;
                                             label.Text = (string)this.wordForForm.listParams[i][2];
                                             // The bool selects the vertical placement, middle or
@@ -983,7 +983,7 @@ namespace ReportOpenXml.UI
                                     {
                                         TextBox tb = new TextBox();
                                         tb.Width = (int)((int)this.wordForForm.listParams[i][3] / doubleDocToForm);
-                                        tb.Height = impHeight;
+                                        tb.Height = rowHeight;
                                         tb.Left = posLeft;
                                         tb.Top = posBottom;
                                         // Input boxes support only horizontal alignment, so the
@@ -1016,7 +1016,7 @@ namespace ReportOpenXml.UI
                                         {
                                             Label label = new Label();
                                             label.Width = (int)((int)this.wordForForm.listParams[i][3] / doubleDocToForm);
-                                            label.Height = impHeight;
+                                            label.Height = rowHeight;
                                             label.Left = posLeft;
                                             label.Top = posBottom;
                                             label.Text = (string)this.wordForForm.listParams[i][2];
@@ -1062,7 +1062,7 @@ namespace ReportOpenXml.UI
                                     {
                                         TextBox tb = new TextBox();
                                         tb.Width = (int)((int)this.wordForForm.listParams[i][3] / doubleDocToForm);
-                                        tb.Height = impHeight;
+                                        tb.Height = rowHeight;
                                         tb.Left = posLeft;
                                         tb.Top = posBottom;
                                         tb.Font = new Font(tb.Font.FontFamily.Name, (int)this.wordForForm.listParams[i][6]);
@@ -1097,7 +1097,7 @@ namespace ReportOpenXml.UI
                                         {
                                             Label label = new Label();
                                             label.Width = (int)((int)this.wordForForm.listParams[i][3] / doubleDocToForm);
-                                            label.Height = impHeight;
+                                            label.Height = rowHeight;
                                             label.Left = posLeft;
                                             label.Text = (string)this.wordForForm.listParams[i][2];
                                             label.Top = posBottom;
@@ -1147,7 +1147,7 @@ namespace ReportOpenXml.UI
                                     {
                                         TextBox tb = new TextBox();
                                         tb.Width = (int)((int)this.wordForForm.listParams[i][3] / doubleDocToForm);
-                                        tb.Height = impHeight;
+                                        tb.Height = rowHeight;
                                         tb.Left = posLeft;
                                         tb.Top = posBottom;
                                         if (isComment)
@@ -1201,7 +1201,7 @@ namespace ReportOpenXml.UI
                                         {
                                             Label label = new Label();
                                             label.Width = (int)((int)this.wordForForm.listParams[i][3] / doubleDocToForm);
-                                            label.Height = impHeight;
+                                            label.Height = rowHeight;
                                             label.Left = posLeft;
                                             label.Top = posBottom;
                                             label.Text = (string)this.wordForForm.listParams[i][2];
@@ -1247,7 +1247,7 @@ namespace ReportOpenXml.UI
                                     {
                                         TextBox tb = new TextBox();
                                         tb.Width = (int)((int)this.wordForForm.listParams[i][3] / doubleDocToForm);
-                                        tb.Height = impHeight;
+                                        tb.Height = rowHeight;
                                         tb.Left = posLeft;
                                         tb.Top = posBottom;
                                         tb.Font = new Font(tb.Font.FontFamily.Name, (int)this.wordForForm.listParams[i][6], FontStyle.Regular);
@@ -1293,10 +1293,10 @@ namespace ReportOpenXml.UI
                             rowHeights.Clear();
                             posLeft = leftRightMargin;
                             // The cursor moves below the last row without adding vSpace. Because
-                            // impHeight is then zeroed, the next table's first row step adds only
+                            // rowHeight is then zeroed, the next table's first row step adds only
                             // vSpace.
-                            posBottom = posBottom + impHeight;
-                            impHeight = 0;
+                            posBottom = posBottom + rowHeight;
+                            rowHeight = 0;
 
                             // This undoes any centring or right-alignment offset from InitTable,
                             // so the next table starts from the default margin.
@@ -1595,12 +1595,12 @@ namespace ReportOpenXml.UI
                                     // The font size at position 3 is used directly as the pixel
                                     // height of the label, without the document-to-form ratio, and
                                     // it must be a boxed int.
-                                    impHeight = (int)((double)(int)wordForForm.listParams[i][3]);
+                                    rowHeight = (int)((double)(int)wordForForm.listParams[i][3]);
                                     Label label = new Label();
                                     // The label spans the panel minus 20 pixels and is placed at
                                     // vSpace from the left, independent of the table margin.
                                     label.Width = (int)((double)(pnlContent.Width - 20));
-                                    label.Height = impHeight;
+                                    label.Height = rowHeight;
                                     label.Left = vSpace;
                                     label.Text = (string)this.wordForForm.listParams[i][1];
                                     DocumentFormat.OpenXml.Wordprocessing.JustificationValues justif = (DocumentFormat.OpenXml.Wordprocessing.JustificationValues)this.wordForForm.listParams[i][0];
@@ -1620,10 +1620,10 @@ namespace ReportOpenXml.UI
                                     this.pnlContent.Controls.Add(label);
 
                                     // A paragraph pushes the cursor down by its own height plus
-                                    // vSpace. impHeight is then zeroed, so the next row step adds
+                                    // vSpace. rowHeight is then zeroed, so the next row step adds
                                     // only vSpace and not the paragraph height a second time.
-                                    posBottom = posBottom + impHeight + vSpace;
-                                    impHeight = 0;
+                                    posBottom = posBottom + rowHeight + vSpace;
+                                    rowHeight = 0;
                                     break;
                             }
                             #endregion
