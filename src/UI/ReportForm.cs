@@ -1321,9 +1321,9 @@ namespace ReportOpenXml.UI
                                         int imgWidth = image.Width;
                                         int imgHeight = image.Height;
                                         DocumentFormat.OpenXml.Wordprocessing.JustificationValues justif = (DocumentFormat.OpenXml.Wordprocessing.JustificationValues)((int)this.wordForForm.listParams[i][4]);
-                                        int picLeft = imageSpace;
-                                        int picBottom = leftRightMargin;
-                                        // picLeft sums the heights of the rows above the target
+                                        int picTop = imageSpace;
+                                        int picLeft = leftRightMargin;
+                                        // picTop sums the heights of the rows above the target
                                         // row, each with the vSpace the row step adds, starting
                                         // from imageSpace. For example, with row heights 20 and 30
                                         // and a row index of 2, it is 5 + 25 + 35 = 65, which
@@ -1332,10 +1332,10 @@ namespace ReportOpenXml.UI
                                         {
                                             for (int j = 0; j < rowIndex; j++)
                                             {
-                                                picLeft = picLeft + rowHeights[j] + vSpace;
+                                                picTop = picTop + rowHeights[j] + vSpace;
                                             }
                                         }
-                                        // picBottom sums the column values before the target
+                                        // picLeft sums the column values before the target
                                         // column, starting from the table's left margin. With a
                                         // margin of 10, columns 100 and 150 and a column index of
                                         // 2 it is 260, which becomes the image's left edge.
@@ -1343,7 +1343,7 @@ namespace ReportOpenXml.UI
                                         {
                                             for (int j = 0; j < colIndex; j++)
                                             {
-                                                picBottom = picBottom + columnWidths[j];
+                                                picLeft = picLeft + columnWidths[j];
                                             }
                                         }
                                         // An image narrower than its column is shifted right by
@@ -1355,11 +1355,11 @@ namespace ReportOpenXml.UI
                                         {
                                             if (justif == DocumentFormat.OpenXml.Wordprocessing.JustificationValues.Center)
                                             {
-                                                picBottom = picBottom + (columnWidths[colIndex] - imgWidth) / 2;
+                                                picLeft = picLeft + (columnWidths[colIndex] - imgWidth) / 2;
                                             }
                                             else if (justif == DocumentFormat.OpenXml.Wordprocessing.JustificationValues.Right)
                                             {
-                                                picBottom = picBottom + (columnWidths[colIndex] - imgWidth);
+                                                picLeft = picLeft + (columnWidths[colIndex] - imgWidth);
                                             }
                                         }
                                         else
@@ -1380,10 +1380,9 @@ namespace ReportOpenXml.UI
                                         pictureBox.Width = imgWidth;
                                         pictureBox.Height = imgHeight;
                                         // The horizontal position comes from the column sums and
-                                        // the vertical position from the row sums. The names
-                                        // picBottom and picLeft are used the other way round.
-                                        pictureBox.Left = picBottom;
-                                        pictureBox.Top = tableTop + picLeft;
+                                        // the vertical position from the row sums.
+                                        pictureBox.Left = picLeft;
+                                        pictureBox.Top = tableTop + picTop;
                                         this.pnlContent.Controls.Add(pictureBox);
                                         // Bringing the picture to the front keeps it above the
                                         // labels and input boxes that were added earlier for the
@@ -1418,31 +1417,31 @@ namespace ReportOpenXml.UI
                                             imgHeight = 14;
                                         }
                                         DocumentFormat.OpenXml.Wordprocessing.JustificationValues justif = (DocumentFormat.OpenXml.Wordprocessing.JustificationValues)((int)this.wordForForm.listParams[i][4]);
-                                        int picLeft = imageSpace;
-                                        int picBottom = leftRightMargin;
+                                        int picTop = imageSpace;
+                                        int picLeft = leftRightMargin;
                                         if (rowHeights.Count > rowIndex)
                                         {
                                             for (int j = 0; j < rowIndex; j++)
                                             {
-                                                picLeft = picLeft + rowHeights[j] + vSpace;
+                                                picTop = picTop + rowHeights[j] + vSpace;
                                             }
                                         }
                                         if (columnWidths.Count > colIndex)
                                         {
                                             for (int j = 0; j < colIndex; j++)
                                             {
-                                                picBottom = picBottom + columnWidths[j];
+                                                picLeft = picLeft + columnWidths[j];
                                             }
                                         }
                                         if (imgWidth < columnWidths[colIndex])
                                         {
                                             if (justif == DocumentFormat.OpenXml.Wordprocessing.JustificationValues.Center)
                                             {
-                                                picBottom = picBottom + (columnWidths[colIndex] - imgWidth) / 2;
+                                                picLeft = picLeft + (columnWidths[colIndex] - imgWidth) / 2;
                                             }
                                             else if (justif == DocumentFormat.OpenXml.Wordprocessing.JustificationValues.Right)
                                             {
-                                                picBottom = picBottom + (columnWidths[colIndex] - imgWidth);
+                                                picLeft = picLeft + (columnWidths[colIndex] - imgWidth);
                                             }
                                         }
                                         else
@@ -1459,8 +1458,8 @@ namespace ReportOpenXml.UI
                                         pictureBox.SizeMode = PictureBoxSizeMode.StretchImage;
                                         pictureBox.Width = imgWidth;
                                         pictureBox.Height = imgHeight;
-                                        pictureBox.Left = picBottom;
-                                        pictureBox.Top = tableTop + picLeft;
+                                        pictureBox.Left = picLeft;
+                                        pictureBox.Top = tableTop + picTop;
                                         this.pnlContent.Controls.Add(pictureBox);
                                         pictureBox.BringToFront();
                                     }
@@ -1485,31 +1484,31 @@ namespace ReportOpenXml.UI
                                                 imgHeight = 14;
                                             }
                                             DocumentFormat.OpenXml.Wordprocessing.JustificationValues justif = (DocumentFormat.OpenXml.Wordprocessing.JustificationValues)((int)this.wordForForm.listParams[i][4]);
-                                            int picLeft = imageSpace;
-                                            int picBottom = leftRightMargin;
+                                            int picTop = imageSpace;
+                                            int picLeft = leftRightMargin;
                                             if (rowHeights.Count > rowIndex)
                                             {
                                                 for (int j = 0; j < rowIndex; j++)
                                                 {
-                                                    picLeft = picLeft + rowHeights[j] + vSpace;
+                                                    picTop = picTop + rowHeights[j] + vSpace;
                                                 }
                                             }
                                             if (columnWidths.Count > colIndex)
                                             {
                                                 for (int j = 0; j < colIndex; j++)
                                                 {
-                                                    picBottom = picBottom + columnWidths[j];
+                                                    picLeft = picLeft + columnWidths[j];
                                                 }
                                             }
                                             if (imgWidth < columnWidths[colIndex])
                                             {
                                                 if (justif == DocumentFormat.OpenXml.Wordprocessing.JustificationValues.Center)
                                                 {
-                                                    picBottom = picBottom + (columnWidths[colIndex] - imgWidth) / 2;
+                                                    picLeft = picLeft + (columnWidths[colIndex] - imgWidth) / 2;
                                                 }
                                                 else if (justif == DocumentFormat.OpenXml.Wordprocessing.JustificationValues.Right)
                                                 {
-                                                    picBottom = picBottom + (columnWidths[colIndex] - imgWidth);
+                                                    picLeft = picLeft + (columnWidths[colIndex] - imgWidth);
                                                 }
                                             }
                                             else
@@ -1526,8 +1525,8 @@ namespace ReportOpenXml.UI
                                             pictureBox.SizeMode = PictureBoxSizeMode.StretchImage;
                                             pictureBox.Width = imgWidth;
                                             pictureBox.Height = imgHeight;
-                                            pictureBox.Left = picBottom;
-                                            pictureBox.Top = tableTop + picLeft;
+                                            pictureBox.Left = picLeft;
+                                            pictureBox.Top = tableTop + picTop;
                                             this.pnlContent.Controls.Add(pictureBox);
                                             pictureBox.BringToFront();
                                         }
