@@ -661,7 +661,7 @@ namespace ReportOpenXml.UI
                 int posLeft = leftRightMargin;
                 int vSpace = 5;
                 int tableTop = 0;
-                bool isComment;
+                bool isBold;
 
                 // Each recorded step is replayed in list order, so a step only sees the layout
                 // state (margins, row height, column values, current top) left by the steps before
@@ -1090,7 +1090,7 @@ namespace ReportOpenXml.UI
                                     isCenter = (bool)this.wordForForm.listParams[i][5];
                                     // Position 7 selects bold text for both labels and input
                                     // boxes; when it is false the style is regular.
-                                    isComment = (bool)this.wordForForm.listParams[i][7];
+                                    isBold = (bool)this.wordForForm.listParams[i][7];
                                     if ((string)this.wordForForm.listParams[i][2] != string.Empty)
                                     {
                                         if (((string)this.wordForForm.listParams[i][2]).Trim() != string.Empty)
@@ -1101,7 +1101,7 @@ namespace ReportOpenXml.UI
                                             label.Left = posLeft;
                                             label.Text = (string)this.wordForForm.listParams[i][2];
                                             label.Top = posBottom;
-                                            if (isComment)
+                                            if (isBold)
                                             {
                                                 label.Font = new Font(label.Font.FontFamily.Name, (int)this.wordForForm.listParams[i][6], FontStyle.Bold);
                                             }
@@ -1150,7 +1150,7 @@ namespace ReportOpenXml.UI
                                         tb.Height = rowHeight;
                                         tb.Left = posLeft;
                                         tb.Top = posBottom;
-                                        if (isComment)
+                                        if (isBold)
                                         {
                                             tb.Font = new Font(tb.Font.FontFamily.Name, (int)this.wordForForm.listParams[i][6], FontStyle.Bold);
                                         }
@@ -1194,7 +1194,7 @@ namespace ReportOpenXml.UI
                                     // In the fourteen-argument form position 7 holds a font type
                                     // hint, so the bold flag is read from position 8; the size
                                     // stays at position 6.
-                                    isComment = (bool)this.wordForForm.listParams[i][8];
+                                    isBold = (bool)this.wordForForm.listParams[i][8];
                                     if ((string)this.wordForForm.listParams[i][2] != string.Empty)
                                     {
                                         if (((string)this.wordForForm.listParams[i][2]).Trim() != string.Empty)
