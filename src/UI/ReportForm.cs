@@ -412,7 +412,7 @@ namespace ReportOpenXml.UI
                 lan = new ValneVo.Language.SysLanguage(System.Windows.Forms.Application.StartupPath);
                 // The result of SetLanguage is not checked, so an unknown code still builds the
                 // form.
-                bool b = lan.SetLanguage(LanguageCode);
+                lan.SetLanguage(LanguageCode);
                 // Half of the difference between the outer width and the client width is taken as
                 // the width of one side border. For a form 660 wide with a client area of 654 this
                 // is 3.
@@ -507,7 +507,7 @@ namespace ReportOpenXml.UI
             {
                 isSizeFixed = this.IsFormSizeFixed;
                 lan = new ValneVo.Language.SysLanguage(System.Windows.Forms.Application.StartupPath);
-                bool b = lan.SetLanguage(LanguageCode);
+                lan.SetLanguage(LanguageCode);
                 borderWidth = (this.Width - this.ClientRectangle.Width) / 2;
                 if (isSizeFixed)
                 {
