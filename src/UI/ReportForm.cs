@@ -646,7 +646,6 @@ namespace ReportOpenXml.UI
                 {
                     return;
                 }
-                ReportOpenXml.TableClass table = null;
                 // The input box list is rebuilt on every layout so that the preview values line up
                 // only with the current controls.
                 listTextBox.Clear();
@@ -656,7 +655,6 @@ namespace ReportOpenXml.UI
                 DocumentFormat.OpenXml.Wordprocessing.TableRowAlignmentValues rowVal;
                 bool isCenter;
                 int rowHeight = 0;
-                int impWidth = 0;
                 int posBottom = 10;
                 int posLeft = leftRightMargin;
                 int vSpace = 5;
@@ -697,7 +695,6 @@ namespace ReportOpenXml.UI
                             // before and vSpace. Images placed into a cell are positioned from it.
                             tableTop = posBottom + rowHeight + vSpace;
                             rowHeights.Clear();
-                            impWidth = 0;
                             rowVal = (DocumentFormat.OpenXml.Wordprocessing.TableRowAlignmentValues)this.wordForForm.listParams[i][2];
                             switch (rowVal)
                             {
