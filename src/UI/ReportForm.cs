@@ -1591,11 +1591,11 @@ namespace ReportOpenXml.UI
                                     // The font size at position 3 is used directly as the pixel
                                     // height of the label, without the document-to-form ratio, and
                                     // it must be a boxed int.
-                                    rowHeight = (int)((double)(int)wordForForm.listParams[i][3]);
+                                    rowHeight = (int)wordForForm.listParams[i][3];
                                     Label label = new Label();
                                     // The label spans the panel minus 20 pixels and is placed at
                                     // vSpace from the left, independent of the table margin.
-                                    label.Width = (int)((double)(pnlContent.Width - 20));
+                                    label.Width = pnlContent.Width - 20;
                                     label.Height = rowHeight;
                                     label.Left = vSpace;
                                     label.Text = (string)this.wordForForm.listParams[i][1];
@@ -2527,12 +2527,12 @@ namespace ReportOpenXml.UI
             {
                 // The button icon is swapped before the pictures are processed, so the icon shows
                 // the state after the click.
-                toolStripReverseColor.Image = (System.Drawing.Bitmap)(System.Drawing.Bitmap)res.GetObject("ReverseColor");
+                toolStripReverseColor.Image = (System.Drawing.Bitmap)res.GetObject("ReverseColor");
                 hasReversed = false;
             }
             else
             {
-                toolStripReverseColor.Image = (System.Drawing.Bitmap)(System.Drawing.Bitmap)res.GetObject("ReverseColorBack");
+                toolStripReverseColor.Image = (System.Drawing.Bitmap)res.GetObject("ReverseColorBack");
                 hasReversed = true;
             }
             // Every picture on the panel is replaced by an inverted copy, so pressing the button
