@@ -16,7 +16,7 @@ namespace ReportOpenXml.UI
         /// </summary>
         private const int WM_GETTEXT = 13;
         private const int WM_SETTEXT = 12;
-        private const int WM_CLICK = 245;
+        private const int BM_CLICK = 245;
 
         /// <summary>
         /// 位块转换,转换屏幕外设备的颜色格式。
