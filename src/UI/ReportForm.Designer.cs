@@ -78,7 +78,7 @@ namespace ReportOpenXml.UI
             this.toolStripPrint.Size = new System.Drawing.Size(52, 63);
             this.toolStripPrint.TextImageRelation = System.Windows.Forms.TextImageRelation.ImageAboveText;
             this.toolStripPrint.ToolTipText = "打印";
-            this.toolStripPrint.Click += new System.EventHandler(this.btnEdit_Click);
+            this.toolStripPrint.Click += new System.EventHandler(this.btnPrint_Click);
             // 
             // toolStripButton3
             // 

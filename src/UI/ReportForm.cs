@@ -1820,7 +1820,7 @@ namespace ReportOpenXml.UI
         /// </summary>
         /// <param name="sender"></param>
         /// <param name="e"></param>
-        private void btnEdit_Click(object sender, EventArgs e)
+        private void btnPrint_Click(object sender, EventArgs e)
         {
             this.rpt.PrintReport();
         }
