@@ -167,30 +167,30 @@ namespace ReportOpenXml.UI
         public static Image GetWindowImage(IntPtr hWnd,int width, int height)
         {
             //根据句柄获取DC
-            IntPtr ptr_hdc = GetWindowDC(hWnd);
+            IntPtr hdcWindow = GetWindowDC(hWnd);
             // The bitmap is made compatible with the window DC, not the memory DC, so it has the
             // screen's colour format rather than the one-bit monochrome format a fresh memory DC
             // starts with.
-            IntPtr ptr_hbmfrom = CreateCompatibleBitmap(ptr_hdc, width, height);
-            IntPtr ptr_hdcfrom = CreateCompatibleDC(ptr_hdc);
+            IntPtr hBitmap = CreateCompatibleBitmap(hdcWindow, width, height);
+            IntPtr hdcMemory = CreateCompatibleDC(hdcWindow);
             // PrintWindow draws into whatever bitmap is selected in the memory DC, so this
             // selection must come before it; the bitmap that was there before is not kept or
             // restored.
-            SelectObject(ptr_hdcfrom, ptr_hbmfrom);
+            SelectObject(hdcMemory, hBitmap);
             // Flag 0 asks for the whole window, frame included, which matches the window DC taken
             // above; the width and height passed in decide how much of it is kept.
-            PrintWindow(hWnd, ptr_hdcfrom, 0);
+            PrintWindow(hWnd, hdcMemory, 0);
             // FromHbitmap copies the pixels into a managed bitmap, which is why the GDI bitmap can
             // be deleted right after while the returned image stays usable.
-            Image img = Image.FromHbitmap(ptr_hbmfrom);
+            Image img = Image.FromHbitmap(hBitmap);
             // A DC from GetWindowDC is given back with ReleaseDC, while the DC from
             // CreateCompatibleDC is destroyed with DeleteDC; mixing the two calls up leaks the
             // handle.
-            ReleaseDC(hWnd, ptr_hdc);
-            DeleteDC(ptr_hdcfrom);
+            ReleaseDC(hWnd, hdcWindow);
+            DeleteDC(hdcMemory);
             // The bitmap is deleted last, after its DC has gone, because GDI does not delete a
             // bitmap that is still selected into a DC.
-            DeleteObject(ptr_hbmfrom);
+            DeleteObject(hBitmap);
             return img;
         }
 
