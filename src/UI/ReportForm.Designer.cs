@@ -32,9 +32,9 @@ namespace ReportOpenXml.UI
             this.toolStrip1 = new System.Windows.Forms.ToolStrip();
             this.toolStripPreview = new System.Windows.Forms.ToolStripButton();
             this.toolStripPrint = new System.Windows.Forms.ToolStripButton();
-            this.toolStripButton3 = new System.Windows.Forms.ToolStripButton();
+            this.toolStripSave = new System.Windows.Forms.ToolStripButton();
             this.toolStripExport = new System.Windows.Forms.ToolStripButton();
-            this.toolStripButton5 = new System.Windows.Forms.ToolStripButton();
+            this.toolStripExportPdf = new System.Windows.Forms.ToolStripButton();
             this.toolStripReverseColor = new System.Windows.Forms.ToolStripButton();
             this.flowLayoutPnlContent = new System.Windows.Forms.FlowLayoutPanel();
             this.pnlContent = new System.Windows.Forms.Panel();
@@ -48,9 +48,9 @@ namespace ReportOpenXml.UI
             this.toolStrip1.Items.AddRange(new System.Windows.Forms.ToolStripItem[] {
             this.toolStripPreview,
             this.toolStripPrint,
-            this.toolStripButton3,
+            this.toolStripSave,
             this.toolStripExport,
-            this.toolStripButton5,
+            this.toolStripExportPdf,
             this.toolStripReverseColor});
             this.toolStrip1.Location = new System.Drawing.Point(0, 0);
             this.toolStrip1.Name = "toolStrip1";
@@ -80,17 +80,17 @@ namespace ReportOpenXml.UI
             this.toolStripPrint.ToolTipText = "打印";
             this.toolStripPrint.Click += new System.EventHandler(this.btnPrint_Click);
             // 
-            // toolStripButton3
+            // toolStripSave
             // 
-            this.toolStripButton3.Image = ((System.Drawing.Image)(resources.GetObject("toolStripButton3.Image")));
-            this.toolStripButton3.ImageScaling = System.Windows.Forms.ToolStripItemImageScaling.None;
-            this.toolStripButton3.ImageTransparentColor = System.Drawing.Color.Magenta;
-            this.toolStripButton3.Name = "toolStripButton3";
-            this.toolStripButton3.Size = new System.Drawing.Size(52, 63);
-            this.toolStripButton3.TextImageRelation = System.Windows.Forms.TextImageRelation.ImageAboveText;
-            this.toolStripButton3.ToolTipText = "保存";
-            this.toolStripButton3.Visible = false;
-            this.toolStripButton3.Click += new System.EventHandler(this.btnSave_Click);
+            this.toolStripSave.Image = ((System.Drawing.Image)(resources.GetObject("toolStripSave.Image")));
+            this.toolStripSave.ImageScaling = System.Windows.Forms.ToolStripItemImageScaling.None;
+            this.toolStripSave.ImageTransparentColor = System.Drawing.Color.Magenta;
+            this.toolStripSave.Name = "toolStripSave";
+            this.toolStripSave.Size = new System.Drawing.Size(52, 63);
+            this.toolStripSave.TextImageRelation = System.Windows.Forms.TextImageRelation.ImageAboveText;
+            this.toolStripSave.ToolTipText = "保存";
+            this.toolStripSave.Visible = false;
+            this.toolStripSave.Click += new System.EventHandler(this.btnSave_Click);
             // 
             // toolStripExport
             // 
@@ -103,18 +103,18 @@ namespace ReportOpenXml.UI
             this.toolStripExport.ToolTipText = "导出";
             this.toolStripExport.Click += new System.EventHandler(this.btnExportWord_Click);
             // 
-            // toolStripButton5
+            // toolStripExportPdf
             // 
-            this.toolStripButton5.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.Image;
-            this.toolStripButton5.Image = ((System.Drawing.Image)(resources.GetObject("toolStripButton5.Image")));
-            this.toolStripButton5.ImageScaling = System.Windows.Forms.ToolStripItemImageScaling.None;
-            this.toolStripButton5.ImageTransparentColor = System.Drawing.Color.Magenta;
-            this.toolStripButton5.Name = "toolStripButton5";
-            this.toolStripButton5.Size = new System.Drawing.Size(52, 63);
-            this.toolStripButton5.Text = "toolStripButton5";
-            this.toolStripButton5.ToolTipText = "导出PDF";
-            this.toolStripButton5.Visible = false;
-            this.toolStripButton5.Click += new System.EventHandler(this.toolStripButton5_Click);
+            this.toolStripExportPdf.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.Image;
+            this.toolStripExportPdf.Image = ((System.Drawing.Image)(resources.GetObject("toolStripExportPdf.Image")));
+            this.toolStripExportPdf.ImageScaling = System.Windows.Forms.ToolStripItemImageScaling.None;
+            this.toolStripExportPdf.ImageTransparentColor = System.Drawing.Color.Magenta;
+            this.toolStripExportPdf.Name = "toolStripExportPdf";
+            this.toolStripExportPdf.Size = new System.Drawing.Size(52, 63);
+            this.toolStripExportPdf.Text = "toolStripButton5";
+            this.toolStripExportPdf.ToolTipText = "导出PDF";
+            this.toolStripExportPdf.Visible = false;
+            this.toolStripExportPdf.Click += new System.EventHandler(this.toolStripExportPdf_Click);
             // 
             // toolStripReverseColor
             // 
@@ -176,9 +176,9 @@ namespace ReportOpenXml.UI
         private System.Windows.Forms.ToolStrip toolStrip1;
         private System.Windows.Forms.ToolStripButton toolStripPreview;
         private System.Windows.Forms.ToolStripButton toolStripPrint;
-        private System.Windows.Forms.ToolStripButton toolStripButton3;
+        private System.Windows.Forms.ToolStripButton toolStripSave;
         private System.Windows.Forms.ToolStripButton toolStripExport;
-        private System.Windows.Forms.ToolStripButton toolStripButton5;
+        private System.Windows.Forms.ToolStripButton toolStripExportPdf;
         private System.Windows.Forms.ToolStripButton toolStripReverseColor;
         private System.Windows.Forms.FlowLayoutPanel flowLayoutPnlContent;
         private System.Windows.Forms.Panel pnlContent;

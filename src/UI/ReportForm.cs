@@ -2506,7 +2506,7 @@ namespace ReportOpenXml.UI
             }
         }
 
-        private void toolStripButton5_Click(object sender, EventArgs e)
+        private void toolStripExportPdf_Click(object sender, EventArgs e)
         {
             try
             {
