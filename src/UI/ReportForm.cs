@@ -412,7 +412,7 @@ namespace ReportOpenXml.UI
                 lan = new ValneVo.Language.SysLanguage(System.Windows.Forms.Application.StartupPath);
                 // The result of SetLanguage is not checked, so an unknown code still builds the
                 // form.
-                bool b = lan.SetLanguage(LanguageCode);
+                lan.SetLanguage(LanguageCode);
                 // Half of the difference between the outer width and the client width is taken as
                 // the width of one side border. For a form 660 wide with a client area of 654 this
                 // is 3.
@@ -507,7 +507,7 @@ namespace ReportOpenXml.UI
             {
                 isSizeFixed = this.IsFormSizeFixed;
                 lan = new ValneVo.Language.SysLanguage(System.Windows.Forms.Application.StartupPath);
-                bool b = lan.SetLanguage(LanguageCode);
+                lan.SetLanguage(LanguageCode);
                 borderWidth = (this.Width - this.ClientRectangle.Width) / 2;
                 if (isSizeFixed)
                 {
@@ -646,22 +646,20 @@ namespace ReportOpenXml.UI
                 {
                     return;
                 }
-                ReportOpenXml.TableClass table = null;
                 // The input box list is rebuilt on every layout so that the preview values line up
                 // only with the current controls.
                 listTextBox.Clear();
-                List<int> heightList = new List<int>();
-                List<int> widthList = new List<int>();
+                List<int> columnWidths = new List<int>();
+                List<int> rowHeights = new List<int>();
                 DocumentFormat.OpenXml.Wordprocessing.JustificationValues justifVal;
                 DocumentFormat.OpenXml.Wordprocessing.TableRowAlignmentValues rowVal;
                 bool isCenter;
-                int impHeight = 0;
-                int impWidth = 0;
+                int rowHeight = 0;
                 int posBottom = 10;
                 int posLeft = leftRightMargin;
                 int vSpace = 5;
                 int tableTop = 0;
-                bool isComment;
+                bool isBold;
 
                 // Each recorded step is replayed in list order, so a step only sees the layout
                 // state (margins, row height, column values, current top) left by the steps before
@@ -679,33 +677,32 @@ namespace ReportOpenXml.UI
                             {
                                 break;
                             }
-                            // In this form, heightList holds one value per column of the table
+                            // In this form, columnWidths holds one value per column of the table
                             // being built. Its entries are summed below as the table's total
                             // width, and the image steps use them to find a column's horizontal
                             // offset. It is a copy, so the recorded widths stay for the export.
-                            heightList = new List<int>((List<int>)this.wordForForm.listParams[i][1]);
-                            for (int j = 0; j < heightList.Count; j++)
+                            columnWidths = new List<int>((List<int>)this.wordForForm.listParams[i][1]);
+                            for (int j = 0; j < columnWidths.Count; j++)
                             {
                                 // The values are scaled in the copy, turning document units into
                                 // pixels at a ratio of 17 to 1. For example, 1700 becomes 100 and
                                 // 850 becomes 50; the integer cast drops any remainder, so 1710
                                 // also becomes 100.
-                                heightList[j] = (int)(heightList[j] / doubleDocToForm);
+                                columnWidths[j] = (int)(columnWidths[j] / doubleDocToForm);
                             }
                             // Remember where the first row of this table starts: the first row
                             // step moves the cursor past the height carried over from the step
                             // before and vSpace. Images placed into a cell are positioned from it.
-                            tableTop = posBottom + impHeight + vSpace;
-                            widthList.Clear();
-                            impWidth = 0;
+                            tableTop = posBottom + rowHeight + vSpace;
+                            rowHeights.Clear();
                             rowVal = (DocumentFormat.OpenXml.Wordprocessing.TableRowAlignmentValues)this.wordForForm.listParams[i][2];
                             switch (rowVal)
                             {
                                 case DocumentFormat.OpenXml.Wordprocessing.TableRowAlignmentValues.Center:
                                     int totalWidth = 0;
-                                    for (int j = 0; j < heightList.Count; j++)
+                                    for (int j = 0; j < columnWidths.Count; j++)
                                     {
-                                        totalWidth = totalWidth + heightList[j];
+                                        totalWidth = totalWidth + columnWidths[j];
                                     }
                                     int maxWidth = this.pnlContent.Width - leftRightMargin * 2;
                                     if (totalWidth < maxWidth)
@@ -720,9 +717,9 @@ namespace ReportOpenXml.UI
                                     break;
                                 case DocumentFormat.OpenXml.Wordprocessing.TableRowAlignmentValues.Right:
                                     int totalWidth1 = 0;
-                                    for (int j = 0; j < heightList.Count; j++)
+                                    for (int j = 0; j < columnWidths.Count; j++)
                                     {
-                                        totalWidth1 = totalWidth1 + heightList[j];
+                                        totalWidth1 = totalWidth1 + columnWidths[j];
                                     }
                                     int maxWidth1 = this.pnlContent.Width - leftRightMargin * 2;
                                     if (totalWidth1 < maxWidth1)
@@ -744,9 +741,9 @@ namespace ReportOpenXml.UI
                             // A row step that comes before any InitTable step has no columns to
                             // lay out. The row height is zeroed so that later cells, which are
                             // also skipped, cannot draw with a stale height.
-                            if (heightList.Count == 0)
+                            if (columnWidths.Count == 0)
                             {
-                                impHeight = 0;
+                                rowHeight = 0;
                                 break;
                             }
                             if (this.wordForForm.listParams[i].Count != 2)
@@ -757,22 +754,22 @@ namespace ReportOpenXml.UI
                             // row's height, then the new height is taken. With a previous height
                             // of 20 and vSpace of 5, a row that started at 10 puts the next row at
                             // 35.
-                            posBottom = posBottom + impHeight + vSpace;
+                            posBottom = posBottom + rowHeight + vSpace;
                             // The recorded height must be a boxed double, because unboxing to
                             // double fails for a boxed int. For example, 340.0 / 17 gives a row
                             // height of 20 pixels.
-                            impHeight = (int)((double)(this.wordForForm.listParams[i][1]) / doubleDocToForm);
+                            rowHeight = (int)((double)(this.wordForForm.listParams[i][1]) / doubleDocToForm);
                             // Every new row starts back at the table's left margin, which includes
                             // any centring or right-alignment offset set by InitTable.
                             posLeft = leftRightMargin;
-                            // widthList collects one height per row in insertion order; the image
+                            // rowHeights collects one height per row in insertion order; the image
                             // steps index it by row number to compute vertical offsets.
-                            widthList.Add(impHeight);
+                            rowHeights.Add(rowHeight);
                             #endregion
                             break;
                         case ReportOpenXml.Methods.ListMethod.InsertCell:
                             #region 语句(增加表格单元格)
-                            if (heightList.Count == 0)
+                            if (columnWidths.Count == 0)
                             {
                                 break;
                             }
@@ -795,7 +792,7 @@ namespace ReportOpenXml.UI
                                         {
                                             Label label = new Label();
                                             label.Width = (int)((int)this.wordForForm.listParams[i][3] / doubleDocToForm);
-                                            label.Height = impHeight;
+                                            label.Height = rowHeight;
                                             label.Left = posLeft;
                                             label.Text = (string)this.wordForForm.listParams[i][2];
                                             label.Top = posBottom;
@@ -807,7 +804,7 @@ namespace ReportOpenXml.UI
                                     {
                                         TextBox tb = new TextBox();
                                         tb.Width = (int)((int)this.wordForForm.listParams[i][3] / doubleDocToForm);
-                                        tb.Height = impHeight;
+                                        tb.Height = rowHeight;
                                         tb.Left = posLeft;
                                         tb.Top = posBottom;
                                         this.pnlContent.Controls.Add(tb);
@@ -836,7 +833,7 @@ namespace ReportOpenXml.UI
                                             {
                                                 Label label = new Label();
                                                 label.Width = (int)((int)this.wordForForm.listParams[i][3] / doubleDocToForm);
-                                                label.Height = impHeight;
+                                                label.Height = rowHeight;
                                                 label.Left = posLeft;
                                                 label.Text = (string)this.wordForForm.listParams[i][2];
                                                 if (isCenter)
@@ -859,7 +856,7 @@ namespace ReportOpenXml.UI
                                         {
                                             TextBox tb = new TextBox();
                                             tb.Width = (int)((int)this.wordForForm.listParams[i][3] / doubleDocToForm);
-                                            tb.Height = impHeight;
+                                            tb.Height = rowHeight;
                                             tb.Left = posLeft;
                                             tb.Top = posBottom;
                                             this.pnlContent.Controls.Add(tb);
@@ -881,7 +878,7 @@ namespace ReportOpenXml.UI
                                             {
                                                 Label label = new Label();
                                                 label.Width = (int)((int)this.wordForForm.listParams[i][3] / doubleDocToForm);
-                                                label.Height = impHeight;
+                                                label.Height = rowHeight;
                                                 label.Text = (string)this.wordForForm.listParams[i][2];
                                                 label.Top = posBottom;
                                                 if (justifVal == DocumentFormat.OpenXml.Wordprocessing.JustificationValues.Center)
@@ -905,7 +902,7 @@ namespace ReportOpenXml.UI
                                         {
                                             TextBox tb = new TextBox();
                                             tb.Width = (int)((int)this.wordForForm.listParams[i][3] / doubleDocToForm);
-                                            tb.Height = impHeight;
+                                            tb.Height = rowHeight;
                                             tb.Top = posBottom;
                                             if (justifVal == DocumentFormat.OpenXml.Wordprocessing.JustificationValues.Center)
                                             {
@@ -937,7 +934,7 @@ namespace ReportOpenXml.UI
                                         {
                                             Label label = new Label();
                                             label.Width = (int)((int)this.wordForForm.listParams[i][3] / doubleDocToForm);
-                                            label.Height = impHeight;
+                                            label.Height = rowHeight;
                                             label.Left = posLeft;
                                             label.Text = (string)this.wordForForm.listParams[i][2];
                                             // The bool selects the vertical placement, middle or
@@ -983,7 +980,7 @@ namespace ReportOpenXml.UI
                                     {
                                         TextBox tb = new TextBox();
                                         tb.Width = (int)((int)this.wordForForm.listParams[i][3] / doubleDocToForm);
-                                        tb.Height = impHeight;
+                                        tb.Height = rowHeight;
                                         tb.Left = posLeft;
                                         tb.Top = posBottom;
                                         // Input boxes support only horizontal alignment, so the
@@ -1016,7 +1013,7 @@ namespace ReportOpenXml.UI
                                         {
                                             Label label = new Label();
                                             label.Width = (int)((int)this.wordForForm.listParams[i][3] / doubleDocToForm);
-                                            label.Height = impHeight;
+                                            label.Height = rowHeight;
                                             label.Left = posLeft;
                                             label.Top = posBottom;
                                             label.Text = (string)this.wordForForm.listParams[i][2];
@@ -1062,7 +1059,7 @@ namespace ReportOpenXml.UI
                                     {
                                         TextBox tb = new TextBox();
                                         tb.Width = (int)((int)this.wordForForm.listParams[i][3] / doubleDocToForm);
-                                        tb.Height = impHeight;
+                                        tb.Height = rowHeight;
                                         tb.Left = posLeft;
                                         tb.Top = posBottom;
                                         tb.Font = new Font(tb.Font.FontFamily.Name, (int)this.wordForForm.listParams[i][6]);
@@ -1090,18 +1087,18 @@ namespace ReportOpenXml.UI
                                     isCenter = (bool)this.wordForForm.listParams[i][5];
                                     // Position 7 selects bold text for both labels and input
                                     // boxes; when it is false the style is regular.
-                                    isComment = (bool)this.wordForForm.listParams[i][7];
+                                    isBold = (bool)this.wordForForm.listParams[i][7];
                                     if ((string)this.wordForForm.listParams[i][2] != string.Empty)
                                     {
                                         if (((string)this.wordForForm.listParams[i][2]).Trim() != string.Empty)
                                         {
                                             Label label = new Label();
                                             label.Width = (int)((int)this.wordForForm.listParams[i][3] / doubleDocToForm);
-                                            label.Height = impHeight;
+                                            label.Height = rowHeight;
                                             label.Left = posLeft;
                                             label.Text = (string)this.wordForForm.listParams[i][2];
                                             label.Top = posBottom;
-                                            if (isComment)
+                                            if (isBold)
                                             {
                                                 label.Font = new Font(label.Font.FontFamily.Name, (int)this.wordForForm.listParams[i][6], FontStyle.Bold);
                                             }
@@ -1147,10 +1144,10 @@ namespace ReportOpenXml.UI
                                     {
                                         TextBox tb = new TextBox();
                                         tb.Width = (int)((int)this.wordForForm.listParams[i][3] / doubleDocToForm);
-                                        tb.Height = impHeight;
+                                        tb.Height = rowHeight;
                                         tb.Left = posLeft;
                                         tb.Top = posBottom;
-                                        if (isComment)
+                                        if (isBold)
                                         {
                                             tb.Font = new Font(tb.Font.FontFamily.Name, (int)this.wordForForm.listParams[i][6], FontStyle.Bold);
                                         }
@@ -1194,14 +1191,14 @@ namespace ReportOpenXml.UI
                                     // In the fourteen-argument form position 7 holds a font type
                                     // hint, so the bold flag is read from position 8; the size
                                     // stays at position 6.
-                                    isComment = (bool)this.wordForForm.listParams[i][8];
+                                    isBold = (bool)this.wordForForm.listParams[i][8];
                                     if ((string)this.wordForForm.listParams[i][2] != string.Empty)
                                     {
                                         if (((string)this.wordForForm.listParams[i][2]).Trim() != string.Empty)
                                         {
                                             Label label = new Label();
                                             label.Width = (int)((int)this.wordForForm.listParams[i][3] / doubleDocToForm);
-                                            label.Height = impHeight;
+                                            label.Height = rowHeight;
                                             label.Left = posLeft;
                                             label.Top = posBottom;
                                             label.Text = (string)this.wordForForm.listParams[i][2];
@@ -1247,7 +1244,7 @@ namespace ReportOpenXml.UI
                                     {
                                         TextBox tb = new TextBox();
                                         tb.Width = (int)((int)this.wordForForm.listParams[i][3] / doubleDocToForm);
-                                        tb.Height = impHeight;
+                                        tb.Height = rowHeight;
                                         tb.Left = posLeft;
                                         tb.Top = posBottom;
                                         tb.Font = new Font(tb.Font.FontFamily.Name, (int)this.wordForForm.listParams[i][6], FontStyle.Regular);
@@ -1289,14 +1286,14 @@ namespace ReportOpenXml.UI
                             }
                             // Closing a table clears its column and row lists, so image and cell
                             // steps that come after it see no table until the next InitTable.
-                            heightList.Clear();
-                            widthList.Clear();
+                            columnWidths.Clear();
+                            rowHeights.Clear();
                             posLeft = leftRightMargin;
                             // The cursor moves below the last row without adding vSpace. Because
-                            // impHeight is then zeroed, the next table's first row step adds only
+                            // rowHeight is then zeroed, the next table's first row step adds only
                             // vSpace.
-                            posBottom = posBottom + impHeight;
-                            impHeight = 0;
+                            posBottom = posBottom + rowHeight;
+                            rowHeight = 0;
 
                             // This undoes any centring or right-alignment offset from InitTable,
                             // so the next table starts from the default margin.
@@ -1321,29 +1318,29 @@ namespace ReportOpenXml.UI
                                         int imgWidth = image.Width;
                                         int imgHeight = image.Height;
                                         DocumentFormat.OpenXml.Wordprocessing.JustificationValues justif = (DocumentFormat.OpenXml.Wordprocessing.JustificationValues)((int)this.wordForForm.listParams[i][4]);
-                                        int picLeft = imageSpace;
-                                        int picBottom = leftRightMargin;
-                                        // picLeft sums the heights of the rows above the target
+                                        int picTop = imageSpace;
+                                        int picLeft = leftRightMargin;
+                                        // picTop sums the heights of the rows above the target
                                         // row, each with the vSpace the row step adds, starting
                                         // from imageSpace. For example, with row heights 20 and 30
                                         // and a row index of 2, it is 5 + 25 + 35 = 65, which
                                         // becomes the offset below tableTop.
-                                        if (widthList.Count > rowIndex)
+                                        if (rowHeights.Count > rowIndex)
                                         {
                                             for (int j = 0; j < rowIndex; j++)
                                             {
-                                                picLeft = picLeft + widthList[j] + vSpace;
+                                                picTop = picTop + rowHeights[j] + vSpace;
                                             }
                                         }
-                                        // picBottom sums the column values before the target
+                                        // picLeft sums the column values before the target
                                         // column, starting from the table's left margin. With a
                                         // margin of 10, columns 100 and 150 and a column index of
                                         // 2 it is 260, which becomes the image's left edge.
-                                        if (heightList.Count > colIndex)
+                                        if (columnWidths.Count > colIndex)
                                         {
                                             for (int j = 0; j < colIndex; j++)
                                             {
-                                                picBottom = picBottom + heightList[j];
+                                                picLeft = picLeft + columnWidths[j];
                                             }
                                         }
                                         // An image narrower than its column is shifted right by
@@ -1351,27 +1348,27 @@ namespace ReportOpenXml.UI
                                         // adds all of it. A column of 150 holding an image 100
                                         // wide gives +25 or +50. An image that is too wide is
                                         // shrunk to the column width.
-                                        if (imgWidth < heightList[colIndex])
+                                        if (imgWidth < columnWidths[colIndex])
                                         {
                                             if (justif == DocumentFormat.OpenXml.Wordprocessing.JustificationValues.Center)
                                             {
-                                                picBottom = picBottom + (heightList[colIndex] - imgWidth) / 2;
+                                                picLeft = picLeft + (columnWidths[colIndex] - imgWidth) / 2;
                                             }
                                             else if (justif == DocumentFormat.OpenXml.Wordprocessing.JustificationValues.Right)
                                             {
-                                                picBottom = picBottom + (heightList[colIndex] - imgWidth);
+                                                picLeft = picLeft + (columnWidths[colIndex] - imgWidth);
                                             }
                                         }
                                         else
                                         {
-                                            imgWidth = heightList[colIndex];
+                                            imgWidth = columnWidths[colIndex];
                                         }
                                         // The height is capped to the row height minus imageSpace
                                         // on both sides. A row 40 high allows at most 40 - 10 = 30
                                         // pixels.
-                                        if (imgHeight > widthList[rowIndex] - imageSpace * 2)
+                                        if (imgHeight > rowHeights[rowIndex] - imageSpace * 2)
                                         {
-                                            imgHeight = widthList[rowIndex] - imageSpace * 2;
+                                            imgHeight = rowHeights[rowIndex] - imageSpace * 2;
                                         }
                                         PictureBox pictureBox = new PictureBox();
                                         pictureBox.BackColor = Color.Transparent;
@@ -1380,10 +1377,9 @@ namespace ReportOpenXml.UI
                                         pictureBox.Width = imgWidth;
                                         pictureBox.Height = imgHeight;
                                         // The horizontal position comes from the column sums and
-                                        // the vertical position from the row sums. The names
-                                        // picBottom and picLeft are used the other way round.
-                                        pictureBox.Left = picBottom;
-                                        pictureBox.Top = tableTop + picLeft;
+                                        // the vertical position from the row sums.
+                                        pictureBox.Left = picLeft;
+                                        pictureBox.Top = tableTop + picTop;
                                         this.pnlContent.Controls.Add(pictureBox);
                                         // Bringing the picture to the front keeps it above the
                                         // labels and input boxes that were added earlier for the
@@ -1418,40 +1414,40 @@ namespace ReportOpenXml.UI
                                             imgHeight = 14;
                                         }
                                         DocumentFormat.OpenXml.Wordprocessing.JustificationValues justif = (DocumentFormat.OpenXml.Wordprocessing.JustificationValues)((int)this.wordForForm.listParams[i][4]);
-                                        int picLeft = imageSpace;
-                                        int picBottom = leftRightMargin;
-                                        if (widthList.Count > rowIndex)
+                                        int picTop = imageSpace;
+                                        int picLeft = leftRightMargin;
+                                        if (rowHeights.Count > rowIndex)
                                         {
                                             for (int j = 0; j < rowIndex; j++)
                                             {
-                                                picLeft = picLeft + widthList[j] + vSpace;
+                                                picTop = picTop + rowHeights[j] + vSpace;
                                             }
                                         }
-                                        if (heightList.Count > colIndex)
+                                        if (columnWidths.Count > colIndex)
                                         {
                                             for (int j = 0; j < colIndex; j++)
                                             {
-                                                picBottom = picBottom + heightList[j];
+                                                picLeft = picLeft + columnWidths[j];
                                             }
                                         }
-                                        if (imgWidth < heightList[colIndex])
+                                        if (imgWidth < columnWidths[colIndex])
                                         {
                                             if (justif == DocumentFormat.OpenXml.Wordprocessing.JustificationValues.Center)
                                             {
-                                                picBottom = picBottom + (heightList[colIndex] - imgWidth) / 2;
+                                                picLeft = picLeft + (columnWidths[colIndex] - imgWidth) / 2;
                                             }
                                             else if (justif == DocumentFormat.OpenXml.Wordprocessing.JustificationValues.Right)
                                             {
-                                                picBottom = picBottom + (heightList[colIndex] - imgWidth);
+                                                picLeft = picLeft + (columnWidths[colIndex] - imgWidth);
                                             }
                                         }
                                         else
                                         {
-                                            imgWidth = heightList[colIndex];
+                                            imgWidth = columnWidths[colIndex];
                                         }
-                                        if (imgHeight > widthList[rowIndex] - imageSpace * 2)
+                                        if (imgHeight > rowHeights[rowIndex] - imageSpace * 2)
                                         {
-                                            imgHeight = widthList[rowIndex] - imageSpace * 2;
+                                            imgHeight = rowHeights[rowIndex] - imageSpace * 2;
                                         }
                                         PictureBox pictureBox = new PictureBox();
                                         pictureBox.BackColor = Color.Transparent;
@@ -1459,8 +1455,8 @@ namespace ReportOpenXml.UI
                                         pictureBox.SizeMode = PictureBoxSizeMode.StretchImage;
                                         pictureBox.Width = imgWidth;
                                         pictureBox.Height = imgHeight;
-                                        pictureBox.Left = picBottom;
-                                        pictureBox.Top = tableTop + picLeft;
+                                        pictureBox.Left = picLeft;
+                                        pictureBox.Top = tableTop + picTop;
                                         this.pnlContent.Controls.Add(pictureBox);
                                         pictureBox.BringToFront();
                                     }
@@ -1485,40 +1481,40 @@ namespace ReportOpenXml.UI
                                                 imgHeight = 14;
                                             }
                                             DocumentFormat.OpenXml.Wordprocessing.JustificationValues justif = (DocumentFormat.OpenXml.Wordprocessing.JustificationValues)((int)this.wordForForm.listParams[i][4]);
-                                            int picLeft = imageSpace;
-                                            int picBottom = leftRightMargin;
-                                            if (widthList.Count > rowIndex)
+                                            int picTop = imageSpace;
+                                            int picLeft = leftRightMargin;
+                                            if (rowHeights.Count > rowIndex)
                                             {
                                                 for (int j = 0; j < rowIndex; j++)
                                                 {
-                                                    picLeft = picLeft + widthList[j] + vSpace;
+                                                    picTop = picTop + rowHeights[j] + vSpace;
                                                 }
                                             }
-                                            if (heightList.Count > colIndex)
+                                            if (columnWidths.Count > colIndex)
                                             {
                                                 for (int j = 0; j < colIndex; j++)
                                                 {
-                                                    picBottom = picBottom + heightList[j];
+                                                    picLeft = picLeft + columnWidths[j];
                                                 }
                                             }
-                                            if (imgWidth < heightList[colIndex])
+                                            if (imgWidth < columnWidths[colIndex])
                                             {
                                                 if (justif == DocumentFormat.OpenXml.Wordprocessing.JustificationValues.Center)
                                                 {
-                                                    picBottom = picBottom + (heightList[colIndex] - imgWidth) / 2;
+                                                    picLeft = picLeft + (columnWidths[colIndex] - imgWidth) / 2;
                                                 }
                                                 else if (justif == DocumentFormat.OpenXml.Wordprocessing.JustificationValues.Right)
                                                 {
-                                                    picBottom = picBottom + (heightList[colIndex] - imgWidth);
+                                                    picLeft = picLeft + (columnWidths[colIndex] - imgWidth);
                                                 }
                                             }
                                             else
                                             {
-                                                imgWidth = heightList[colIndex];
+                                                imgWidth = columnWidths[colIndex];
                                             }
-                                            if (imgHeight > widthList[rowIndex] - imageSpace * 2)
+                                            if (imgHeight > rowHeights[rowIndex] - imageSpace * 2)
                                             {
-                                                imgHeight = widthList[rowIndex] - imageSpace * 2;
+                                                imgHeight = rowHeights[rowIndex] - imageSpace * 2;
                                             }
                                             PictureBox pictureBox = new PictureBox();
                                             pictureBox.BackColor = Color.Transparent;
@@ -1526,8 +1522,8 @@ namespace ReportOpenXml.UI
                                             pictureBox.SizeMode = PictureBoxSizeMode.StretchImage;
                                             pictureBox.Width = imgWidth;
                                             pictureBox.Height = imgHeight;
-                                            pictureBox.Left = picBottom;
-                                            pictureBox.Top = tableTop + picLeft;
+                                            pictureBox.Left = picLeft;
+                                            pictureBox.Top = tableTop + picTop;
                                             this.pnlContent.Controls.Add(pictureBox);
                                             pictureBox.BringToFront();
                                         }
@@ -1595,12 +1591,12 @@ namespace ReportOpenXml.UI
                                     // The font size at position 3 is used directly as the pixel
                                     // height of the label, without the document-to-form ratio, and
                                     // it must be a boxed int.
-                                    impHeight = (int)((double)(int)wordForForm.listParams[i][3]);
+                                    rowHeight = (int)wordForForm.listParams[i][3];
                                     Label label = new Label();
                                     // The label spans the panel minus 20 pixels and is placed at
                                     // vSpace from the left, independent of the table margin.
-                                    label.Width = (int)((double)(pnlContent.Width - 20));
-                                    label.Height = impHeight;
+                                    label.Width = pnlContent.Width - 20;
+                                    label.Height = rowHeight;
                                     label.Left = vSpace;
                                     label.Text = (string)this.wordForForm.listParams[i][1];
                                     DocumentFormat.OpenXml.Wordprocessing.JustificationValues justif = (DocumentFormat.OpenXml.Wordprocessing.JustificationValues)this.wordForForm.listParams[i][0];
@@ -1620,10 +1616,10 @@ namespace ReportOpenXml.UI
                                     this.pnlContent.Controls.Add(label);
 
                                     // A paragraph pushes the cursor down by its own height plus
-                                    // vSpace. impHeight is then zeroed, so the next row step adds
+                                    // vSpace. rowHeight is then zeroed, so the next row step adds
                                     // only vSpace and not the paragraph height a second time.
-                                    posBottom = posBottom + impHeight + vSpace;
-                                    impHeight = 0;
+                                    posBottom = posBottom + rowHeight + vSpace;
+                                    rowHeight = 0;
                                     break;
                             }
                             #endregion
@@ -1824,7 +1820,7 @@ namespace ReportOpenXml.UI
         /// </summary>
         /// <param name="sender"></param>
         /// <param name="e"></param>
-        private void btnEdit_Click(object sender, EventArgs e)
+        private void btnPrint_Click(object sender, EventArgs e)
         {
             this.rpt.PrintReport();
         }
@@ -2510,7 +2506,7 @@ namespace ReportOpenXml.UI
             }
         }
 
-        private void toolStripButton5_Click(object sender, EventArgs e)
+        private void toolStripExportPdf_Click(object sender, EventArgs e)
         {
             try
             {
@@ -2531,12 +2527,12 @@ namespace ReportOpenXml.UI
             {
                 // The button icon is swapped before the pictures are processed, so the icon shows
                 // the state after the click.
-                toolStripReverseColor.Image = (System.Drawing.Bitmap)(System.Drawing.Bitmap)res.GetObject("ReverseColor");
+                toolStripReverseColor.Image = (System.Drawing.Bitmap)res.GetObject("ReverseColor");
                 hasReversed = false;
             }
             else
             {
-                toolStripReverseColor.Image = (System.Drawing.Bitmap)(System.Drawing.Bitmap)res.GetObject("ReverseColorBack");
+                toolStripReverseColor.Image = (System.Drawing.Bitmap)res.GetObject("ReverseColorBack");
                 hasReversed = true;
             }
             // Every picture on the panel is replaced by an inverted copy, so pressing the button
