@@ -809,8 +809,6 @@ namespace ReportOpenXml.UI
                                         tb.Top = posBottom;
                                         this.pnlContent.Controls.Add(tb);
                                         posLeft = posLeft + tb.Width;
-                                        // Without isShowEmptyTxt the input box has no border.
-                                        tb.BorderStyle = isShowEmptyTxt ? BorderStyle.Fixed3D : BorderStyle.None;
 
                                         // listTextBox keeps the input boxes in replay order. The
                                         // preview button sends their texts in exactly this order,
@@ -862,7 +860,6 @@ namespace ReportOpenXml.UI
                                             this.pnlContent.Controls.Add(tb);
                                             posLeft = posLeft + tb.Width;
 
-                                            tb.BorderStyle = isShowEmptyTxt ? BorderStyle.Fixed3D : BorderStyle.None;
                                             listTextBox.Add(tb);
                                         }
                                     }
@@ -920,7 +917,6 @@ namespace ReportOpenXml.UI
                                             this.pnlContent.Controls.Add(tb);
                                             posLeft = posLeft + tb.Width;
 
-                                            tb.BorderStyle = isShowEmptyTxt ? BorderStyle.Fixed3D : BorderStyle.None;
                                             listTextBox.Add(tb);
                                         }
                                     }
@@ -1000,7 +996,6 @@ namespace ReportOpenXml.UI
                                         this.pnlContent.Controls.Add(tb);
                                         posLeft = posLeft + tb.Width;
 
-                                        tb.BorderStyle = isShowEmptyTxt ? BorderStyle.Fixed3D : BorderStyle.None;
                                         listTextBox.Add(tb);
                                     }
                                     break;
@@ -1078,7 +1073,6 @@ namespace ReportOpenXml.UI
                                         this.pnlContent.Controls.Add(tb);
                                         posLeft = posLeft + tb.Width;
 
-                                        tb.BorderStyle = isShowEmptyTxt ? BorderStyle.Fixed3D : BorderStyle.None;
                                         listTextBox.Add(tb);
                                     }
                                     break;
@@ -1170,7 +1164,6 @@ namespace ReportOpenXml.UI
                                         this.pnlContent.Controls.Add(tb);
                                         posLeft = posLeft + tb.Width;
 
-                                        tb.BorderStyle = isShowEmptyTxt ? BorderStyle.Fixed3D : BorderStyle.None;
                                         listTextBox.Add(tb);
                                     }
                                     break;
@@ -1263,7 +1256,6 @@ namespace ReportOpenXml.UI
                                         this.pnlContent.Controls.Add(tb);
                                         posLeft = posLeft + tb.Width;
 
-                                        tb.BorderStyle = isShowEmptyTxt ? BorderStyle.Fixed3D : BorderStyle.None;
                                         listTextBox.Add(tb);
                                     }
                                     break;
@@ -1642,6 +1634,11 @@ namespace ReportOpenXml.UI
             catch (Exception Ex)
             {
                 MessageBox.Show(Ex.Message, "", MessageBoxButtons.OK, MessageBoxIcon.Warning);
+            }
+            // Without isShowEmptyTxt the input boxes have no border.
+            foreach (TextBox tb in listTextBox)
+            {
+                tb.BorderStyle = isShowEmptyTxt ? BorderStyle.Fixed3D : BorderStyle.None;
             }
             
         }
