@@ -294,7 +294,7 @@ namespace ReportOpenXml.Methods
                 Pen pen = Pens.Black;
                 // 设置绘制边框的画笔
 
-                //纵向水平右边界
+                //表格左边界
                 int tableLeftX = left + layoutTableLeft;
                 TableClass rootTable = null;
                 #endregion
