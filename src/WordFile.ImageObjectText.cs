@@ -228,7 +228,7 @@ namespace ReportOpenXml
 
                 DW.DocProperties docProperties = new DW.DocProperties()
                 {
-                    Id = (UInt32Value)(uint)imageIndex,
+                    Id = (uint)imageIndex,
                     Name = "pic" + rId
                 };
 

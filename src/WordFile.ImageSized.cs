@@ -144,7 +144,7 @@ namespace ReportOpenXml
                     // each picture gets a distinct id and name.
                     dw.DocProperties docProperties = new dw.DocProperties()
                     {
-                        Id = (UInt32Value)(uint)imageIndex,
+                        Id = (uint)imageIndex,
                         Name = "pic" + rId
                     };
 

@@ -245,7 +245,7 @@ isIgnorePageMerge 是否忽略页边距（忽略后文字不居中，取决于�
                 DW.EffectExtent effectExtent1 = new DW.EffectExtent() { LeftEdge = 19050L, TopEdge = 0L, RightEdge = 0L, BottomEdge = 0L };
                 // The Id is the picture's number, so every picture in one document has its own
                 // docPr id; Name differs through rId.
-                DW.DocProperties docProperties1 = new DW.DocProperties() { Id = (UInt32Value)(uint)imageIndex, Name = "pic" + rId };
+                DW.DocProperties docProperties1 = new DW.DocProperties() { Id = (uint)imageIndex, Name = "pic" + rId };
                 DW.NonVisualGraphicFrameDrawingProperties nonVisualGraphicFrameDrawingProperties1 = new DW.NonVisualGraphicFrameDrawingProperties();
 
                 D.GraphicFrameLocks graphicFrameLocks1 = new D.GraphicFrameLocks() { NoChangeAspect = true };
